@@ -1,0 +1,6 @@
+public class CardCfgHelper : BaseCfgHelper<CardCfgHelper, CardCfg>
+{
+	public CardCfgHelper() : base()
+	{
+	}
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Loads its table from its config rule on construction.
+/// </summary>
+public class CardExpCfgHelper : BaseCfgHelper<CardExpCfgHelper, CardExpCfg>
+{
+	public CardExpCfgHelper() : base()
+	{
+		AnalysisConfig(ConfigRule.CardExp);
+	}
+}

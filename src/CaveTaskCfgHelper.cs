@@ -1,0 +1,3 @@
+public class CaveTaskCfgHelper : BaseCfgHelper<CaveTaskCfgHelper, CaveTaskCfg>
+{
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using MultiTasks;
+
+namespace Common
+{
+    public class CheckResources : MonoBehaviour {
+        void Start() {
+            // Set up before Check, which schedules its work through AsynUITask.
+            UIThreadEventMgr.InitInUIThread(() => { return this; });
+
+            AutoCheckResource.Check();
+        }
+    }
+}

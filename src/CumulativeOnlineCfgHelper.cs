@@ -1,0 +1,3 @@
+public class CumulativeOnlineCfgHelper : BaseCfgHelper<CumulativeOnlineCfgHelper, CumulativeOnlineCfg>
+{
+}

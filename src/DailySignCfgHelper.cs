@@ -1,0 +1,3 @@
+public class DailySignCfgHelper : BaseCfgHelper<DailySignCfgHelper, DailySignCfg>
+{
+}

@@ -1,0 +1,3 @@
+public class FestivalTwoCfgHelper : BaseCfgHelper<FestivalTwoCfgHelper, FestivalTwoCfg>
+{
+}

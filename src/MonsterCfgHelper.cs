@@ -1,0 +1,6 @@
+public class MonsterCfgHelper : BaseCfgHelper<MonsterCfgHelper, MonsterCfg>
+{
+    public MonsterCfgHelper() : base()
+    {
+    }
+}

@@ -1,0 +1,3 @@
+public class MonsterTaskCfgHelper : BaseCfgHelper<MonsterTaskCfgHelper, MonsterTaskCfg>
+{
+}

@@ -1,0 +1,7 @@
+public class TreasureBoxCfgHelper : BaseCfgHelper<TreasureBoxCfgHelper, TreasureBoxCfg>
+{
+    public TreasureBoxCfgHelper():base()
+    {
+        AnalysisConfig(ConfigRule.TreasureBox);
+    }
+}

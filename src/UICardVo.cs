@@ -1,0 +1,32 @@
+//----------
+//角色卡牌基础信息
+//----------
+
+using UnityEngine;
+using Games.GlobeDefine;
+
+public class CardAttribute
+{
+    public CardAttributeType type;
+    public int num;
+
+    public CardAttribute()
+    {
+    }
+
+    public CardAttribute(CardAttributeType type, int num)
+    {
+        this.type = type;
+        this.num = num;
+    }
+}
+
+public class CardRole
+{
+    public UICardItem Card;
+
+    public CardRole(UICardItem card)
+    {
+        Card = card;
+    }
+}

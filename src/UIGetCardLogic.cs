@@ -1,0 +1,14 @@
+using UIFramework;
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// No panel wiring is needed for this screen.
+/// </summary>
+public class UIGetCardLogic : UIBaseLogic<UIGetCardPanel>
+{
+    protected override void InitPanel()
+    {
+        
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Loads its table from its config rule on construction.
+/// </summary>
+public class WorkShopCfgHelper : BaseCfgHelper<WorkShopCfgHelper, WorkShopCfg>
+{
+	public WorkShopCfgHelper() : base()
+	{
+		AnalysisConfig(ConfigRule.WorkShop);
+	}
+}
