@@ -3,7 +3,6 @@ using UnityEngine;
 using System;
 using System.IO;
 using System.Text;
-using QuaviRel.Util.Collect;
 
 
 public class BinaryDocument : Document

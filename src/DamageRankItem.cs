@@ -1,4 +1,3 @@
-using UIUtils;
 using UIFramework;
 using UnityEngine;
 

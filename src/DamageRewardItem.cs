@@ -1,4 +1,3 @@
-using UIUtils;
 using UnityEngine;
 using UIFramework;
 using System.Collections.Generic;

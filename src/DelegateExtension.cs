@@ -1,5 +1,4 @@
 using System;
-using MultiTasks;
 
 public static class DelegateExtension {
 	/// <summary>

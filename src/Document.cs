@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using QuaviRel.Util.Collect;
 
 /// <summary>
 /// 文档

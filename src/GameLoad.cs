@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using UnityEngine.UI;
 
 public class GameLoad : MonoBehaviour {
 	public delegate void CheckFileFinish ();

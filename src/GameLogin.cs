@@ -1,6 +1,5 @@
 using UIFramework;
 using UnityEngine;
-using Juice;
 
 /// <summary>
 /// 开场登陆界面

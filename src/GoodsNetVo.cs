@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GameType;
+using static GameType;
 
 /// <summary>
 /// Message bodies for item and bag requests. Types ending in CVo are sent by the client, and types

@@ -1,4 +1,4 @@
-using GameType;
+using static GameType;
 
 /// <summary>
 /// One stack of an item in the bag.

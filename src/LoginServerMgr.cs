@@ -2,7 +2,6 @@ using System.Collections;
 using UIFramework;
 using UnityEngine;
 using System.Collections.Generic;
-using Juice;
 
 public class LoginServerMgr : PureSingleton<LoginServerMgr>
 {

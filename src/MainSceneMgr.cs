@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System.Collections.Generic;
-using Cfg;
 /// <summary>
 /// Builds the five city buildings under fixed anchor children and keeps the current view of each in
 /// AllBuilding, keyed by BuildingType.

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
-using Config;
 using battle;
-using GameType;
-using MessageObjectType;
+using static GameType;
 /// <summary>
 /// Needs a NavMeshAgent for movement and a sphere trigger for noticing players.
 /// </summary>

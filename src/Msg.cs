@@ -1,5 +1,3 @@
-using MiniJSON;
-using EaseoutConfig;
 public class Msg {	
 	public long ID;
 	public int module;

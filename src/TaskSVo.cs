@@ -1,4 +1,3 @@
-using helper;
 public class TaskSVo
 {
     public int taskId;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using MarchingBytes;
-using DataTable;
 
 /// <summary>
 /// Forgotten-password reset: the player answers the security question and sets a new password.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UIFramework;
-using Juice;
 
 /// <summary>
 /// 账户管理器

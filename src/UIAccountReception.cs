@@ -1,5 +1,4 @@
 using LitJson;
-using DataTable;
 
 /// <summary>
 /// Applies server replies for account commands and routes success to the matching screens.

@@ -1,11 +1,8 @@
 using System;
 using UIFramework;
 using battle;
-using Config;
-using Message;
-using Battle;
 using UnityEngine;
-using GameType;
+using static GameType;
 
 public class UIBattleObjectItem :MonoBehaviour{
 

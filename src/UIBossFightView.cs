@@ -1,5 +1,4 @@
 using UnityEngine;
-using helper;
 
 public class UIBossFightView 
 {

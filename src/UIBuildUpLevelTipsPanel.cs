@@ -1,5 +1,4 @@
 using UIFramework;
-using UParadiseLost.Modules;
 using UnityEngine;
 /// <summary>
 /// Upgrade dialog showing cost and time of the current level and effects before and after; type

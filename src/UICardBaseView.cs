@@ -1,6 +1,4 @@
 using UnityEngine;
-using UIElement;
-using UIWidgets;
 
 public abstract class UICardBaseView : UIBaseView
 {

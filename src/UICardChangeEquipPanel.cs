@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UIFramework;
 using UnityEngine;
-using UIWidgets;
 
 public class UICardChangeEquipPanel : UIBasePanel
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UIWidgets;
-using TELSAFEN.ToolsForUnity.Tools;
 
 /// <summary>
 /// 卡牌数据管理里

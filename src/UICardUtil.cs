@@ -1,4 +1,3 @@
-using UIWidgets;
 
 public class UICardUtil
 {

@@ -3,7 +3,6 @@
 //----------
 
 using UnityEngine;
-using Games.GlobeDefine;
 
 public class CardAttribute
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UIFramework;
-using SettingInfo;
+using static SettingInfo;
 
 /// <summary>
 /// Secondary panel that shows the current name, the allowed length range and the diamond cost for

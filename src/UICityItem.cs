@@ -1,8 +1,7 @@
 using UIFramework;
 using UnityEngine;
 using System;
-using SettingInfo;
-using MiniJSON;
+using static SettingInfo;
 
 /// <summary>
 /// One row in the city list; the button buys a locked diamond city or switches to an owned one.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using MarchingBytes;
 
 /// <summary>
 /// Handles both new registration and binding a guest account, chosen by the panel's curType.

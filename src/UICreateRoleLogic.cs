@@ -1,6 +1,5 @@
 using UnityEngine;
 using UIFramework;
-using Juice;
 
 public class UICreateRoleLogic : UIBaseLogic<UICreateRolePanel>
 {

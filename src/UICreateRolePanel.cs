@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UIFramework;
-using Juice;
 
 public class UICreateRolePanel : UIFramework.UIBasePanel
 {

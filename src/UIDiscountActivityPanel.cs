@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MultiTasks;
-using MarchingBytes;
-using ProtoBuf;
 using LitJson;
-using DataTable;
 using UIFramework;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UIFramework;
-using DataTable;
 
 /// <summary>
 /// First top-up reward panel: lists the rewards of the first-top-up drop group and labels the

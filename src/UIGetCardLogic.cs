@@ -1,6 +1,5 @@
 using UIFramework;
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// No panel wiring is needed for this screen.

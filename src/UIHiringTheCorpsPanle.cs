@@ -1,6 +1,5 @@
 using UIFramework;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Hired-troops panel: shows the chosen contract's cost, the auto-renew toggle and how far the

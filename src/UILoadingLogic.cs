@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using MultiTasks;
 
 /// <summary>
 /// Drives the general loading panel; progress can be pushed from any thread through

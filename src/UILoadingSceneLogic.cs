@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using MultiTasks;
 
 /// <summary>
 /// Same pattern as UILoadingLogic, for the map-loading panel and its own message.

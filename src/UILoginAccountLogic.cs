@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using MarchingBytes;
 
 /// <summary>
 /// Account login panel: log in, open registration, or start the forgotten-password flow.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UIFramework;
-using Juice;
 
 public class UILoginLogic : UIBaseLogic<UiLoginPanel>
 {

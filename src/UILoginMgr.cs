@@ -1,6 +1,4 @@
 using UnityEngine;
-using Juice;
-using activity;
 using battle;
 
 public class UILoginMgr

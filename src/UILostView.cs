@@ -1,4 +1,3 @@
-using TorvaVo.UI;
 
 /// <summary>
 /// Loss panel: the reward grid is shown when there are rewards, otherwise the "nothing" label.

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using KXSGCodeEnv;
-using PureMVC.Patterns;
 using battle;
 using UnityEngine;
 

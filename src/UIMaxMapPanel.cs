@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UIFramework;
 using UnityEngine;
-using UnityEngine.UI;
 /// <summary>
 /// Full-screen map of principalities and cities on a 40-by-40 grid of 100-unit cells, with the
 /// player's own city or siege state shown beside it.

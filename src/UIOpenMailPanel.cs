@@ -1,7 +1,6 @@
 using UnityEngine;
 using UIFramework;
 using System.Collections.Generic;
-using HutongGames.PlayMaker;
 
 public class UIOpenMailPanel : UIBasePanel
 {

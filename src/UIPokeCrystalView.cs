@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UIElement;
-using UIWidgets;
 
 public class UICardCrystalItem : UICardEquipItem
 {    

@@ -1,7 +1,5 @@
 using UIFramework;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// One map cell. A cityId of -1 marks an empty cell, shown with no icon, name or state.

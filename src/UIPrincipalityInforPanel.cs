@@ -1,7 +1,5 @@
 using UIFramework;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// Detail panel for one country, where the player can join or leave it. It is opened with the

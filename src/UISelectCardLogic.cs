@@ -1,5 +1,4 @@
 using UnityEngine;
-using Cfg;
 public class UISelectCardLogic : UIBaseLogic<UISelectCardPanel> {
 	protected override void InitPanel ()
 	{

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UIFramework;
-using Cfg;
 public class UISelectCardPanel : UIBasePanel {
 
 	public UIEventListener.VoidDelegate OnTakeLook;

@@ -1,5 +1,4 @@
 using UIFramework;
-using Account;
 
 public class UISetLogic : UIBaseLogic<UISetPanel>
 {

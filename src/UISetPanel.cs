@@ -1,7 +1,6 @@
 using UIFramework;
 using UnityEngine;
-using DG.Tweening;
-using SettingInfo;
+using static SettingInfo;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UIFramework;
-using GameType;
-using Account;
+using static GameType;
 
 
 public class UISetTeamLogic : UIBaseLogic<UISetTeamPanel>

@@ -1,7 +1,7 @@
 using UIFramework;
 using System;
 using System.Linq;
-using GameType;
+using static GameType;
 using UnityEngine;
 
 /// <summary>

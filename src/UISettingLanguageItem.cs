@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using SettingInfo;
+using static SettingInfo;
 
 /// <summary>
 /// One row of the language dropdown; clicking it sets the language and relabels every LanguageText

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SettingInfo;
+using static SettingInfo;
 
 /// <summary>
 /// System tab: volume sliders, quality buttons and a language dropdown.

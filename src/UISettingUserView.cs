@@ -1,5 +1,5 @@
 using UnityEngine;
-using SettingInfo;
+using static SettingInfo;
 
 /// <summary>
 /// User tab showing ID, name, icon and the bind or security-question button.

@@ -1,6 +1,6 @@
 using UIFramework;
 using UnityEngine;
-using SettingInfo;
+using static SettingInfo;
 
 public class UIShopLogic : UIBaseLogic<UIShopPanel>
 {

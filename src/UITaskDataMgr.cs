@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using TorvaVo;
-using TorvaVo.UI;
-using helper;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TorvaVo.UI;
 
 /// <summary>
 /// One row in the task list. The accept button sends a claim only while the task is finished and

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using TorvaVo.UI;
 using UnityEngine;
-using TorvaVo;
 using System;
 
 /// <summary>

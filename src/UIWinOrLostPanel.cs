@@ -1,5 +1,3 @@
-using TorvaVo.UI;
-using TorvaVo;
 
 public class UIWinOrLostPanel : UIFramework.UIBasePanel
 {

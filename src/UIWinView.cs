@@ -1,4 +1,3 @@
-using TorvaVo.UI;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UIFramework;
-using DataTable;
 
 /// <summary>
 /// Loading screen with a progress bar, a coloured description and a random tip once config is read.

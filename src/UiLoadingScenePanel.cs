@@ -1,5 +1,4 @@
 using UIFramework;
-using DataTable;
 
 /// <summary>
 /// Map-loading variant; reuses the base layout and redoes the tip so it shows this panel's own

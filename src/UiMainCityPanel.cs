@@ -1,5 +1,3 @@
-using DG.Tweening;
-using LuaInterface;
 using UIFramework;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Juice;
 
 /// <summary>
 /// 登陆,世界观

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MultiTasks;
 
 namespace Common
 {

@@ -1,5 +1,4 @@
 using System;
-using MultiTasks;
 using System.Collections.Generic;
 using UnityEngine;
 

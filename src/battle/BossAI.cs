@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GameType;
+using static GameType;
 using UnityEngine;
 namespace battle
 {

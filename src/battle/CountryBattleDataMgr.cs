@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using UIFramework;
-using GameType;
+using static GameType;
 
 namespace battle
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Config;
-using GameType;
-using MessageObjectType;
+using static GameType;
 namespace battle
 {
     /// <summary>

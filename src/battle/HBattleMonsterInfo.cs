@@ -1,7 +1,5 @@
-using Config;
 using System.Collections.Generic;
-using GameType;
-using uiHelper;
+using static GameType;
 namespace battle
 {
     /// <summary>

@@ -1,6 +1,5 @@
-using Config;
 using System.Collections.Generic;
-using GameType;
+using static GameType;
 namespace battle
 {
     /// <summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using battle;
-using GameType;
+using static GameType;
 namespace battle
 {
 	public class PKBattleNetVo

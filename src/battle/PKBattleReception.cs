@@ -1,7 +1,3 @@
-using GameNet;
-using Reparse;
-using Message;
-using Config;
 using UIFramework;
 namespace battle
 {
