@@ -1,9 +1,12 @@
 // Stand-in for UnityEngine's art assets (Texture, Texture2D, RenderTexture, Material, Shader, Font, Sprite, AudioClip): blank objects that keep their settings.
 namespace UnityEngine
 {
+    public enum TextureWrapMode { Repeat, Clamp }
+
     public class Texture : Object
     {
         public int width, height;
+        public TextureWrapMode wrapMode;
     }
 
     public class Texture2D : Texture

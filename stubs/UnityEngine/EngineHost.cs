@@ -43,7 +43,8 @@ namespace UnityEngine
                 foreach (MonoBehaviour b in Behaviours())
                     if (!b.started && b.awoken && !b.destroyed && b.isActiveAndEnabled) { b.started = true; Send(b, "Start"); }
                 foreach (MonoBehaviour b in Behaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "FixedUpdate");
-                // PHYSICS
+                foreach (AI.NavMeshAgent a in objects.SelectMany(g => g.components).OfType<AI.NavMeshAgent>().ToArray()) a.Move();
+                Physics.Step();
                 foreach (MonoBehaviour b in Behaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "Update");
                 foreach (Coroutine c in routines.ToArray()) if (c.CanResume(false)) c.Step();
                 foreach (Invocation i in invokes.ToArray())
@@ -69,7 +70,7 @@ namespace UnityEngine
             objects.Clear(); routines.Clear(); invokes.Clear(); operations.Clear(); doomed.Clear();
             pendingScene = null; inFrame = false; QuitRequested = false; levelLoadTime = 0;
             Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
-            PlayerPrefs.Reset(); Resources.Reset(); SceneManagement.SceneManager.Reset(); Application.ResetEvents(); Random.Reset();
+            PlayerPrefs.Reset(); Resources.Reset(); SceneManagement.SceneManager.Reset(); Application.ResetEvents(); Random.Reset(); Physics.Reset();
         }
 
         static MonoBehaviour[] Behaviours() { return objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray(); }

@@ -58,6 +58,7 @@ namespace UnityEngine
         public static bool isPlaying { get { return true; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static string version { get { return "1.0"; } }
+        public static string productName { get { return "Game"; } }
         public static int targetFrameRate = -1;
         public static bool runInBackground;
         public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }

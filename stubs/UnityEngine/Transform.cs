@@ -91,6 +91,11 @@ namespace UnityEngine
         public void Translate(Vector3 d) { Translate(d, Space.Self); }
         public void Translate(Vector3 d, Space space) { position += space == Space.Self ? rotation * d : d; }
         public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
+        public void Rotate(Vector3 axis, float angle, Space space)
+        {
+            if (space == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
+            else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
+        }
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 p) { if (p != position) rotation = Quaternion.LookRotation(p - position); }
     }

@@ -191,6 +191,7 @@ namespace UnityEngine
         public static Color operator *(Color x, Color y) { return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a); }
         public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
         public static bool operator !=(Color x, Color y) { return !(x == y); }
+        public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
         public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
         public static implicit operator Color32(Color c)
         {

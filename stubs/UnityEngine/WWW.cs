@@ -1,0 +1,47 @@
+// Stand-in for UnityEngine.WWW: a real HTTP GET (System.Net.Http) that a coroutine can wait on.
+using System;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        readonly Task task;
+        byte[] data;
+        string failure;
+
+        public string url { get; private set; }
+
+        public WWW(string url)
+        {
+            this.url = url;
+            task = Fetch();
+        }
+
+        async Task Fetch()
+        {
+            try
+            {
+                using (HttpResponseMessage r = await client.GetAsync(url).ConfigureAwait(false))
+                {
+                    data = await r.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                    if (!r.IsSuccessStatusCode) failure = (int)r.StatusCode + " " + r.ReasonPhrase;
+                }
+            }
+            catch (Exception e) { failure = e.GetBaseException().Message; }
+        }
+
+        public bool isDone { get { return task.IsCompleted; } }
+        public override bool keepWaiting { get { return !isDone; } }
+        public float progress { get { return isDone ? 1f : 0f; } }
+        public string error { get { return isDone ? failure : null; } }
+        public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
+        public string text { get { return Encoding.UTF8.GetString(bytes); } }
+        public void Dispose() { }
+
+        public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? "").Replace("%20", "+"); }
+    }
+}
