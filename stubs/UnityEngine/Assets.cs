@@ -11,12 +11,14 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
+        Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
     public class RenderTexture : Texture
     {
         public int depth;
+        RenderTexture() { }
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
     }
 
@@ -31,6 +33,7 @@ namespace UnityEngine
         public Texture mainTexture;
         public Color color = Color.white;
         public int renderQueue;
+        Material() { }
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; color = source.color; renderQueue = source.renderQueue; }
     }

@@ -16,14 +16,14 @@ namespace UnityEngine
         // Screen point (pixels, z = distance in front) to the camera's local space, and back.
         Vector3 ToLocal(Vector3 p)
         {
-            float h = orthographic ? orthographicSize : p.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float h = orthographic ? orthographicSize : p.z * (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             return new Vector3((p.x / Screen.width * 2f - 1f) * h * aspect, (p.y / Screen.height * 2f - 1f) * h, p.z);
         }
         public Vector3 ScreenToWorldPoint(Vector3 p) { return transform.position + transform.rotation * ToLocal(p); }
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
             Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-            float h = orthographic ? orthographicSize : l.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float h = orthographic ? orthographicSize : l.z * (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             if (h == 0f) return new Vector3(Screen.width / 2f, Screen.height / 2f, l.z);
             return new Vector3((l.x / (h * aspect) + 1f) * 0.5f * Screen.width, (l.y / h + 1f) * 0.5f * Screen.height, l.z);
         }

@@ -12,11 +12,9 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-        public bool CompareTag(string t) { return gameObject.tag == t; }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
-        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive) { return gameObject.GetComponentInChildren<T>(includeInactive); }
@@ -62,25 +60,8 @@ namespace UnityEngine
             c.Step();
             return c;
         }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            var m = GameObject.Receivers(GetType(), methodName);
-            return StartCoroutine((IEnumerator)m[0].Invoke(this, m[0].GetParameters().Length == 0 ? null : new[] { value }));
-        }
         public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
         public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in routines.ToArray()) if (c.Runs(routine)) c.Stop(); }
-        public void StopCoroutine(string methodName) { foreach (Coroutine c in routines.ToArray()) if (c.method == methodName) c.Stop(); }
         public void StopAllCoroutines() { foreach (Coroutine c in routines.ToArray()) c.Stop(); }
-
-        public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            EngineHost.invokes.Add(new EngineHost.Invocation { target = this, method = methodName, at = Time.time + time, every = repeatRate });
-        }
-        public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.target == this); }
-        public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return EngineHost.invokes.Exists(i => i.target == this && i.method == methodName); }
-        public static void print(object message) { Debug.Log(message); }
     }
 }

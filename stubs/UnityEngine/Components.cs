@@ -6,18 +6,21 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material, sharedMaterial;
-        public Material[] materials = new Material[0], sharedMaterials = new Material[0];
-        public int sortingOrder;
+        public Material sharedMaterial;
+        Material own;
+        // Like the engine: the first read of material gives this renderer its own copy of the shared one.
+        public Material material
+        {
+            get { if (own == null && sharedMaterial != null) sharedMaterial = own = new Material(sharedMaterial); return own; }
+            set { sharedMaterial = own = value; }
+        }
     }
 
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public bool isStopped { get { return !isPlaying; } }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Clear() { }
     }
 
     public class Animator : Behaviour
@@ -32,17 +35,11 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public float GetFloat(string name) { return parameters.TryGetValue(name, out var v) ? (float)v : 0f; }
         public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(name); }
         public void Play(string stateName) { state = stateName; }
         public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
-        public void CrossFade(string stateName, float transitionDuration) { state = stateName; }
     }
 
-    public class AudioListener : Behaviour
-    {
-        public static float volume = 1f;
-        public static bool pause;
-    }
+    public class AudioListener : Behaviour { }
 
     public class AudioSource : Behaviour
     {
@@ -53,14 +50,11 @@ namespace UnityEngine
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     public static class QualitySettings
     {
         static int level = 2;
-        public static int GetQualityLevel() { return level; }
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
     }
 }

@@ -53,7 +53,6 @@ namespace UnityEngine
     {
         readonly MonoBehaviour owner;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal string method;
         object wait;
         int yieldFrame;
         internal bool done;

@@ -19,20 +19,15 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
-        internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
         static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
         internal static string pendingScene;
         internal static bool inFrame;
-        internal static float levelLoadTime;
 
-        internal class Invocation { public MonoBehaviour target; public string method; public float at, every; }
-
-        // Runs one frame of deltaSeconds: Start, Update, coroutines, Invoke, LateUpdate, end-of-frame, Destroy, scene loads.
+        // Runs one frame of deltaSeconds: Start, Update, coroutines, LateUpdate, end-of-frame, Destroy, scene loads.
         public static void Frame(float deltaSeconds)
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = deltaSeconds;
             Time.unscaledTime += deltaSeconds;
             Time.deltaTime = deltaSeconds * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -47,13 +42,6 @@ namespace UnityEngine
                 Physics.Step();
                 foreach (MonoBehaviour b in Behaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "Update");
                 foreach (Coroutine c in routines.ToArray()) if (c.CanResume(false)) c.Step();
-                foreach (Invocation i in invokes.ToArray())
-                {
-                    if (!i.target) { invokes.Remove(i); continue; }
-                    if (i.at > Time.time) continue;
-                    if (i.every < 0) invokes.Remove(i); else i.at += Math.Max(i.every, 0.001f);
-                    Send(i.target, i.method);
-                }
                 foreach (MonoBehaviour b in Behaviours()) if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "LateUpdate");
                 foreach (Coroutine c in routines.ToArray()) if (c.CanResume(true)) c.Step();
                 foreach (var d in doomed.ToArray())
@@ -67,10 +55,10 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
-            objects.Clear(); routines.Clear(); invokes.Clear(); operations.Clear(); doomed.Clear();
-            pendingScene = null; inFrame = false; QuitRequested = false; levelLoadTime = 0;
-            Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
-            PlayerPrefs.Reset(); Resources.Reset(); SceneManagement.SceneManager.Reset(); Application.ResetEvents(); Random.Reset(); Physics.Reset();
+            objects.Clear(); routines.Clear(); operations.Clear(); doomed.Clear();
+            pendingScene = null; inFrame = false; QuitRequested = false;
+            Time.time = Time.deltaTime = Time.unscaledTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+            PlayerPrefs.Reset(); Resources.Reset(); SceneManagement.SceneManager.Reset(); Random.Reset(); Physics.Reset();
         }
 
         static MonoBehaviour[] Behaviours() { return objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray(); }
@@ -146,7 +134,7 @@ namespace UnityEngine
             if (c.destroyed) return;
             if (active) Sleep(c);
             if (c.awoken) Send(c, "OnDestroy");
-            if (c is MonoBehaviour m) { m.StopAllCoroutines(); invokes.RemoveAll(i => i.target == m); }
+            if (c is MonoBehaviour m) m.StopAllCoroutines();
             c.destroyed = true;
         }
     }

@@ -34,7 +34,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeSelf0; } }
         public bool activeInHierarchy { get { return activeSelf0 && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -70,7 +69,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type t) { return components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed); }
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
         public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
         public Component[] GetComponents(Type t) { return components.Where(c => t.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
 
@@ -149,6 +147,5 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindWithTag(string tag) { return EngineHost.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineHost.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
     }
 }

@@ -35,8 +35,6 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keep = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object FindObjectOfType(Type t) { return FindObjectsOfType(t).FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
         public static Object[] FindObjectsOfType(Type t)
         {

@@ -59,21 +59,19 @@ namespace UnityEngine
             return EngineHost.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled && !c.destroyed).ToArray();
         }
 
-        public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray, float.PositiveInfinity); }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
+        public static RaycastHit[] RaycastAll(Ray ray)
         {
             var hits = new List<RaycastHit>();
             foreach (Collider c in Live())
             {
                 float d = Enter(ray, c.WorldBounds());
-                if (d >= 0 && d <= maxDistance) hits.Add(new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) });
+                if (d >= 0) hits.Add(new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) });
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }
-        public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity); }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
+        public static bool Raycast(Ray ray, out RaycastHit hit)
         {
-            RaycastHit[] all = RaycastAll(ray, maxDistance);
+            RaycastHit[] all = RaycastAll(ray);
             hit = all.FirstOrDefault();
             return all.Length > 0;
         }

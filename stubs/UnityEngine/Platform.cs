@@ -5,9 +5,6 @@ namespace UnityEngine
 {
     public class AssetBundle : Object
     {
-        public static AssetBundle LoadFromFile(string path) { return null; }
-        public Object LoadAsset(string name) { return null; }
-        public T LoadAsset<T>(string name) where T : Object { return null; }
         public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
     }
 
@@ -16,7 +13,6 @@ namespace UnityEngine
         readonly string className;
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
         public void Call(string methodName, params object[] args) { Debug.Log("AndroidJavaObject " + className + "." + methodName + " (no Java here)"); }
-        public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default(T); }
         public void CallStatic(string methodName, params object[] args) { Call(methodName, args); }
         public void Dispose() { }
     }

@@ -53,16 +53,6 @@ namespace UnityEngine
             return cache[key] = o;
         }
 
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var r = new ResourceRequest();
-            r.work = () => r.asset = Load(path, type);
-            EngineHost.operations.Add(r);
-            return r;
-        }
-        public static void UnloadAsset(Object asset) { }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 
         // A view: one node a line, its path under the root ('.' for the root) then its component type names.
@@ -134,10 +124,6 @@ namespace UnityEngine
         }
     }
 
-    public class ResourceRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
-    }
 }
 
 namespace UnityEngine.SceneManagement
@@ -145,8 +131,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get { return -1; } }
-        public bool isLoaded { get { return true; } }
     }
 
     public enum LoadSceneMode { Single, Additive }
@@ -176,7 +160,6 @@ namespace UnityEngine.SceneManagement
             foreach (GameObject go in EngineHost.objects.ToArray())
                 if (go && go.transform.parent == null && !go.keep) EngineHost.DestroyNow(go);
             active = sceneName;
-            EngineHost.levelLoadTime = Time.time;
             Build(sceneName);
         }
 

@@ -32,17 +32,6 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-        public bool IsChildOf(Transform p) { return this == p || m_parent != null && m_parent.IsChildOf(p); }
-        public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.children.IndexOf(this); }
-        public void SetSiblingIndex(int i)
-        {
-            if (m_parent == null) return;
-            m_parent.children.Remove(this);
-            m_parent.children.Insert(Mathf.Clamp(i, 0, m_parent.children.Count), this);
-        }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
 
         public Transform Find(string path)
         {
@@ -69,7 +58,6 @@ namespace UnityEngine
             return new Vector3(Div(q.x, localScale.x), Div(q.y, localScale.y), Div(q.z, localScale.z));
         }
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
         public Vector3 position
         {

@@ -36,7 +36,6 @@ namespace UnityEngine
 
         public bool isDone { get { return task.IsCompleted; } }
         public override bool keepWaiting { get { return !isDone; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
         public string error { get { return isDone ? failure : null; } }
         public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
