@@ -345,7 +345,7 @@ public class CardItemData
 /**
  * 选择卡片界面
  */
-public class UICardItem : GridPartItem<CardItemData>, FrameWork.IDispose
+public class UICardItem : GridPartItem<CardItemData>, IDispose
 {
     private CardItemNture nture;
     public UICardItem()
@@ -644,7 +644,7 @@ public class UICardItem : GridPartItem<CardItemData>, FrameWork.IDispose
 /// <summary>
 /// cfg可以是转职职业
 /// </summary>
-public class UICardJobItem : GridPartItem<TransferCfg>,FrameWork.IDispose
+public class UICardJobItem : GridPartItem<TransferCfg>,IDispose
 {
     public UICardJobItem()
     {
@@ -829,7 +829,7 @@ public class CardLineData
     }
 }
 
-public class UICardLineItem : GridPartItem<CardLineData>, FrameWork.IDispose
+public class UICardLineItem : GridPartItem<CardLineData>, IDispose
 {
 
     UISprite LineSprite;

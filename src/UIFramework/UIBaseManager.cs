@@ -767,7 +767,7 @@ namespace UIFramework
         {
             UIPanelBgMode bgMode = basePanel.m_PanelProperty.bgMode;
             // NoMask removes any backdrop added while the panel had another mode.
-            if (bgMode == UIPanelBgMode.NoMask)
+            if (bgMode == UIPanelBgMode.None)
             {
                 //移除遮罩背景
                 if (basePanel.HasMask)

@@ -9,7 +9,7 @@ namespace UIFramework {
         /// While this stays NONE, Show() does nothing. Assign ID before the panel can be shown
         /// through UIManager.
         /// </summary>
-        protected EPanelID currentEPanelId = EPanelID.NONE;
+        protected EPanelID currentEPanelId = EPanelID.Invaild;
 
         private bool _isShown = false;
         private bool _hasMask = false;
@@ -138,7 +138,7 @@ namespace UIFramework {
         public void Show() {
             // Skipped when already shown, so a repeat call does not reach UIManager. The stored
             // panelData is passed along.
-            if (!_isShown && ID != EPanelID.NONE) {
+            if (!_isShown && ID != EPanelID.Invaild) {
                 UIManager.Instance.ShowPanel(ID, panelData);
             }
         }

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+namespace UIFramework
+{
+    /// <summary>
+    /// The UIBaseManager the game runs. It sits on the "UI Root" object, whose transform becomes the
+    /// root of the panel layers, and is made and started on first use.
+    /// </summary>
+    public class UIManager : UIBaseManager
+    {
+        private static UIManager instance;
+
+        public static UIManager Instance
+        {
+            get
+            {
+                // Unity's == also sees a manager destroyed with its scene, so a new one is made.
+                if (instance == null)
+                {
+                    GameObject root = GameObject.Find(UIRootName);
+                    if (root == null)
+                        root = new GameObject(UIRootName);
+                    instance = root.ReuseOrAdd<UIManager>();
+                    instance.OnCreateManager();
+                    instance.InitPanelManager();
+                }
+                return instance;
+            }
+        }
+    }
+}
