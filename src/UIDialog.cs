@@ -39,7 +39,7 @@ public class UIDialog
 	public static void ShowOneBtn(string text, string btn_yes, EventDelegate.Callback click)
 	{
 		var data = new UIDialogData(text, btn_yes, string.Empty, click, null, 0, false);
-		UIManager.Instance.ShowPanel<UIOneBtnDialogPanel>(EPanelID.OneBtnDialog, data);
+		UIManager.Instance.ShowPanel<UIOneBtnDialogPanel>(EPanelID.OneBtnDialog, new object[] { data });
 	}
 
 	/// <summary>
@@ -118,7 +118,7 @@ public class UIDialog
 	private static void Show(string text, string btn_yes, string btn_no, EventDelegate.Callback OKclick, EventDelegate.Callback CancelClick, int counter, bool haveQuit = false)
 	{
 		var data = new UIDialogData(text, btn_yes, btn_no, OKclick, CancelClick, counter, haveQuit);
-		UIManager.Instance.ShowPanel<UIDialogPanel>(EPanelID.Dialog, data);
+		UIManager.Instance.ShowPanel<UIDialogPanel>(EPanelID.Dialog, new object[] { data });
 	}
 
     /// <summary>
@@ -141,7 +141,7 @@ public class UIDialog
                  return;
             }
         }
-        UIManager.Instance.ShowPanel<UITextDialogPanel>(EPanelID.LabDialog, text);
+        UIManager.Instance.ShowPanel<UITextDialogPanel>(EPanelID.LabDialog, new object[] { text });
     }
 
 	/// <summary>
@@ -165,7 +165,7 @@ public class UIDialog
 			}
 			return;
 		}
-		UIManager.Instance.ShowPanel<UITextDialogPanel>(EPanelID.LabDialog, TextQueue.Dequeue());
+		UIManager.Instance.ShowPanel<UITextDialogPanel>(EPanelID.LabDialog, new object[] { TextQueue.Dequeue() });
 	}
 
 	/// <summary>
