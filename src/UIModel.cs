@@ -133,7 +133,7 @@ public class UIModel
 
             if (yingziPrefab != null)
             {
-                GameUtil.AddChild(ModelObj, yingziPrefab);
+                GameObjectUtil.AddChild(ModelObj, yingziPrefab);
             }
 
             ModelObj.name = "CardModel";
@@ -177,7 +177,7 @@ public class UIModel
 
             if (yingziPrefab != null)
             {
-                GameUtil.AddChild(ModelObj, yingziPrefab);
+                GameObjectUtil.AddChild(ModelObj, yingziPrefab);
             }
 
             ModelObj.name = "CardModel";

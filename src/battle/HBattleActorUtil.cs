@@ -132,7 +132,7 @@ namespace battle
             {
                 // Enemies show the spawn effect at their map position first and appear only after
                 // info_create_needTime seconds.
-                GameObject createEffect = GameUtil.AddChild(StartPoint, CreateEffect);
+                GameObject createEffect = GameObjectUtil.AddChild(StartPoint, CreateEffect);
                 if (actorInfo.BattleType == BattleType.MonsterTaskBattle)
                 {
                     // Monster task battles read positions from a different table than other
@@ -171,7 +171,7 @@ namespace battle
             GameObject actorObj = GameObjectUtil.AddChild(StartPoint, model, CreatePosition, Quaternion.identity);
             if (yingzi != null)
             {
-                GameUtil.AddChild(actorObj, yingzi);
+                GameObjectUtil.AddChild(actorObj, yingzi);
             }
             HBattleActor battleActor;
             if (actorInfo.BattleType == BattleType.CountryBattle)
@@ -227,10 +227,10 @@ namespace battle
                 OutLog.LogError(new object[] { "create model is null, model name = " + testInfo.Model });
                 return null;
             }
-            GameObject actorObj = GameUtil.AddChild(StartPoint, model);
+            GameObject actorObj = GameObjectUtil.AddChild(StartPoint, model);
             if (yingzi != null)
             {
-                GameUtil.AddChild(actorObj, yingzi);
+                GameObjectUtil.AddChild(actorObj, yingzi);
             }
             HBattleActor HBattleActor = actorObj.GetComponent<HBattleActor>();
             if (HBattleActor != null)
@@ -309,7 +309,7 @@ namespace battle
                     break;
             }
             // A FlagType not listed leaves flag null and still passes it to AddChild.
-            GameObject go = GameUtil.AddChild(StartPoint, flag);
+            GameObject go = GameObjectUtil.AddChild(StartPoint, flag);
             return go;
 
         }

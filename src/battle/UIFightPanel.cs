@@ -157,7 +157,7 @@ namespace battle
             {
                 FightItemPrefab = AssetMgr.LoadUIPrefab("UI_Fight/PART_FigCard");
             }
-            GameObject card = GameUtil.AddChild(myCardGrid.gameObject, FightItemPrefab);
+            GameObject card = GameObjectUtil.AddChild(myCardGrid.gameObject, FightItemPrefab);
             myCardList.Add(new UIFightItem(card));
         }
 
@@ -193,7 +193,7 @@ namespace battle
             {
                 FightTeamPrefab = AssetMgr.LoadUIPrefab("UI_Fight/PART_FigTeam");
             }
-            GameObject card = GameUtil.AddChild(myCardGrid.gameObject, FightTeamPrefab);
+            GameObject card = GameObjectUtil.AddChild(myCardGrid.gameObject, FightTeamPrefab);
             myTeamList.Add(new UIFightTeam(card));
         }
 
