@@ -95,7 +95,7 @@ public class UIWorldBossPanel : UIBasePanel
         this.ChangeHp(PureSingleton<UIWorldBossDataMgr>.instance.WorldBossInfo.bossHP);
         this.TimeChange();
         // Ticks once a second so the countdown label and the fight button follow the server clock.
-        TimerBaseManager<TimerManager>.instance.DoLoop(1000, new Handler(this.TimeChange, new object[0]), false, new object[0]);
+        TimerBaseManager<TimerManager>.instance.DoLoop(1000, new Handler(this.TimeChange), false, new object[0]);
         this.SetModel();
         // The model must be built or updated first, because its texture is read here.
         this.model.mainTexture = this.BossModel.modelTexture;
@@ -136,7 +136,7 @@ public class UIWorldBossPanel : UIBasePanel
         {
             this.BossLeaveTime.text = Language.text("ui_is_over", new object[0]);
             this.Fight.SetActive(false);
-            TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(this.TimeChange, new object[0]));
+            TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(this.TimeChange));
             TimerBaseManager<TimerManager>.instance.RemoveHandler(UIWorldBossRequest.RequesrBossHP);
             return;
         }
@@ -155,7 +155,7 @@ public class UIWorldBossPanel : UIBasePanel
         if (this.cdTime <= 0L)
         {
             this.FightBtnLabel.text = Language.text("ui_worldboss_battle");
-            TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(this.CDTime, new object[0]));
+            TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(this.CDTime));
         }
         else
         {
@@ -165,7 +165,7 @@ public class UIWorldBossPanel : UIBasePanel
             });
             // Restarts the one-second loop on each call so the cooldown label counts down until it
             // reaches zero.
-            TimerBaseManager<TimerManager>.instance.DoLoop(1000, new Handler(this.CDTime, new object[0]), true, new object[0]);
+            TimerBaseManager<TimerManager>.instance.DoLoop(1000, new Handler(this.CDTime), true, new object[0]);
         }
     }
 
@@ -187,7 +187,7 @@ public class UIWorldBossPanel : UIBasePanel
     {
         // Only the countdown and the health poll are removed here; the CDTime loop stops on its
         // own when the cooldown reaches zero.
-        TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(this.TimeChange, new object[0]));
+        TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(this.TimeChange));
         TimerBaseManager<TimerManager>.instance.RemoveHandler(UIWorldBossRequest.RequesrBossHP);
     }
 }
