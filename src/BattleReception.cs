@@ -10,7 +10,7 @@ public class BattleReception : NetBaseReception<BattleReception>, INetReception
             case BattleCmd.KILL_MONSTER:
             {
                 KillMonsterSVo refresh = Util.ToObject<KillMonsterSVo>(json);
-                if (refresh.result != ResultCode.SUCCESS)
+                if (refresh.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(refresh.result);
                     break;
@@ -33,7 +33,7 @@ public class BattleReception : NetBaseReception<BattleReception>, INetReception
             {
                 UIWaiting.Hide();
                 CommonResult cr = Util.ToObject<CommonResult>(json);
-                if (cr.result != ResultCode.SUCCESS)
+                if (cr.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(cr.result);
                     return;
@@ -44,7 +44,7 @@ public class BattleReception : NetBaseReception<BattleReception>, INetReception
             case BattleCmd.CARD_DEAD:
             {
                 CommonResult result = Util.ToObject<CommonResult>(json);
-                if (result.result != ResultCode.SUCCESS)
+                if (result.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(result.result);
                     return;

@@ -966,7 +966,7 @@ public class UICardListPanel : UIBasePanel
     void OnTapChange(int index)
     {
         UICardTapRule rule = (UICardTapRule)index;
-        if (Type == CardRule.CardInfo)
+        if (Type == CardRule.Role)
         {
             var list = PureSingleton<UICardDataMgr>.instance.GetLineDatas(rule);
             cardGrid.ResetData(list);
@@ -983,7 +983,7 @@ public class UICardListPanel : UIBasePanel
         // The tab is reset to the first one each time the panel opens, which also loads that tab's
         // data for the current Type.
         CardTapGroup.Change(0);
-        if (Type == CardRule.CardInfo)
+        if (Type == CardRule.Role)
         {
             Title.text = Language.text("UI_Card_Panel");
             MaxNum.SetActive(true);

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public delegate void CardItemCallBack(UICardItem item);
+
 public class CardItemNture
 {
     public CardItemCallBack callBack;

@@ -1,3 +1,125 @@
+public enum AshramCmd
+{
+    GET_EXP = 3,
+    GET_ASHRAM_INFO = 4,
+    INITLOAD = 10000,
+}
+
+public enum BuildingCmd
+{
+    BUILDING_UPGRADE = 1,
+    UPGRADE_NOW = 2,
+    UPGRAGE_FINISH = 10001,
+    PUSH_CITY_MAP = 10002,
+}
+
+public enum BuildingType
+{
+    Palace = 1,
+    Ashram = 2,
+    WorkShop = 3,
+    Hoste = 4,
+    WareHouser = 5,
+}
+
+public enum CardAttributeType
+{
+    HP = 1,
+    Atk = 2,
+    MP = 3,
+    Defense = 4,
+    Physique = 5,
+    Solid = 6,
+    Power = 7,
+    Magic = 8,
+    Deft = 9,
+    Lucky = 10,
+}
+
+public enum CardRule
+{
+    Role = 0,
+    Pokedex = 1,
+}
+
+public enum CardSpeakType
+{
+    HpNotEnough = 1,
+    KillMonster = 2,
+    UseSkill = 3,
+}
+
+public enum CardState
+{
+    None = 0,
+    MonsterTask = 1,
+    CaveTask = 2,
+    Dead = 3,
+    Mercenary = 4,
+}
+
+public enum CardType
+{
+    Role = 1,
+    Monster = 2,
+}
+
+public enum CaveBattleCmd
+{
+    REQUEST_BATTLE = 1,
+    PUSH_INIT_BATTLE = 10001,
+    PUSH_BATTLE_RESULT = 10002,
+    PUSH_CARD_DEAD = 10003,
+    PUSH_MONSTER_DEAD = 10004,
+}
+
+public enum ChannelType
+{
+    World = 0,
+    Country = 1,
+    System = 2,
+    Union = 3,
+}
+
+public enum CityType
+{
+}
+
+public enum Condition
+{
+    MainCityLevel = 1,
+    Diamonds = 2,
+}
+
+public enum CumulativeType
+{
+    TopUp = 1,
+    Cost = 2,
+}
+
+public enum EAccountCmd
+{
+    Login = 1,
+    BIND_ACCOUNT = 2,
+    BIND_QUESTION = 3,
+    CHANG_PASSWORD = 4,
+    LOGIN_OUT = 5,
+    SET_LANGUAGE = 6,
+}
+
+public enum EItemQuality
+{
+    Write = 1,
+}
+
+public enum EItemType
+{
+    Currency = 0,
+    Food = 1,
+    Crystal = 2,
+    Equip = 3,
+}
+
 /// <summary>
 /// Message identifiers for the client's event dispatch. The integer values run from 0 to 193
 /// without gaps, so a new message goes at the end with the next free value.
@@ -747,6 +869,7 @@ public enum UIChannelType
 {
     World = 0,
     Country = 1,
+    All = 2,
 }
 
 public enum UIChatCmd
@@ -839,6 +962,7 @@ public enum WorkShopCmd
 {
     GET_GOLD = 3,
     GET_WORKSHOP_INFO = 4,
+    INITLOAD = 10000,
 }
 
 public enum WorldBossCmd

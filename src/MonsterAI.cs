@@ -60,7 +60,7 @@ public class MonsterAI :HBattleActor
         {
             // Buffs tick only in the idle (None) battle; the do-while(false) lets a break skip
             // straight to the state handling.
-            if (actorInfo.BattleType != GameType.BattleType.None)
+            if (actorInfo.BattleType != GameType.BattleType.NONE)
                 break;
             
             if (actorInfo.CurrentBuff == null)
@@ -216,7 +216,7 @@ public class MonsterAI :HBattleActor
     protected override void Dead()
     {
         MessageCenter.PostMessage(EMessage.Battle_Remove_Actor, this);
-        if (actorInfo.BattleType == GameType.BattleType.None)
+        if (actorInfo.BattleType == GameType.BattleType.NONE)
         {
             // Only idle-battle kills are reported to the server and mark the spot for the reward
             // chest.

@@ -31,6 +31,13 @@ public static class StringUtil {
 	}
 
 	/// <summary>
+	/// json字符串转对象
+	/// </summary>
+	public static T ToObject<T>(this string json) {
+		return Util.ToObject<T>(json);
+	}
+
+	/// <summary>
 	/// 删除字符串里的空格
 	/// </summary>
 	public static string RemoveAllSpaces(this string str){

@@ -23,7 +23,7 @@ public class UIAccountReception : NetBaseReception<UIAccountReception>, INetRece
             case EAccountCmd.Login:
                 UILoginAccountSVo loginVo = Util.ToObject<UILoginAccountSVo>(json);
                 // Failures only show the result tip and stop; no state changes.
-                if (loginVo.result != EResultCode.Success)
+                if (loginVo.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(loginVo.result);
                     return;
@@ -50,7 +50,7 @@ public class UIAccountReception : NetBaseReception<UIAccountReception>, INetRece
                 break;
             case EAccountCmd.BIND_QUESTION:
                 UILoginBindQuestionSVo bindQuestionVo = Util.ToObject<UILoginBindQuestionSVo>(json);
-                if (bindQuestionVo.result != EResultCode.Success)
+                if (bindQuestionVo.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(bindQuestionVo.result);
                     return;
@@ -64,7 +64,7 @@ public class UIAccountReception : NetBaseReception<UIAccountReception>, INetRece
                 break;
             case EAccountCmd.CHANG_PASSWORD:
                 UILoginChangePasswordSVo changePasswordVo = Util.ToObject<UILoginChangePasswordSVo>(json);
-                if (changePasswordVo.result != EResultCode.Success)
+                if (changePasswordVo.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(changePasswordVo.result);
                     return;
@@ -73,7 +73,7 @@ public class UIAccountReception : NetBaseReception<UIAccountReception>, INetRece
                 break;
             case EAccountCmd.BIND_ACCOUNT:
                 UILoginBindAccountSVo bindAccountVo = Util.ToObject<UILoginBindAccountSVo>(json);
-                if (bindAccountVo.result != EResultCode.Success)
+                if (bindAccountVo.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(bindAccountVo.result);
                     return;
@@ -87,7 +87,7 @@ public class UIAccountReception : NetBaseReception<UIAccountReception>, INetRece
                 break;
             case EAccountCmd.LOGIN_OUT:
                 CommonResult logoutVo = Util.ToObject<CommonResult>(json);
-                if (logoutVo.result != EResultCode.Success)
+                if (logoutVo.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(logoutVo.result);
                     return;
@@ -97,7 +97,7 @@ public class UIAccountReception : NetBaseReception<UIAccountReception>, INetRece
                 break;
             case EAccountCmd.SET_LANGUAGE:
                 CommonResult languageVo = Util.ToObject<CommonResult>(json);
-                if (languageVo.result != EResultCode.Success)
+                if (languageVo.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(languageVo.result);
                     return;

@@ -147,7 +147,7 @@ public class UIBagDataMgr : PureSingleton<UIBagDataMgr>, IDispose
             // Currency ids double as message ids, so each currency change posts its own refresh
             // message.
             MessageCenter.PostMessage((EMessage)bagVo.baseId);
-            if (bagVo.baseId == (int)MoneyType.Accelerate)
+            if (bagVo.baseId == (int)MoneyType.Popularity)
             {
                 // A previous count of 0 means any popularity threshold up to the gained amount can
                 // trigger.
@@ -250,7 +250,7 @@ public class UIBagDataMgr : PureSingleton<UIBagDataMgr>, IDispose
                     ItemData data = new ItemData(id, num - oldNum);
                     MessageCenter.PostMessage(EMessage.When_Group_Get, data);
                 }
-                if (cfg.id == (int)MoneyType.Accelerate)
+                if (cfg.id == (int)MoneyType.Popularity)
                 {
                     //钥匙
                     MessageCenter.PostMessage(EMessage.Locke_Level_Refresh);

@@ -312,6 +312,11 @@ public class CaveBattleNetVo
     {
         public int monsterId;
     }
+    public class PushBattleResult
+    {
+        public int taskId;
+        public bool isWin;
+    }
     #endregion
 }
 
@@ -861,6 +866,8 @@ public class GetChatListSVo
 {
     public List<UIChatSVo> chatList = new List<UIChatSVo>();
 }
+
+public delegate void BagItemClick(UIBagItem item);
 
 public class BagItemNture
 {

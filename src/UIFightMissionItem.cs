@@ -36,7 +36,7 @@ public class UIFightMissionItem : GridPartItem<UITaskNetVo.BattleTaskVo>, IDispo
         MyEventListener.Get(GameObjectUtil.FindChild(go, "AcceptBtn")).onClick = g =>
            {
                // Tasks that are not Available ignore the click, which fits the grayed button.
-               if (data.status != UITaskNetVo.BattleTaskStatus.Available)
+               if (data.status != UITaskNetVo.MonsterTaskState.Unclaimed)
                    return;
                // The task is stored before the duplicate check, so it stays stored even when the
                // check below stops the click.
@@ -128,7 +128,7 @@ public class UIFightMissionItem : GridPartItem<UITaskNetVo.BattleTaskVo>, IDispo
     }
     public override void RefreshItem()
     {
-        if (data.status == UITaskNetVo.BattleTaskStatus.Available)
+        if (data.status == UITaskNetVo.MonsterTaskState.Unclaimed)
         {
             ColorUtil.Colour(AcceptBtn.gameObject);
         }

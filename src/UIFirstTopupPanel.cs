@@ -41,7 +41,7 @@ public class UIFirstTopupPanel : UIBasePanel
     {
         // Before the player has topped up, the button reads as a top-up prompt; in any other state
         // it reads as claim.
-        label.text = (int)UIFirstTopupDataMgr.instance.state == (int)UIFirstTopUpState.CanTopup ? Language.text("ui_first_change_state") : Language.text("ui_mail_Get");
+        label.text = (int)UIFirstTopupDataMgr.instance.state == (int)UIFirstTopupNetVo.FirstChangeState.Not_FirstChange ? Language.text("ui_first_change_state") : Language.text("ui_mail_Get");
         List<DropOutCfg> temp = BaseCfgHelper<DropOutCfgHelper, DropOutCfg>.instance.GetByGroup(WorldRule.Topup_firsttime);
 
 

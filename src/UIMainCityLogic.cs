@@ -20,30 +20,30 @@ public class UIMainCityLogic : UIBaseLogic<UiMainCityPanel>
     {
         panel.OnBag = (g) =>
         {
-            // The button acts only when the flag equals ModuleOpenType.noOpen; any other value
+            // The button acts only when the flag equals OpenFlag.Open; any other value
             // returns before the panel opens. The other gated buttons follow the same rule.
-            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Bag) != ModuleOpenType.noOpen) return;
+            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Bag) != OpenFlag.Open) return;
             //打开背包
             MessageCenter.PostMessage(EMessage.Open_View, UIFramework.EPanelID.Bag);
         };
 
         panel.OnCommonTask = (g) =>
         {
-            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Task_Monster) != ModuleOpenType.noOpen) return;
+            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Task_Monster) != OpenFlag.Open) return;
             //打开任务
             MessageCenter.PostMessage(EMessage.Open_View, UIFramework.EPanelID.FightMission);
         };
 
         panel.OnDailyTask = (g) =>
         {
-            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Task_Daily) != ModuleOpenType.noOpen) return;
+            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Task_Daily) != OpenFlag.Open) return;
             //打开每日任务
             MessageCenter.PostMessage(EMessage.Open_View, UIFramework.EPanelID.DailyMission);
         };
 
         panel.OnFight = (g) =>
          {
-             if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Dekaron) != ModuleOpenType.noOpen) return;
+             if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Dekaron) != OpenFlag.Open) return;
             //打开决斗场
             MessageCenter.PostMessage(EMessage.Open_View, UIFramework.EPanelID.FindEnemy);
          };
@@ -64,7 +64,7 @@ public class UIMainCityLogic : UIBaseLogic<UiMainCityPanel>
 
         panel.OnRank = (g) =>
         {
-            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Rank) != ModuleOpenType.noOpen) return;
+            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Rank) != OpenFlag.Open) return;
             //打开排行榜
             MessageCenter.PostMessage(EMessage.Open_View, UIFramework.EPanelID.Ranking);
         };
@@ -73,7 +73,7 @@ public class UIMainCityLogic : UIBaseLogic<UiMainCityPanel>
         {
             // CardList is shared with the pokedex button; the CardRule argument picks which list
             // it shows.
-            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Card) != ModuleOpenType.noOpen) return;
+            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Card) != OpenFlag.Open) return;
             //打开角色界面
             MessageCenter.PostMessage(EMessage.Open_View, UIFramework.EPanelID.CardList, CardRule.Role);
         };
@@ -82,7 +82,7 @@ public class UIMainCityLogic : UIBaseLogic<UiMainCityPanel>
         {
             // The shop panel is not opened here. The isOpen flag is set before the request,
             // presumably so the reply handler knows to open it.
-            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Shop) != ModuleOpenType.noOpen) return;
+            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Shop) != OpenFlag.Open) return;
             //打开商店
             PureSingleton<UIShopDataMgr>.instance.isOpen = true;
             UIShopRequest.GetShopInfo();
@@ -100,14 +100,14 @@ public class UIMainCityLogic : UIBaseLogic<UiMainCityPanel>
         panel.OnWorldBoss = (g) =>
         {
             // No Open_View is posted here; only the boss info request is sent.
-            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.World_Boss) != ModuleOpenType.noOpen) return;
+            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.World_Boss) != OpenFlag.Open) return;
             //打开世界BOSS
             UIWorldBossRequest.GetBossnfo();
         };
 
         panel.OnWelfare = (g) =>
         {
-            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Welfare) != ModuleOpenType.noOpen) return;
+            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.Welfare) != OpenFlag.Open) return;
             //打开福利界面
             PureSingleton<UIWelfareDatMgr>.instance.isOpenOnline = true;
             UIWelfareRequest.GetOnlineInfo();
@@ -122,7 +122,7 @@ public class UIMainCityLogic : UIBaseLogic<UiMainCityPanel>
 
         panel.OnPrincipality = (g) =>
         {
-            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.UI_Main_GuildBtn) != ModuleOpenType.noOpen) return;
+            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.UI_Main_GuildBtn) != OpenFlag.Open) return;
             //打开领地界面
             if (PlayerData.playerVo.countryId == 0)
             {
@@ -137,7 +137,7 @@ public class UIMainCityLogic : UIBaseLogic<UiMainCityPanel>
 
         panel.OnHireCorps = (g) =>
         {
-            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.UI_Main_HireCorpsBtn) != ModuleOpenType.noOpen) return;
+            if (BaseCfgHelper<ModuleOpenCfgHelper, ModuleOpenCfg>.instance.CheackOpenFlag(ModuleType.UI_Main_HireCorpsBtn) != OpenFlag.Open) return;
             //打开雇佣兵界面
             PureSingleton<UIHireCorpsDataMgr>.instance.isOpenHireCorpsPanel = true;
             UIHireCorpsRequest.GetMercenaryInfo();

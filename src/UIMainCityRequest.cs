@@ -34,7 +34,7 @@ public class UIMainCityRequest{
 	/// </summary>
 	internal static void BackCity ()
 	{
-		GameSocket.SendMessage(ENetModule.PALACE, ((int)UIMainCityCmd.BACK_CITY), null, false);
+		GameSocket.SendMessage(ENetModule.PALACE, ((int)UIMainCityCmd.BACK_TO_MAIN_CITY), null, false);
 	}
 
 	public static void GetReward(int eventId){

@@ -23,7 +23,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
                     UIPrincipalityNetVo.EnterCountrySVo countryVo = Util.ToObject<UIPrincipalityNetVo.EnterCountrySVo>(json);
                     // On any non-success result the player sees the tip and no shared state is
                     // touched; every checked case returns early this way.
-                    if (countryVo.result != CommonResult.RESULT.SUCCESS)
+                    if (countryVo.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(countryVo.result);
                         return;
@@ -37,7 +37,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.ENTER_COUNTRY:
                 {
                     UIPrincipalityNetVo.EnterCountrySVo countryVo = Util.ToObject<UIPrincipalityNetVo.EnterCountrySVo>(json);
-                    if (countryVo.result != CommonResult.RESULT.SUCCESS)
+                    if (countryVo.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(countryVo.result);
                         return;
@@ -58,7 +58,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.EXIT_COUNTRY:
                 {
                     CommonResult result = Util.ToObject<CommonResult>(json);
-                    if (result.result != CommonResult.RESULT.SUCCESS)
+                    if (result.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(result.result);
                         return;
@@ -72,7 +72,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.ENTER_BIG_MAP:
                 {
                     UIPrincipalityNetVo.EnterBigMapSVo enterBigMapVo = Util.ToObject<UIPrincipalityNetVo.EnterBigMapSVo>(json);
-                    if (enterBigMapVo.result != CommonResult.RESULT.SUCCESS)
+                    if (enterBigMapVo.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(enterBigMapVo.result);
                         return;
@@ -83,7 +83,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.BUILD_CITY:
                 {
                     CommonResult result = Util.ToObject<CommonResult>(json);
-                    if (result.result != CommonResult.RESULT.SUCCESS)
+                    if (result.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(result.result);
                         return;
@@ -104,7 +104,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.DRAG_MAP:
                 {
                     UIPrincipalityNetVo.DragMapSVo needList = Util.ToObject<UIPrincipalityNetVo.DragMapSVo>(json);
-                    if (needList.result != CommonResult.RESULT.SUCCESS)
+                    if (needList.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(needList.result);
                         return;
@@ -116,7 +116,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.CHECK_RANKS:
                 {
                     UIPrincipalityNetVo.CheckRanksSVo vo = Util.ToObject<UIPrincipalityNetVo.CheckRanksSVo>(json);
-                    if (vo.result != CommonResult.RESULT.SUCCESS)
+                    if (vo.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(vo.result);
                         return;
@@ -127,7 +127,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.PLAY_RANKS:
                 {
                     CommonResult result = Util.ToObject<CommonResult>(json);
-                    if (result.result != CommonResult.RESULT.SUCCESS)
+                    if (result.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(result.result);
                         return;
@@ -148,7 +148,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.CREATE_CITY:
                 {
                     UIPrincipalityNetVo.CreateCitySVo CreateCity = Util.ToObject<UIPrincipalityNetVo.CreateCitySVo>(json);
-                    if (CreateCity.result != CommonResult.RESULT.SUCCESS)
+                    if (CreateCity.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(CreateCity.result);
                         return;
@@ -160,7 +160,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.CALL_ATK_CITY:
                 {
                     UIPrincipalityNetVo.CallAtkCitySVo callAtkCity = Util.ToObject<UIPrincipalityNetVo.CallAtkCitySVo>(json);
-                    if (callAtkCity.result != CommonResult.RESULT.SUCCESS)
+                    if (callAtkCity.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(callAtkCity.result);
                         return;
@@ -173,7 +173,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.ASSISTS:
                 {
                     UIPrincipalityNetVo.AssistsSVo callAtkCity = Util.ToObject<UIPrincipalityNetVo.AssistsSVo>(json);
-                    if (callAtkCity.result != CommonResult.RESULT.SUCCESS)
+                    if (callAtkCity.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(callAtkCity.result);
                         return;
@@ -187,7 +187,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.GARRISON_CITY:
                 {
                     UIPrincipalityNetVo.GarrisonCitySVo GarrisonCity = Util.ToObject<UIPrincipalityNetVo.GarrisonCitySVo>(json);
-                    if (GarrisonCity.result != CommonResult.RESULT.SUCCESS)
+                    if (GarrisonCity.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(GarrisonCity.result);
                         return;
@@ -199,7 +199,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.WITHDRAW_CITY:
                 {
                     CommonResult result = Util.ToObject<CommonResult>(json);
-                    if (result.result != CommonResult.RESULT.SUCCESS)
+                    if (result.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(result.result);
                         return;
@@ -224,7 +224,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.GET_GARRISON_REWARD:
                 {
                     UIPrincipalityNetVo.GarrisonCitySVo GarrisonCity = Util.ToObject<UIPrincipalityNetVo.GarrisonCitySVo>(json);
-                    if (GarrisonCity.result != CommonResult.RESULT.SUCCESS)
+                    if (GarrisonCity.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(GarrisonCity.result);
                         return;
@@ -259,7 +259,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.DISBAND:
                 {
                     CommonResult result = Util.ToObject<CommonResult>(json);
-                    if (result.result != CommonResult.RESULT.SUCCESS)
+                    if (result.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(result.result);
                         return;
@@ -275,7 +275,7 @@ public class UIPrincipalityReception : NetBaseReception<UIPrincipalityReception>
             case PrincipalityCmd.PLAY_CITY:
                 {
                     CommonResult result = Util.ToObject<CommonResult>(json);
-                    if (result.result != CommonResult.RESULT.SUCCESS)
+                    if (result.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(result.result);
                         return;

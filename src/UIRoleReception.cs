@@ -16,7 +16,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception 
 
                 // Reconnect is refused, and the player logged out, when the server rejects it or
                 // while a cave battle or monster battle is in progress.
-                if (csc2.result != EResultCode.ok || PureSingleton<UICaveBattleDatMgr>.instance.caveBattleVo != null || PureSingleton<battle.MonsterTaskBattleDataMgr>.instance.monsterBattle != null) {
+                if (csc2.result != EResultCode.success || PureSingleton<UICaveBattleDatMgr>.instance.caveBattleVo != null || PureSingleton<battle.MonsterTaskBattleDataMgr>.instance.monsterBattle != null) {
                     //验证失败（因为没有游戏在线时是不主动请求玩家信息的）
                     UILoginMgr.CompelLogout();
                     return;
@@ -25,7 +25,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception 
 		case ((int)ERoleCmd.CREATE_PLAYER):
                 UIWaiting.Hide();
                 PlayerCreateSvo vo = Util.ToObject<PlayerCreateSvo>(json);
-                if (vo.result != EResultCode.ok) {
+                if (vo.result != EResultCode.success) {
                     NetResultCode.TipResult(vo.result);
                     return;
                 }
@@ -111,7 +111,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception 
                 OutLog.Log("充值服务端返回，结果码：", chargeResult.result);
                 // The stored receipt is cleared on success and on a duplicate order id. On a
                 // timeout or any other code it is kept.
-                if (chargeResult.result == EResultCode.ok)
+                if (chargeResult.result == EResultCode.success)
                 {//充值成功
                     UIDialog.Show("ui_topup_recharge_success");
                     PureSingleton<MyIAP>.instance.ClearIAPReceipt();
@@ -132,7 +132,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception 
                 // The server reply carries only a result, so the new name is read from the request
                 // this client sent.
                 ChangePlayerNameCVo ccpncvo = Util.ToObject<ChangePlayerNameCVo>(clientJson);
-                if (ccpnsvo.result != EResultCode.ok)
+                if (ccpnsvo.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(ccpnsvo.result);
                     return;
@@ -146,7 +146,7 @@ public class UIRoleReception : NetBaseReception<UIRoleReception>, INetReception 
             ChangeCityMapSVo sv = Util.ToObject<ChangeCityMapSVo>(json);
 
             // On success nothing is updated locally.
-            if (sv.result != EResultCode.ok) {
+            if (sv.result != EResultCode.success) {
                 NetResultCode.TipResult(sv.result);
                 return;
             }

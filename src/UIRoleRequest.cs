@@ -45,7 +45,7 @@ public class UIRoleRequest
     /** 进入游戏主场景 */
     public static void EnterMainScene()
     {
-        GameSocket.SendMessage(ENetModule.ROLE, (int)ERoleCmd.ENTER_ROLE);
+        GameSocket.SendMessage(ENetModule.ROLE, (int)ERoleCmd.ENTER_MAIN_SCENE);
     }
 
     /** 打开创建角色界面 */

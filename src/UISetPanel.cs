@@ -77,7 +77,7 @@ public class UISetPanel : UIBasePanel
         RefreshItem();
 
         // An unset language is shown as Chinese.
-        Langulage lan = SettingData.setting.langulage == Langulage.None ? Langulage.Chinese : SettingData.setting.langulage;
+        Langulage lan = SettingData.setting.langulage == Langulage.none ? Langulage.simplified_chinese : SettingData.setting.langulage;
         CurLanguage.text = BaseCfgHelper<LanguageTypeCfgHelper, LanguageTypeCfg>.instance.GetCfg((int)lan).Description;
         // The label is looked up on each show, and the old timer handler is removed first so
         // repeated shows do not stack several one-second loops.
@@ -157,7 +157,7 @@ public class UISetPanel : UIBasePanel
     public void OnLanguageChange()
     {
         DropView.SetActive(false);
-        Langulage lan = SettingData.setting.langulage == Langulage.None ? Langulage.Chinese : SettingData.setting.langulage;
+        Langulage lan = SettingData.setting.langulage == Langulage.none ? Langulage.simplified_chinese : SettingData.setting.langulage;
         CurLanguage.text = BaseCfgHelper<LanguageTypeCfgHelper, LanguageTypeCfg>.instance.GetCfg((int)lan).Description;
         UIAccountRequest.SetLanguage(lan);
     }

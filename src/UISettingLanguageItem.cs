@@ -33,7 +33,7 @@ public class UISettingLanguageItem
     public void UpdateItem(LanguageTypeCfg cfg)
     {
         curCfg = cfg;
-        Langulage lan = SettingData.setting.langulage == Langulage.None ? Langulage.Chinese : SettingData.setting.langulage;
+        Langulage lan = SettingData.setting.langulage == Langulage.none ? Langulage.simplified_chinese : SettingData.setting.langulage;
         // The active language, with None treated as Chinese, is drawn in colour and the rest
         // greyed.
         if (cfg.id == lan)

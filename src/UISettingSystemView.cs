@@ -136,7 +136,7 @@ public class UISettingSystemView  {
     public void OnLanguageChange()
     {
         DropView.SetActive(false);
-        Langulage lan = SettingData.setting.langulage == Langulage.None ? Langulage.Chinese : SettingData.setting.langulage;
+        Langulage lan = SettingData.setting.langulage == Langulage.none ? Langulage.simplified_chinese : SettingData.setting.langulage;
         CurLanguage.text = BaseCfgHelper<LanguageTypeCfgHelper, LanguageTypeCfg>.instance.GetCfg((int)lan).Description;
         // Posting Language_OnChange from here broadcasts again to every listener, so a listener
         // that calls back into this method would loop.

@@ -31,7 +31,7 @@ public class UITaskReception : NetBaseReception<UITaskReception>, INetReception
                 break;
             case TaskCmd.GET_TASK_REWARD:
                 UITaskNetVo.GetTaskRewardSVo getTaskRewardSVo = Util.ToObject<UITaskNetVo.GetTaskRewardSVo>(json);
-                if (getTaskRewardSVo.result != CommonResult.ResultCode.Success)
+                if (getTaskRewardSVo.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(getTaskRewardSVo.result);
                 }
@@ -90,7 +90,7 @@ public class UITaskReception : NetBaseReception<UITaskReception>, INetReception
                 break;
             case TaskCmd.GET_MONSTER_TASK_REWARD:
                 CommonResult getResult = Util.ToObject<CommonResult>(json);
-                if (getResult.result != CommonResult.ResultCode.Success)
+                if (getResult.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(getResult.result);
 

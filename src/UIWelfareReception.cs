@@ -12,7 +12,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>,INetRecep
         WelfareCmd cmd = (WelfareCmd)mCmd;
         // Hides the waiting overlay only for reply commands (below the push range), and only
         // outside login-time data loading.
-        if (!GameInitRequest.isInitRequest && cmd < WelfareCmd.PUSH_WelfareStart && !GameInitRequest.isGettingData) UIWaiting.Hide();
+        if (!GameInitRequest.isInitRequest && cmd < WelfareCmd.PUSH_ACTIVITY_END && !GameInitRequest.isGettingData) UIWaiting.Hide();
 
         switch (cmd)
         {
@@ -21,7 +21,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>,INetRecep
                 #region 在线奖励领取
 
                 var result = Util.ToObject<CommonResult>(json);
-                if (result.result != NetResultCode.RESULT_OK)
+                if (result.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(result.result);
                     return;
@@ -78,7 +78,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>,INetRecep
                 #region 签到
 
                 var resultsSign = Util.ToObject<CommonResult>(json);
-                if (resultsSign.result != NetResultCode.RESULT_OK)
+                if (resultsSign.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(resultsSign.result);
                     return;
@@ -107,7 +107,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>,INetRecep
 
            
                 var resultBuqian = Util.ToObject<CommonResult>(json);
-                if (resultBuqian.result != NetResultCode.RESULT_OK)
+                if (resultBuqian.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(resultBuqian.result);
                     return;
@@ -147,7 +147,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>,INetRecep
                 #region 领取每日卡牌奖励
 
                 var resultGet = Util.ToObject<CommonResult>(json);
-                if (resultGet.result != NetResultCode.RESULT_OK)
+                if (resultGet.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(resultGet.result);
                     return;
@@ -200,7 +200,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>,INetRecep
                 #region 领取新手福利
 
                 var novicePush = Util.ToObject<CommonResult>(json);
-                if (novicePush.result != NetResultCode.RESULT_OK)
+                if (novicePush.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(novicePush.result);
                     return;
@@ -257,7 +257,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>,INetRecep
                 #region 领取每日累积和累计消费奖励
 
                 var publitc = Util.ToObject<CommonResult>(json);
-                if (publitc.result != NetResultCode.RESULT_OK)
+                if (publitc.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(publitc.result);
                     return;
@@ -326,7 +326,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>,INetRecep
                 #region 兑换活动奖励
 
                 var exchange = Util.ToObject<CommonResult>(json);
-                if (exchange.result != NetResultCode.RESULT_OK)
+                if (exchange.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(exchange.result);
                     return;
@@ -348,7 +348,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>,INetRecep
                 #region 购买节日礼包
 
                 var buy = Util.ToObject<CommonResult>(json);
-                if (buy.result != NetResultCode.RESULT_OK)
+                if (buy.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(buy.result);
                     return;
@@ -383,7 +383,7 @@ public class UIWelfareReception : NetBaseReception<UIWelfareReception>,INetRecep
                 #region 累积签到
 
                 var totalQiandao = Util.ToObject<CommonResult>(json);
-                if (totalQiandao.result != NetResultCode.RESULT_OK)
+                if (totalQiandao.result != EResultCode.success)
                 {
                     NetResultCode.TipResult(totalQiandao.result);
                     return;

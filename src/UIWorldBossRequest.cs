@@ -41,11 +41,11 @@ public class UIWorldBossRequest
 
 	public static void Atack(int group, int id, int target)
 	{
-		ToSelectHateCVo vo = new ToSelectHateCVo();
+		CountryBattleNetVo.ToSelectHateCVo vo = new CountryBattleNetVo.ToSelectHateCVo();
 		vo.attackGroupId = group;
 		vo.atttackId = id;
 		vo.targetId = target;
-		GameSocket.SendMessage(ENetModule.WORLDBOSS, (int)WorldBossCmd.INIT_BATTLE_TEAM , vo);
+		GameSocket.SendMessage(ENetModule.WORLDBOSS, (int)WorldBossCmd.TO_BATTLE, vo);
 	
 	}
 }

@@ -57,7 +57,7 @@ public class UIbagLogic : UIBaseLogic<UIBagPanel>
     /// </summary>
     private void OnItemSelect(GoodsSVo goodsVo)
     {
-        if (panel.CurrentViewType == EUIGoodsType.Equipment)
+        if (panel.CurrentViewType == EUIGoodsType.All)
         {
             if (goodsVo == null)
             {
@@ -78,7 +78,7 @@ public class UIbagLogic : UIBaseLogic<UIBagPanel>
        
         // Equipment and crystal allow a single selection, so all items are cleared before the
         // clicked one is marked.
-        if (panel.CurrentViewType == EUIGoodsType.Equipment || panel.CurrentViewType == EUIGoodsType.Crystal)
+        if (panel.CurrentViewType == EUIGoodsType.All || panel.CurrentViewType == EUIGoodsType.Crystal)
         {
             panel.listView.SetAllNotSelect();
             g.SetSelected(true);

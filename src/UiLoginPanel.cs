@@ -55,7 +55,7 @@ public class UiLoginPanel : UIFramework.UIBasePanel {
 		UILoginMgr.logoutState = false;
         // Both branches start on the login-type buttons; a saved login type only adds an automatic
         // login attempt.
-        if (SettingData.setting.loginType == SettingInfo.LoginType.none) {
+        if (SettingData.setting.loginType == LoginType.None) {
 			StartArea.SetActive (false);
 			LoginPtye.SetActive (true);
 		} else {

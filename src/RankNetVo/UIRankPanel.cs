@@ -138,4 +138,14 @@ namespace RankNetVo
     {
         public ERankType type;
     }
+
+    public class RankSVo
+    {
+        public List<RankVo> ranks = new List<RankVo>();
+        /// <summary>
+        /// 我的排名，0为未上榜
+        /// </summary>
+        public int myRank;
+        public int myValue;
+    }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace UIShopNetVo
 {
     //商城
@@ -14,6 +16,14 @@ namespace UIShopNetVo
     {
         public int id;
         public int canBuyNum;
+    }
+
+    //商店信息
+    public class GetShopInfoSVo
+    {
+        public List<shopGoodsVo> goodsList = new List<shopGoodsVo>();
+        //已刷新次数
+        public int refreshShopNum;
     }
 
     //打开宝箱

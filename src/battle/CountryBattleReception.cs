@@ -20,7 +20,7 @@ namespace battle
                 case UICountryBattleCmd.BATTLE:
                     {
                         CommonResult result = Util.ToObject<CommonResult>(json);
-                        if (result.result != ResultType.OK)
+                        if (result.result != EResultCode.success)
                         {
                             NetResultCode.TipResult(result.result);
                             return;
@@ -36,7 +36,7 @@ namespace battle
                     
                     {
                         CommonResult result = Util.ToObject<CommonResult>(json);
-                        if (result.result != ResultType.OK)
+                        if (result.result != EResultCode.success)
                         {
                             NetResultCode.TipResult(result.result);
                             return;

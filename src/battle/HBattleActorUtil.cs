@@ -156,7 +156,7 @@ namespace battle
         {
             // While a battle type is active, enemies of the idle (None) battle are dropped so they
             // do not mix into it.
-            if (PureSingleton<UIMainCityUtil>.instance.battleType != 0 && !actorInfo.isCardSource && actorInfo.BattleType == BattleType.None)
+            if (PureSingleton<UIMainCityUtil>.instance.battleType != 0 && !actorInfo.isCardSource && actorInfo.BattleType == BattleType.NONE)
             {
                 return;
             }

@@ -68,7 +68,7 @@ namespace battle
 		}
 		static void SetDamage (UnityEngine.Vector3 center, HBattleActor actor, SkillCfg skill, List<HBattleActor> targetList)
 		{
-			if (skill.targetType == TargetType.Rangle) {
+			if (skill.targetType == TargetType.Enemy) {
 				for (int i = 0; i < skill.battleNum; i++) {
 					if (i < targetList.Count) {
 						if (targetList[i] == null)
@@ -303,7 +303,7 @@ namespace battle
 			if(卡牌ID!=0){
 				// Type Player reads the career config and anything else reads the monster config.
 				// An id missing from that config fails here.
-				Model = 卡牌类型==EConfigSource.Player ? 
+				Model = 卡牌类型==EConfigSource.Card ? 
 						BaseCfgHelper<CareerCfgHelper, CareerCfg>.instance.GetCfg(卡牌ID).model:
 						BaseCfgHelper<MonsterCfgHelper, MonsterCfg>.instance.GetCfg(卡牌ID).model;
 			}

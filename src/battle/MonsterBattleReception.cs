@@ -16,7 +16,7 @@ namespace battle
                 case MonsterTaskBattleCmd.REQUEST_BATTLE:
                 {
                     CommonResult result = Util.ToObject<CommonResult>(json);
-                    if (result.result != ResultCode.SUCCESS)
+                    if (result.result != EResultCode.success)
                     {
                         NetResultCode.TipResult(result.result);
                         return;

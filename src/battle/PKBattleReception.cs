@@ -20,7 +20,7 @@ namespace battle
 			//发起复仇
 			case PkBattleCmd.TO_REVENGE:
 				PKBattleNetVo.RevengeSVo revengeSVo = Util.ToObject<PKBattleNetVo.RevengeSVo> (json);
-				if (revengeSVo.result != Result.Success) {
+				if (revengeSVo.result != EResultCode.success) {
 					NetResultCode.TipResult (revengeSVo.result); 
 					return;
 				}
@@ -28,7 +28,7 @@ namespace battle
 			//重新搜寻玩家
 			case PkBattleCmd.TO_REPEAT_MATCH:
 				PKBattleNetVo.RepeatMatchPlayerSVo repeatMatchPlayerSVo = Util.ToObject<PKBattleNetVo.RepeatMatchPlayerSVo> (json);
-				if (repeatMatchPlayerSVo.result != Result.Success) {
+				if (repeatMatchPlayerSVo.result != EResultCode.success) {
 					NetResultCode.TipResult (repeatMatchPlayerSVo.result); 
 					return;
 				}
@@ -37,7 +37,7 @@ namespace battle
 			//返回匹配玩家
 			case PkBattleCmd.MATCH_PLAYER:
 				PKBattleNetVo.MatchPlayerSVo  matchPlayerSVo= Util.ToObject<PKBattleNetVo.MatchPlayerSVo>(json);
-				if (matchPlayerSVo.result != Result.Success) {
+				if (matchPlayerSVo.result != EResultCode.success) {
 					NetResultCode.TipResult (matchPlayerSVo.result); 
 					return;
 				}
@@ -58,7 +58,7 @@ namespace battle
 			//开始战斗
 			case PkBattleCmd.BATTLE:
 				CommonResult commonResult =Util.ToObject<CommonResult>(json);
-                if (commonResult.result != Result.Success) {
+                if (commonResult.result != EResultCode.success) {
 					NetResultCode.TipResult (commonResult.result); 
                     return;
                 }
@@ -66,7 +66,7 @@ namespace battle
             //战斗请求返回
             case PkBattleCmd.TO_BATTLE:
                 CommonResult toBattleResult = Util.ToObject<CommonResult>(json);
-                if (toBattleResult.result != Result.Success) {
+                if (toBattleResult.result != EResultCode.success) {
                     NetResultCode.TipResult (toBattleResult.result); 
                    return;
                 }

@@ -34,7 +34,7 @@ namespace battle
 		public static void ToBattle (int attackGroupId, int atttackId, int targetId)
 		{
 
-			ToSelectHateCVo toSelectHateCVo = new ToSelectHateCVo ();
+			CountryBattleNetVo.ToSelectHateCVo toSelectHateCVo = new CountryBattleNetVo.ToSelectHateCVo ();
 			toSelectHateCVo.attackGroupId = attackGroupId;
 			toSelectHateCVo.atttackId = atttackId;
 			toSelectHateCVo.targetId = targetId;

@@ -46,7 +46,7 @@ namespace battle
 
                     break;
                 case CaveBattleCmd.PUSH_BATTLE_RESULT:
-                    var resultVo = Util.ToObject<PushBattleResult>(json);
+                    var resultVo = Util.ToObject<CaveBattleNetVo.PushBattleResult>(json);
                     MessageCenter.PostMessage(EMessage.Hide_View, UIFramework.EPanelID.CaveMission);
                     // The trailing 1 is passed through to the win/lose view as given.
                     MessageCenter.PostMessage(EMessage.Open_View, UIFramework.EPanelID.WinOrLost, resultVo.taskId, resultVo.isWin, 1);

@@ -26,7 +26,7 @@ namespace SynoLio.Square
                         UIShopNetVo.OpenTreasureSVo vo = Util.ToObject<UIShopNetVo.OpenTreasureSVo>(json);
                         // On a failed open the error is shown and the handler returns before
                         // UIWaiting.Hide below, so only the earlier hide can close the box.
-                        if (vo.result != ECheckError.OK)
+                        if (vo.result != EResultCode.success)
                         {
                             NetResultCode.TipResult(vo.result);
                             return;
@@ -46,7 +46,7 @@ namespace SynoLio.Square
                 case EShopCmd.BUG_ITEM:
                     {
                         CommonResult vo = Util.ToObject<CommonResult>(json);
-                        if (vo.result != ECheckError.OK)
+                        if (vo.result != EResultCode.success)
                         {
                             NetResultCode.TipResult(vo.result);
                             return;
@@ -109,7 +109,7 @@ namespace SynoLio.Square
                         CommonResult vo = Util.ToObject<CommonResult>(json);
                         // A failed refresh still falls through, so the refresh count below rises
                         // even on an error.
-                        if (vo.result != ECheckError.OK)
+                        if (vo.result != EResultCode.success)
                         {
                             NetResultCode.TipResult(vo.result);
                         }
