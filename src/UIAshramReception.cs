@@ -19,7 +19,7 @@ public class UIAshramReception : NetBaseReception<UIAshramReception>, INetRecept
                 break;
             case AshramCmd.GET_EXP:
                 UIAshramNetVo.GetExpSVo vo1 = json.ToObject<UIAshramNetVo.GetExpSVo>();
-                if (vo1.result != EResultCode.success)
+                if (vo1.result != GameModuleConstant.SUCCESS)
                 {
                     NetResultCode.TipResult(vo1.result);
                     return;

@@ -11,7 +11,7 @@ public class UIBuildingReception : NetBaseReception<UIBuildingReception>, INetRe
             case BuildingCmd.BUILDING_UPGRADE:
                 // Upgrade replies from the server are handled here.
                 UIBuildingNetvo.BuildingUpgradeSVo vo = json.ToObject<UIBuildingNetvo.BuildingUpgradeSVo>() as UIBuildingNetvo.BuildingUpgradeSVo;
-                if (vo.result != EResultCode.success)
+                if (vo.result != GameModuleConstant.SUCCESS)
                 {
                     NetResultCode.TipResult(vo.result);
                     return;
@@ -42,7 +42,7 @@ public class UIBuildingReception : NetBaseReception<UIBuildingReception>, INetRe
                 break;
             case BuildingCmd.UPGRADE_NOW:
                 CommonResult vo1 = json.ToObject<CommonResult>();
-                if (vo1.result != EResultCode.success)
+                if (vo1.result != GameModuleConstant.SUCCESS)
                 {
                     NetResultCode.TipResult(vo1.result);
                     return;

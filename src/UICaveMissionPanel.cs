@@ -663,7 +663,7 @@ public class UIChatListView
         ChatList.Add(new UIChatItem(go));
     }
 
-    void AddOneItem(UIChatSVo chat)
+    internal void AddChat(UIChatSVo chat)
     {
         if (ChatList.Count < shownChat.Count)
         {

@@ -13,7 +13,7 @@ public class UIWorkShopReception : NetBaseReception<UIWorkShopReception>, INetRe
         {
             case WorkShopCmd.GET_WORKSHOP_INFO:
                 UIWorkShopNetVo.GetWorkShopInfoSVo vo = json.ToObject<UIWorkShopNetVo.GetWorkShopInfoSVo>();
-                if (vo.result != EResultCode.success)
+                if (vo.result != GameModuleConstant.SUCCESS)
                 {
                     NetResultCode.TipResult(vo.result);
                     return;
@@ -25,7 +25,7 @@ public class UIWorkShopReception : NetBaseReception<UIWorkShopReception>, INetRe
                 break;
             case WorkShopCmd.GET_GOLD:
                 UIWorkShopNetVo.GetGoldSVo vo1 = json.ToObject<UIWorkShopNetVo.GetGoldSVo>();
-                if (vo1.result != EResultCode.success)
+                if (vo1.result != GameModuleConstant.SUCCESS)
                 {
                     NetResultCode.TipResult(vo1.result);
                     return;
