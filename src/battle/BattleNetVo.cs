@@ -100,11 +100,12 @@ namespace battle
         }
     }
 
-    //战报：攻击者打了哪些人
+    //战报：攻击者打了哪些人，skillId不为0时是放技能
     public class BattleReportVo
     {
         public int groupId;
         public int attackId;
+        public int skillId;
         public List<DamageVo> defense = new List<DamageVo>();
     }
 
