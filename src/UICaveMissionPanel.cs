@@ -312,6 +312,11 @@ public class CaveBattleNetVo
     {
         public int monsterId;
     }
+    public class PushBattleResult
+    {
+        public int taskId;
+        public bool isWin;
+    }
     #endregion
 }
 
@@ -658,7 +663,7 @@ public class UIChatListView
         ChatList.Add(new UIChatItem(go));
     }
 
-    void AddOneItem(UIChatSVo chat)
+    internal void AddChat(UIChatSVo chat)
     {
         if (ChatList.Count < shownChat.Count)
         {
@@ -861,6 +866,8 @@ public class GetChatListSVo
 {
     public List<UIChatSVo> chatList = new List<UIChatSVo>();
 }
+
+public delegate void BagItemClick(UIBagItem item);
 
 public class BagItemNture
 {
