@@ -425,14 +425,15 @@ namespace battle
         }
 
         /// <summary>
-        /// A report with a skill id plays that skill on its defenders; any other is a normal hit on
-        /// each of them.
+        /// The server has counted the damage; how the hit looks is the fighter's own attack mode: a
+        /// skill on all the defenders, or a normal hit on each of them.
         /// </summary>
         private void PlayReport(BattleReportVo report)
         {
-            if (report.skillId != 0)
+            int attackMode = GetAttackMode();
+            if (attackMode != 0 && !IsCantSkill())
             {
-                HSkillUtil.UseSkill(this, report.defense, report.skillId, actorInfo.SkillCooling);
+                HSkillUtil.UseSkill(this, report.defense, attackMode, actorInfo.SkillCooling);
                 return;
             }
             actorAnimator.Attack();
