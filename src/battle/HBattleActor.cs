@@ -425,15 +425,14 @@ namespace battle
         }
 
         /// <summary>
-        /// The server has counted the damage; how the hit looks is the fighter's own attack mode: a
-        /// skill on all the defenders, or a normal hit on each of them.
+        /// A report with a skill id plays that skill on its defenders; any other is a normal hit on
+        /// each of them.
         /// </summary>
         private void PlayReport(BattleReportVo report)
         {
-            int attackMode = GetAttackMode();
-            if (attackMode != 0 && !IsCantSkill())
+            if (report.skillId != 0)
             {
-                HSkillUtil.UseSkill(this, report.defense, attackMode, actorInfo.SkillCooling);
+                HSkillUtil.UseSkill(this, report.defense, report.skillId, actorInfo.SkillCooling);
                 return;
             }
             actorAnimator.Attack();
