@@ -72,7 +72,7 @@ namespace battle
 
         public bool IsMoveToTarget()
         {
-            if (moving && !agent.pathPending && agent.remainingDistance <= agent.stoppingDistance)
+            if (moving && agent.remainingDistance <= agent.stoppingDistance)
             {
                 moving = false;
                 arrived = true;

@@ -74,8 +74,6 @@ namespace battle
                     hate = gameObject.AddComponent<SphereCollider>();
                 hate.isTrigger = true;
                 hate.radius = actorInfo.HateRange;
-                if (GetComponent<Rigidbody>() == null)
-                    gameObject.AddComponent<Rigidbody>().isKinematic = true;
                 // The fighter stands on its own spot, where its spawn effect was shown.
                 MapPosCfgHelper pos = BaseCfgHelper<MapPosCfgHelper, MapPosCfg>.instance;
                 actorMove.SetPositon(actorInfo.BattleType == BattleType.MonsterTaskBattle && !actorInfo.isCardSource
