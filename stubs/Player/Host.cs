@@ -1,0 +1,154 @@
+// The start, standing in for the engine's player: it loads the first scene, runs the frame loop,
+// points each Engine at the master address and does what a player types (tree, click, type, wait).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+namespace Player
+{
+    public class Host
+    {
+        public const float FrameTime = 1f / 30f;
+        readonly string master;
+
+        public Host(string masterAddress, string dataDir)
+        {
+            master = masterAddress;
+            EngineHost.Reset();
+            Directory.CreateDirectory(dataDir);
+            EngineHost.PersistentDataPath = dataDir;
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Logo");
+        }
+
+        // One frame; each Engine that has woken since is pointed at the master address before it starts.
+        public void Step()
+        {
+            EngineHost.Frame(FrameTime);
+            foreach (Engine engine in UnityEngine.Object.FindObjectsOfType<Engine>())
+                engine.intranetAddress = engine.iOS_internetAddress = engine.Android_internetAddress = engine.Taptap = master;
+            Thread.Sleep(1);
+        }
+
+        public void Wait(float seconds)
+        {
+            for (float t = 0; t < seconds && !EngineHost.QuitRequested; t += FrameTime) Step();
+        }
+
+        static GameObject UIRoot { get { return GameObject.Find("UI Root"); } }
+
+        // The active object whose path under UI Root ends with PATH; "#N" picks the N-th of several
+        // siblings of one name. The newest view is looked at first.
+        public GameObject Find(string path)
+        {
+            GameObject root = UIRoot;
+            if (root == null) return null;
+            string[] parts = path.Split('/');
+            int nth = 1;
+            string last = parts[parts.Length - 1];
+            int hash = last.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(last.Substring(hash + 1), out nth)) parts[parts.Length - 1] = last.Substring(0, hash);
+            var all = new List<Transform>();
+            Collect(root.transform, all);
+            for (int i = all.Count - 1; i >= 0; i--)
+            {
+                Transform t = all[i];
+                if (!Matches(t, parts)) continue;
+                int index = 0;
+                foreach (Transform sibling in t.parent)
+                {
+                    if (sibling.gameObject.activeInHierarchy && sibling.name == t.name) index++;
+                    if (sibling == t) break;
+                }
+                if (index == nth) return t.gameObject;
+            }
+            return null;
+        }
+
+        static void Collect(Transform t, List<Transform> all)
+        {
+            foreach (Transform child in t)
+            {
+                if (!child.gameObject.activeInHierarchy) continue;
+                all.Add(child);
+                Collect(child, all);
+            }
+        }
+
+        static bool Matches(Transform t, string[] parts)
+        {
+            for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
+                if (t == null || t.name != parts[i]) return false;
+            return true;
+        }
+
+        public bool Click(string path)
+        {
+            GameObject go = Find(path);
+            return go != null && UICamera.Click(go);
+        }
+
+        // Holds a press for the given time, then lets go (a long press).
+        public bool Hold(string path, float seconds)
+        {
+            GameObject go = Find(path);
+            if (go == null || !UICamera.Press(go, true)) return false;
+            Wait(seconds);
+            UICamera.Press(go, false);
+            return true;
+        }
+
+        public bool Type(string path, string text)
+        {
+            GameObject go = Find(path);
+            UIInput input = go == null ? null : go.GetComponent<UIInput>();
+            if (input == null) return false;
+            input.value = text;
+            input.Submit();
+            return true;
+        }
+
+        public string Tree()
+        {
+            var text = new StringBuilder();
+            GameObject root = UIRoot;
+            if (root != null) Print(root.transform, 0, text);
+            return text.ToString();
+        }
+
+        static void Print(Transform t, int depth, StringBuilder text)
+        {
+            text.Append(' ', depth * 2).Append(t.name);
+            UILabel label = t.GetComponent<UILabel>();
+            UISprite sprite = t.GetComponent<UISprite>();
+            UIInput input = t.GetComponent<UIInput>();
+            if (label != null) text.Append(" \"").Append(label.text).Append('"');
+            if (sprite != null) text.Append(" [").Append(sprite.spriteName).Append(']');
+            if (input != null) text.Append(" <").Append(input.value).Append('>');
+            text.Append('\n');
+            foreach (Transform child in t)
+                if (child.gameObject.activeSelf) Print(child, depth + 1, text);
+        }
+
+        // One typed command; false on quit.
+        public bool Command(string line)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return true;
+            bool found = true;
+            switch (words[0])
+            {
+                case "quit": return false;
+                case "tree": Console.Write(Tree()); break;
+                case "wait": Wait(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1f); break;
+                case "click": found = words.Length > 1 && Click(words[1]); break;
+                case "type": found = words.Length > 1 && Type(words[1], words.Length > 2 ? words[2] : ""); break;
+                default: Console.WriteLine("commands: tree, click PATH, type PATH TEXT, wait SECONDS, quit"); break;
+            }
+            if (!found) Console.WriteLine("no such object: " + (words.Length > 1 ? words[1] : ""));
+            return true;
+        }
+    }
+}
