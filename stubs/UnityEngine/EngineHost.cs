@@ -118,7 +118,8 @@ namespace UnityEngine
                     foreach (Component c in g.components.ToArray()) Kill(c, active);
                 }
                 go.transform.parent?.children.Remove(go.transform);
-                foreach (GameObject g in all) { g.destroyed = true; objects.Remove(g); }
+                foreach (GameObject g in all) g.destroyed = true;
+                objects.RemoveAll(g => g.destroyed);
             }
             else if (obj is Component c)
             {

@@ -84,11 +84,11 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
-            return Tree(includeInactive || !activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
+            return Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
         }
         public Component[] GetComponentsInChildren(Type t, bool includeInactive = false)
         {
-            return Tree(includeInactive || !activeInHierarchy).SelectMany(g => g.GetComponents(t)).ToArray();
+            return Tree(includeInactive).SelectMany(g => g.GetComponents(t)).ToArray();
         }
         public T GetComponentInParent<T>()
         {
@@ -131,7 +131,7 @@ namespace UnityEngine
             var l = new List<MethodInfo>();
             for (Type x = t; x != null && x != typeof(MonoBehaviour); x = x.BaseType)
                 l.AddRange(x.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition && !l.Any(o => o.GetBaseDefinition() == m.GetBaseDefinition())));
+                    .Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition));
             return receivers[(t, name)] = l.ToArray();
         }
 
@@ -140,7 +140,7 @@ namespace UnityEngine
             string[] path = name.TrimStart('/').Split(new[] { '/' }, 2);
             foreach (GameObject go in EngineHost.objects.ToArray())
             {
-                if (go.name != path[0] || !go.activeInHierarchy || name[0] == '/' && go.transform.parent != null) continue;
+                if (go.name != path[0] || !go.activeInHierarchy || name.StartsWith("/") && go.transform.parent != null) continue;
                 Transform t = path.Length == 1 ? go.transform : go.transform.Find(path[1]);
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }

@@ -18,6 +18,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+        static readonly string[] textTypes = { ".json", ".txt", ".xml", ".bytes" };
         internal static void Reset() { cache.Clear(); }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
@@ -33,9 +34,9 @@ namespace UnityEngine
                 GameObject root = BuildView(File.ReadAllLines(file + ".prefab"), name).Single();
                 o = type == typeof(Object) || type == typeof(GameObject) ? root : root.GetComponent(type);
             }
-            else if (type.IsAssignableFrom(typeof(TextAsset)) && new[] { ".json", ".txt", ".bytes" }.Any(e => File.Exists(file + e)))
+            else if (type.IsAssignableFrom(typeof(TextAsset)) && textTypes.Any(e => File.Exists(file + e)))
             {
-                byte[] bytes = File.ReadAllBytes(new[] { ".json", ".txt", ".bytes" }.Select(e => file + e).First(File.Exists));
+                byte[] bytes = File.ReadAllBytes(textTypes.Select(e => file + e).First(File.Exists));
                 o = new TextAsset { name = name, bytes = bytes, text = Encoding.UTF8.GetString(bytes) };
             }
             else if (type == typeof(TextAsset))
@@ -103,11 +104,19 @@ namespace UnityEngine
 
         static Transform Node(Transform t, string path)
         {
-            foreach (string part in path.Split('/'))
+            foreach (string seg in path.Split('/'))
             {
-                Transform c = t.Find(part);
-                if (c == null) { c = new GameObject(part, true).transform; c.SetParent(t, false); }
-                t = c;
+                // "name#N": the N-th of several siblings with one name
+                string[] p = seg.Split('#');
+                int n = p.Length > 1 ? int.Parse(p[1]) : 1;
+                List<Transform> same = t.children.Where(c => c.name == p[0]).ToList();
+                while (same.Count < n)
+                {
+                    Transform c = new GameObject(p[0], true).transform;
+                    c.SetParent(t, false);
+                    same.Add(c);
+                }
+                t = same[n - 1];
             }
             return t;
         }
@@ -133,19 +142,16 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
     }
 
-    public enum LoadSceneMode { Single, Additive }
-
     public static class SceneManager
     {
         static string active = "";
         internal static void Reset() { active = ""; }
         public static Scene GetActiveScene() { return new Scene { name = active }; }
 
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        // Called in a frame, the load happens when the frame ends, as the engine does it on the next frame.
+        public static void LoadScene(string sceneName)
         {
-            if (mode == LoadSceneMode.Additive) Build(sceneName);
-            else if (EngineHost.inFrame) EngineHost.pendingScene = sceneName;
+            if (EngineHost.inFrame) EngineHost.pendingScene = sceneName;
             else Load(sceneName);
         }
         public static AsyncOperation LoadSceneAsync(string sceneName)
@@ -160,11 +166,6 @@ namespace UnityEngine.SceneManagement
             foreach (GameObject go in EngineHost.objects.ToArray())
                 if (go && go.transform.parent == null && !go.keep) EngineHost.DestroyNow(go);
             active = sceneName;
-            Build(sceneName);
-        }
-
-        static void Build(string sceneName)
-        {
             string file = Path.Combine(EngineHost.ResourcesPath, "Scenes", sceneName + ".prefab");
             if (!File.Exists(file)) { Debug.Log("Scene " + sceneName + " has no file: it is empty"); return; }
             foreach (GameObject root in Resources.BuildView(File.ReadAllLines(file), null)) root.Register();
