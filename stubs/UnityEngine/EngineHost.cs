@@ -29,6 +29,7 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.unscaledTime += deltaSeconds;
+            Time.unscaledDeltaTime = deltaSeconds;
             Time.deltaTime = deltaSeconds * Time.timeScale;
             Time.time += Time.deltaTime;
             inFrame = true;
@@ -57,7 +58,7 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
             objects.Clear(); routines.Clear(); operations.Clear(); doomed.Clear();
             pendingScene = null; inFrame = false; QuitRequested = false;
-            Time.time = Time.deltaTime = Time.unscaledTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+            Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
             PlayerPrefs.Reset(); Resources.Reset(); SceneManagement.SceneManager.Reset(); Random.Reset(); Physics.Reset();
         }
 

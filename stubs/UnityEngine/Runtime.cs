@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time, deltaTime, unscaledTime, timeScale = 1f;
+        public static float time, deltaTime, unscaledTime, unscaledDeltaTime, timeScale = 1f;
         public static int frameCount;
         public static float realtimeSinceStartup { get { return unscaledTime; } }
     }
