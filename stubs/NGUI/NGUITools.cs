@@ -48,12 +48,7 @@ public static class NGUITools
         BoxCollider box = go.GetComponent<BoxCollider>();
         if (box == null) box = go.AddComponent<BoxCollider>();
         UIWidget w = go.GetComponent<UIWidget>();
-        if (w != null)
-        {
-            Vector2 po = w.pivotOffset;
-            box.center = new Vector3((0.5f - po.x) * w.width, (0.5f - po.y) * w.height, 0f);
-            box.size = new Vector3(w.width, w.height, 0f);
-        }
+        if (w != null) w.ResizeCollider();
         return box;
     }
 

@@ -21,6 +21,16 @@ public class UIWidget : UIRect
     // Nothing is drawn here, so a widget never belongs to a draw call.
     public UIDrawCall drawCall { get { return null; } }
 
+    // Fits the box collider on this object, if any, to the widget's rectangle.
+    public void ResizeCollider()
+    {
+        BoxCollider box = GetComponent<BoxCollider>();
+        if (box == null) return;
+        Vector2 po = pivotOffset;
+        box.center = new Vector3((0.5f - po.x) * width, (0.5f - po.y) * height, 0f);
+        box.size = new Vector3(width, height, 0f);
+    }
+
     // Where the pivot sits in the widget's rectangle: (0,0) bottom left, (1,1) top right.
     public Vector2 pivotOffset
     {
