@@ -1,5 +1,6 @@
 using UIFramework;
 using UnityEngine;
+using SynoLio.Square;
 
 /// <summary>
 /// Decides when the card draw screen closes and whether the next pending card result is shown.

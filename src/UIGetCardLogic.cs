@@ -1,5 +1,6 @@
 using UIFramework;
 using UnityEngine;
+using SynoLio.Square;
 
 /// <summary>
 /// No panel wiring is needed for this screen.

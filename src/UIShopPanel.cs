@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using SynoLio.Square;
 
 /// <summary>
 /// Store panel with three tabs sharing one scroll view: regular goods, treasure chests and top-ups.
