@@ -6,15 +6,15 @@ using UnityEngine;
 public static class CameraUtil
 {
     /// <summary>
-    /// The size of the screen in pixels, or, inUI, in the units of the interface (UI Root keeps
-    /// its height at the active height whatever the screen).
+    /// The size of the screen in pixels, or, inUI, in the units of the interface, whose height is
+    /// EngineRule.GameHeight whatever the screen (a 960x1280 screen gives 960x1280).
     /// </summary>
     public static Vector2 GetCurrentSize(bool inUI)
     {
         Vector2 size = new Vector2(Screen.width, Screen.height);
         if (inUI)
         {
-            size *= (float)Engine.Instance.uiRoot.activeHeight / Screen.height;
+            size *= (float)EngineRule.GameHeight / Screen.height;
         }
         return size;
     }
