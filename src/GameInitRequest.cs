@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using battle;
+using UIFramework;
 
 /// <summary>
 /// 游戏初始化执行

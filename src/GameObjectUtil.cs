@@ -4,43 +4,43 @@ using UnityEngine;
 using UIFramework;
 
 /// <summary>
-/// Finding nodes by path under a parent, adding instances of prefabs as children, destroying and
-/// showing objects.
+/// Finding nodes by path under a parent (also as extensions of GameObject and Transform), adding
+/// instances of prefabs as children, destroying and showing objects.
 /// </summary>
 public static class GameObjectUtil
 {
     /// <summary>
     /// The node at path ("a/b") under parent, or null.
     /// </summary>
-    public static Transform FindChildTF(Transform parent, string path)
+    public static Transform FindChildTF(this Transform parent, string path)
     {
         return parent == null ? null : parent.Find(path);
     }
 
-    public static Transform FindChildTF(GameObject parent, string path)
+    public static Transform FindChildTF(this GameObject parent, string path)
     {
         return parent == null ? null : FindChildTF(parent.transform, path);
     }
 
-    public static GameObject FindChildGO(Transform parent, string path)
+    public static GameObject FindChildGO(this Transform parent, string path)
     {
         Transform tf = FindChildTF(parent, path);
         return tf == null ? null : tf.gameObject;
     }
 
-    public static GameObject FindChild(GameObject parent, string path)
+    public static GameObject FindChild(this GameObject parent, string path)
     {
         Transform tf = FindChildTF(parent, path);
         return tf == null ? null : tf.gameObject;
     }
 
-    public static T FindChildComponent<T>(Transform parent, string path) where T : Component
+    public static T FindChildComponent<T>(this Transform parent, string path) where T : Component
     {
         Transform tf = FindChildTF(parent, path);
         return tf == null ? null : tf.GetComponent<T>();
     }
 
-    public static T FindChildComponent<T>(GameObject parent, string path) where T : Component
+    public static T FindChildComponent<T>(this GameObject parent, string path) where T : Component
     {
         return parent == null ? null : FindChildComponent<T>(parent.transform, path);
     }
@@ -120,6 +120,15 @@ public static class GameObjectUtil
     {
         if (go != null)
             Object.Destroy(go);
+    }
+
+    /// <summary>
+    /// Destroys the object that com is on.
+    /// </summary>
+    public static void Destroy(Component com)
+    {
+        if (com != null)
+            Object.Destroy(com.gameObject);
     }
 
     public static void SetActive(GameObject go, bool active)

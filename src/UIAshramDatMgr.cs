@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UIFramework;
 
 public class UIAshramDatMgr : PureSingleton<UIAshramDatMgr>, IDispose
 {

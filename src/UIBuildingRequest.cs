@@ -1,3 +1,5 @@
+using UIFramework;
+
 public class UIBuildingRequest
 {
 

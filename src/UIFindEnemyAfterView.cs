@@ -1,5 +1,6 @@
 using battle;
 using UnityEngine;
+using UIFramework;
 
 /// <summary>
 /// Preview of the matched opponent, with options to search again or start the fight.
