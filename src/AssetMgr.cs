@@ -64,9 +64,6 @@ public static class AssetMgr
     /// </summary>
     public static T LoadRes<T>(string path, string extension, AssetBundleType bundleType = AssetBundleType.Multi) where T : Object
     {
-        T asset = Resources.Load<T>(path);
-        if (asset == null)
-            Debug.LogWarning("[AssetMgr] not found: " + path + extension);
-        return asset;
+        return Resources.Load<T>(path);
     }
 }
