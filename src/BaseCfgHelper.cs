@@ -57,6 +57,14 @@ public abstract class BaseCfgHelper<THelper, TCfg> : PureSingleton<THelper>
         return cfgDictionary.ContainsKey(key.ToString());
     }
 
+    /// <summary>
+    /// The table's last row (the highest level of a level table); throws on an empty table.
+    /// </summary>
+    public TCfg GetLast()
+    {
+        return cfgList.GetLast();
+    }
+
     public List<TCfg> GetAllCfg()
     {
         return cfgList;

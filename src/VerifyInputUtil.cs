@@ -50,6 +50,14 @@ public static class VerifyInputUtil
         return true;
     }
 
+    /// <summary>
+    /// Two inputs (a question and its answer...), each of a length in range.
+    /// </summary>
+    public static bool VerifyInputLength(string first, string second, int minLength, int maxLength, bool showTip)
+    {
+        return VerifyInputLength(first, minLength, maxLength, showTip) && VerifyInputLength(second, minLength, maxLength, showTip);
+    }
+
     private static bool Fail(bool showTip, string tip, params object[] args)
     {
         if (showTip)
