@@ -39,7 +39,7 @@ public class CaveTaskCfg : ICfg
     public void Init()
     {
         // Items and cards are read from one reward string.
-        StringUtil.ToReward(reward, out RewardItem, out RewardCard);
+        StringUtil.ToReward(reward, ref RewardItem, ref RewardCard);
 
         // Positions and ids are filled in pairs, so the same index in each list refers to the same
         // monster.

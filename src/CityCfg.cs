@@ -22,6 +22,6 @@ public class CityCfg : ICfg
 
     public void Init()
     {
-        StringUtil.ToReward(produce, out RewardItem);
+        StringUtil.ToReward(produce, ref RewardItem);
     }
 }

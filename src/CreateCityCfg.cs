@@ -20,7 +20,7 @@ public class CreateCityCfg : ICfg
     public void Init()
     {
         // The cost string uses the same format as the reward strings.
-        StringUtil.ToReward(needResourse, out NeesItem);
+        StringUtil.ToReward(needResourse, ref NeesItem);
     }
 
     public string Name { get { return Language.text(name); } }

@@ -57,6 +57,6 @@ public class DailyTaskCfg : ICfg
         }
 
         // Runs even when the single-entry parse above failed.
-        StringUtil.ToReward(reward, out RewardItem, out RewardCard);
+        StringUtil.ToReward(reward, ref RewardItem, ref RewardCard);
     }
 }

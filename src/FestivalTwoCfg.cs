@@ -23,6 +23,6 @@ public class FestivalTwoCfg : ICfg
     public void Init()
     {
         // A parse failure here is not caught and escapes from Init.
-        StringUtil.ToReward(reward, out RewardItem, out RewardCard);
+        StringUtil.ToReward(reward, ref RewardItem, ref RewardCard);
     }
 }

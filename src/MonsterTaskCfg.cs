@@ -41,6 +41,6 @@ public class MonsterTaskCfg : ICfg
     {
         // The parsed list replaces the default empty list.
         MonsterGroup = StringUtil.ToListInt(monsterGroup, ',');
-        StringUtil.ToReward(reward, out RewardItem, out RewardCard);
+        StringUtil.ToReward(reward, ref RewardItem, ref RewardCard);
     }
 }

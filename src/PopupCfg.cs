@@ -27,7 +27,7 @@ public class PopupCfg : ICfg
     public void Init()
     {
         // Replaces the default empty lists with the parsed results.
-        StringUtil.ToReward(reward, out Items, out Cards);
+        StringUtil.ToReward(reward, ref Items, ref Cards);
     }
 
     public string Title { get { return Language.text(title); } }

@@ -23,7 +23,7 @@ public class SignNumRewardCfg : ICfg
         // Any parse failure is swallowed and whatever lists ToReward already assigned are kept.
         try
         {
-            StringUtil.ToReward(reward, out RewardItem, out RewardCard);
+            StringUtil.ToReward(reward, ref RewardItem, ref RewardCard);
         }
         catch (Exception)
         {
