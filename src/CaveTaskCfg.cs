@@ -43,8 +43,8 @@ public class CaveTaskCfg : ICfg
 
         // Positions and ids are filled in pairs, so the same index in each list refers to the same
         // monster.
-        StringUtil.ToItemPos(monsters, out MonsterPos, out MonsterID);
+        StringUtil.ToItemPos(monsters, ref MonsterPos, ref MonsterID);
         // The chest lists are paired by index in the same way.
-        StringUtil.ToItemPos(treaseBox, out TreaseBoxPos, out TreaseBoxID);
+        StringUtil.ToItemPos(treaseBox, ref TreaseBoxPos, ref TreaseBoxID);
     }
 }
