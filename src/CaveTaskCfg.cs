@@ -39,12 +39,12 @@ public class CaveTaskCfg : ICfg
     public void Init()
     {
         // Items and cards are read from one reward string.
-        StringUtil.ToReward(reward, out RewardItem, out RewardCard);
+        StringUtil.ToReward(reward, ref RewardItem, ref RewardCard);
 
         // Positions and ids are filled in pairs, so the same index in each list refers to the same
         // monster.
-        StringUtil.ToItemPos(monsters, out MonsterPos, out MonsterID);
+        StringUtil.ToItemPos(monsters, ref MonsterPos, ref MonsterID);
         // The chest lists are paired by index in the same way.
-        StringUtil.ToItemPos(treaseBox, out TreaseBoxPos, out TreaseBoxID);
+        StringUtil.ToItemPos(treaseBox, ref TreaseBoxPos, ref TreaseBoxID);
     }
 }
