@@ -1,4 +1,5 @@
 using UnityEngine;
+using SynoLio.Square;
 
 /// <summary>
 /// Static holder for message parser setup and the per-frame connection upkeep.

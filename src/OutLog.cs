@@ -58,7 +58,7 @@ public class OutLog
         }
         // A large y scrolls the log view to the bottom so the newest entry shows.
         scrollPosition.y = 9999;
-        Debug.Log(string.Format("<color='red'>Log {0}</color>", TimerUtils.GetNowTimer() + " " + str));
+        UnityEngine.Debug.Log(string.Format("<color='red'>Log {0}</color>", TimerUtils.GetNowTimer() + " " + str));
     }
 
     public static void StackTrace(string title)

@@ -337,7 +337,7 @@ public class UIBagDataMgr : PureSingleton<UIBagDataMgr>, IDispose
     /// <summary>
     /// 获取某一物品
     /// </summary>
-    public GoodsSVo GetItem(int id, int group)
+    public GoodsSVo GetItem(int id, int group = 0)
     {
         return bagAllList.Find(a => a.baseId == id && a.group == group);
     }

@@ -55,7 +55,7 @@ public class UIBagRequest
     /// </summary>
     /// <param name="id">物品Id</param>
     /// <param name="count">数量</param>
-    public static void UseItem(int id, int count)
+    public static void UseItem(int id, int count = 1)
     {
         UIWaiting.Show();
         GoodsNetVo.UseGoodsCVo tmpNetVo = new GoodsNetVo.UseGoodsCVo();

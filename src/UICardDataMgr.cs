@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SynoLio.Square;
 
 /// <summary>
 /// 卡牌数据管理里

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UIFramework;
+using SynoLio.Square;
 
 /// <summary>
 /// First top-up reward panel: lists the rewards of the first-top-up drop group and labels the

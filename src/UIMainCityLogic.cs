@@ -1,4 +1,5 @@
 using UnityEngine;
+using SynoLio.Square;
 
 /// <summary>
 /// Logic side of the main-city panel: it binds each button callback and the message observers of

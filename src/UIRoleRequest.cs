@@ -59,9 +59,8 @@ public class UIRoleRequest
     {
         ChangePlayerNameCVo vo = new ChangePlayerNameCVo();
         vo.name = name;
-        // isOpenWait shows the waiting view; the reply handler for renaming does not hide it
-        // itself.
-        GameSocket.SendMessage(ENetModule.ROLE, (int)ERoleCmd.CHANGE_PLAYER_NAME, vo, isOpenWait:true);
+        // The reply handler for renaming reads the new name from this request.
+        GameSocket.SendMessage(ENetModule.ROLE, (int)ERoleCmd.CHANGE_PLAYER_NAME, vo, isReturnClientData:true);
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using UnityEngine;
+using SynoLio.Square;
 
 public class UIWelfareReception : NetBaseReception<UIWelfareReception>,INetReception
 {

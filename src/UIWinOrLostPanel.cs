@@ -1,3 +1,4 @@
+using SynoLio.Square;
 
 public class UIWinOrLostPanel : UIFramework.UIBasePanel
 {
