@@ -91,6 +91,19 @@ public class UISetTeamPanel : UIBasePanel
     }
 
     /// <summary>
+    /// Each showing starts the temporary team afresh for the battle type, lists all the player's
+    /// cards to pick from, and pays gold per card only for task battles.
+    /// </summary>
+    protected override void OnShowPanel()
+    {
+        battle.BattleTeamMgr.instance.RefreshTempTeam();
+        MyCards.ResetData(PureSingleton<UICardDataMgr>.instance.AllCardList.Select(a => new CardItemData(a)).ToList());
+        isCost = type == BattleType.MonsterTaskBattle || type == BattleType.CaveTaskBattle;
+        Cost.SetActive(isCost);
+        RefreshTeamMessage();
+    }
+
+    /// <summary>
     /// Rebuilds everything from CurrentTeamTemp each time TempTeam_Set fires.
     /// </summary>
     public void RefreshTeamMessage()
