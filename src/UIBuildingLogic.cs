@@ -1,3 +1,4 @@
+using UIFramework;
 using UnityEngine;
 
 public class UIBuildingLogic : UIBaseLogic<UIBuildingPanel>

@@ -1,0 +1,6 @@
+using UIFramework;
+
+public class UICityInfoPanel : UIBasePanel
+{
+    public void BuildRefreshPanel() { }
+}

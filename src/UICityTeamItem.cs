@@ -1,0 +1,3 @@
+public class UICityTeamItem : GridPartItem<UIPrincipalityNetVo.DefenseVo>
+{
+}
