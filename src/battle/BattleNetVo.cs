@@ -54,7 +54,8 @@ namespace battle
     }
 
     /// <summary>
-    /// 战斗里的一张卡牌。cardVo是本地同一张卡（不是自己的卡为null），wasCreate由客户端在生成时置上。
+    /// 战斗里的一张卡牌。cardVo是本地同一张卡；别人的卡（PVP的敌方）不在本地，服务器连同card一起发来。
+    /// wasCreate由客户端在生成时置上。
     /// </summary>
     public class BattleCardVo
     {
@@ -67,7 +68,9 @@ namespace battle
         public string playerIcon;
         public bool wasCreate;
 
-        public CardVo cardVo { get { return PureSingleton<UICardDataMgr>.instance.GetCardOnly(cardId); } }
+        public CardVo card;
+
+        public CardVo cardVo { get { return PureSingleton<UICardDataMgr>.instance.GetCardOnly(cardId) ?? card; } }
     }
 
     //野外怪物任务战斗开始
