@@ -1,7 +1,8 @@
 // Stand-in for the game's servers: the HTTP master server under the game's master address.
 // Paths as the game asks them (LoginServerMgr, UICreateAccountLogic, UILoginAccountLogic,
 // UIAccountChangePasswordLogic, LoginNoticeMgr, ResInitMgr), GET with the parameters in the query.
-// Accounts live in data/accounts.json: { "user": { "password", "question", "answer" } }.
+// Accounts live in data/accounts.json: { "user": { "password", "question", "answer" } }; the resource
+// versions in data/versions.json: { "versions": { "file": version } }.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -91,6 +92,9 @@ namespace GameServer
                     case "GetNotice":
                         string notice = Path.Combine(dataDir, "notice.txt");
                         return File.Exists(notice) ? File.ReadAllText(notice) : "";
+                    case "GetVersions":
+                        // the version of each resource file, as data/versions.json holds it
+                        return File.ReadAllText(Path.Combine(dataDir, "versions.json"));
                     case "GetOSSUrl":
                         // the resource address: this server; it holds no resources to update
                         return $"http://127.0.0.1:{HttpPort}/";

@@ -14,6 +14,14 @@ namespace Player
         public const float FrameTime = 1f / 30f;
         readonly string master;
 
+        // As the engine's player does, an exception thrown on a callback thread (a socket read that
+        // ends after the game closed the socket) is logged and the game goes on.
+        static Host()
+        {
+            try { System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.LogException(e); return true; }); }
+            catch (InvalidOperationException) { } // set already by an earlier host in this process
+        }
+
         public Host(string masterAddress, string dataDir)
         {
             master = masterAddress;
