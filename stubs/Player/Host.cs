@@ -47,31 +47,17 @@ namespace Player
 
         static GameObject UIRoot { get { return GameObject.Find("UI Root"); } }
 
-        // The active object whose path under UI Root ends with PATH; "#N" picks the N-th of several
-        // siblings of one name. The newest view is looked at first.
+        // The active object whose path under UI Root ends with PATH; "name#N" in PATH is the N-th of
+        // several siblings of one name (a plain name the first). The newest view is looked at first.
         public GameObject Find(string path)
         {
             GameObject root = UIRoot;
             if (root == null) return null;
             string[] parts = path.Split('/');
-            int nth = 1;
-            string last = parts[parts.Length - 1];
-            int hash = last.LastIndexOf('#');
-            if (hash > 0 && int.TryParse(last.Substring(hash + 1), out nth)) parts[parts.Length - 1] = last.Substring(0, hash);
             var all = new List<Transform>();
             Collect(root.transform, all);
             for (int i = all.Count - 1; i >= 0; i--)
-            {
-                Transform t = all[i];
-                if (!Matches(t, parts)) continue;
-                int index = 0;
-                foreach (Transform sibling in t.parent)
-                {
-                    if (sibling.gameObject.activeInHierarchy && sibling.name == t.name) index++;
-                    if (sibling == t) break;
-                }
-                if (index == nth) return t.gameObject;
-            }
+                if (Matches(all[i], parts)) return all[i].gameObject;
             return null;
         }
 
@@ -88,7 +74,19 @@ namespace Player
         static bool Matches(Transform t, string[] parts)
         {
             for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
-                if (t == null || t.name != parts[i]) return false;
+            {
+                string name = parts[i];
+                int nth = 1, hash = name.LastIndexOf('#');
+                if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) name = name.Substring(0, hash);
+                if (t == null || t.name != name || t.parent == null) return false;
+                int index = 0;
+                foreach (Transform sibling in t.parent)
+                {
+                    if (sibling.gameObject.activeInHierarchy && sibling.name == name) index++;
+                    if (sibling == t) break;
+                }
+                if (index != nth) return false;
+            }
             return true;
         }
 
