@@ -80,5 +80,44 @@ namespace Game.Tests
             s.Until(() => !s.Shows(Row + "#2"));
             Assert.Equal("Wolf Den", s.Text(Row + "#1/MissionName"));
         }
+
+        const string Ping = "[ { \"module\": 2, \"cmd\": 2, \"body\": { \"last_packate_time\": 1700000000000 } }";
+
+        [Fact]
+        public void ACaveRunsWithItsHeroesAndEndsWithItsRewards()
+        {
+            using var s = new GameSession();
+            s.Write("replies/CARD_1.json", Cards(2));
+            s.Write("replies/TASK_4.json", "[ { \"module\": 4, \"cmd\": 4, \"body\": { \"caveTaskList\": [ { \"taskId\": 301, \"status\": 0 } ] } } ]");
+            s.ToCity();
+            s.Click("Mission&Ddaily/Guide_Main_Mission");
+            Assert.Equal("Dark Cave", s.Text(Row + "#1/MissionName"));
+            s.Click(Row + "#1/AcceptBtn");
+            s.Click("MyHeroPanel/Grid/PART_Card#1");
+            s.Click("MyHeroPanel/Grid/PART_Card#2");
+            s.Click("BaoBtn");
+
+            // half of the cave's 30 minutes have gone; the heroes walk in and take their places
+            s.Until(() => s.Text("jindu/TimeLabel") == "50%");
+            s.Until(() => s.Shows("jindu/HeroGrid/Anchor/PART_Card#2"));
+            Assert.True(s.Shows("jindu/ChestGrid/PART_Chest/ChestOpen"));
+            Assert.True(s.Shows("jindu/EnemyGrid/PART_Enemy#1"));
+            Assert.False(s.Shows("jindu/EnemyGrid/PART_Enemy#2"));
+
+            // the server's next pushes come with the pings' replies: a hero and a monster fall, then
+            // the cave is won
+            s.Write("replies/ROLE_2.json", Ping + ", { \"module\": 19, \"cmd\": 10003, \"body\": { \"cardId\": 1401 } }," +
+                " { \"module\": 19, \"cmd\": 10004, \"body\": { \"monsterId\": 1402 } } ]");
+            s.Until(() => !s.Shows("jindu/HeroGrid/Anchor/PART_Card#2"), 16);
+            Assert.True(s.Shows("jindu/HeroGrid/Anchor/PART_Card#1"));
+            Assert.False(s.Shows("jindu/EnemyGrid/PART_Enemy"));
+            s.Write("replies/ROLE_2.json", Ping + ", { \"module\": 4, \"cmd\": 10004, \"body\": { \"isWinner\": true, \"taskId\": 301 } }," +
+                " { \"module\": 19, \"cmd\": 10002, \"body\": { \"taskId\": 301, \"isWin\": true } } ]");
+            s.Until(() => s.Shows("Win/IfGetReward/Panel/Grid/PART_Item#3"), 16);
+            Assert.False(s.Shows("jindu/TimeLabel"));
+            s.Click("UIWinOrLostPanel(Clone)/ClosedBtn");
+            s.Click("Mission&Ddaily/Guide_Main_Mission");
+            s.Until(() => !s.Shows(Row));
+        }
     }
 }
