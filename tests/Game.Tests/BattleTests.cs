@@ -119,5 +119,56 @@ namespace Game.Tests
             s.Click("Mission&Ddaily/Guide_Main_Mission");
             s.Until(() => !s.Shows(Row));
         }
+
+        /// <summary>In the city with a level 5 palace, where the duel and the world boss are open.</summary>
+        static GameSession AtLevel5(int gold = 5000)
+        {
+            var s = new GameSession();
+            s.Write("replies/CARD_1.json", Cards(2));
+            s.Write("replies/PALACE_4.json", "[ { \"module\": 5, \"cmd\": 4, \"body\": { \"mapId\": 1, \"level\": 5, \"hostelLevel\": 1, \"workShopLevel\": 1," +
+                " \"ashramLevel\": 1, \"wareHouseLevel\": 1, \"cityList\": [1], \"currSwitchNum\": 0, \"cardList\": [] } } ]");
+            s.Write("replies/GOOD_1.json", "[ { \"module\": 3, \"cmd\": 1, \"body\": { \"result\": 0, \"goods\": [ { \"baseId\": 1, \"goodsNum\": " + gold +
+                " }, { \"baseId\": 2, \"goodsNum\": 100 } ], \"currPackageLimit\": 50, \"buyPackageCount\": 0 } } ]");
+            s.ToCity();
+            return s;
+        }
+
+        const string Figure = "BottomPart/TeamPanel/Grid/PART_FigCard";
+
+        [Fact]
+        public void ADuelFindsAnEnemyAndIsFoughtInItsCity()
+        {
+            using var s = AtLevel5();
+            s.Click("MenuBottom/Center/FightBtn");
+            Assert.Equal("100", s.Text("BeforFind/FindingBtn/Sprite/Label"));
+            s.Click("BeforFind/FindingBtn");
+            s.Until(() => s.Text("AfterFind/EnemyCityName") == "Ragnar");
+            Assert.Equal("820", s.Text("AfterFind/EnemyFight/Vale"));
+            s.Click("AfterFind/BackBtn");
+            s.Until(() => s.Text("AfterFind/EnemyCityName") == "Sigrid");
+            s.Click("AfterFind/FightBtn");
+
+            s.Until(() => s.Text("TopPart/EnemyName") == "Ragnar");
+            Assert.Equal("1/1", s.Text("TopPart/EnemyNum"));
+            Assert.Equal("2/2", s.Text("BottomPart/OurNum"));
+            s.Until(() => s.Shows(Figure + "#2/NoBattle"));
+            s.Click(Figure + "#1");
+            Assert.True(s.Shows(Figure + "#1/InBattle"));
+            s.Until(() => s.Shows("Win/IfGetReward/Panel/Grid/PART_Item#2"), 30);
+            Assert.Equal("300", s.Text("Win/IfGetReward/Panel/Grid/PART_Item#1/ItemNum"));
+        }
+
+        [Fact]
+        public void NoSearchForAnEnemyWithoutTheGold()
+        {
+            using var s = AtLevel5(50);
+            s.Click("MenuBottom/Center/FightBtn");
+            s.Click("BeforFind/FindingBtn");
+            s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "Not enough gold.");
+            s.Click("UIDialogPanel(Clone)/Close");
+            s.Wait(3);
+            Assert.False(s.Shows("AfterFind/EnemyCityName"));
+            Assert.True(s.Shows("BeforFind/FindingBtn"));
+        }
     }
 }
