@@ -124,13 +124,18 @@ namespace Game.Tests
         static GameSession AtLevel5(int gold = 5000)
         {
             var s = new GameSession();
+            AtLevel5(s, gold);
+            return s;
+        }
+
+        static void AtLevel5(GameSession s, int gold = 5000)
+        {
             s.Write("replies/CARD_1.json", Cards(2));
             s.Write("replies/PALACE_4.json", "[ { \"module\": 5, \"cmd\": 4, \"body\": { \"mapId\": 1, \"level\": 5, \"hostelLevel\": 1, \"workShopLevel\": 1," +
                 " \"ashramLevel\": 1, \"wareHouseLevel\": 1, \"cityList\": [1], \"currSwitchNum\": 0, \"cardList\": [] } } ]");
             s.Write("replies/GOOD_1.json", "[ { \"module\": 3, \"cmd\": 1, \"body\": { \"result\": 0, \"goods\": [ { \"baseId\": 1, \"goodsNum\": " + gold +
                 " }, { \"baseId\": 2, \"goodsNum\": 100 } ], \"currPackageLimit\": 50, \"buyPackageCount\": 0 } } ]");
             s.ToCity();
-            return s;
         }
 
         const string Figure = "BottomPart/TeamPanel/Grid/PART_FigCard";
@@ -169,6 +174,66 @@ namespace Game.Tests
             s.Wait(3);
             Assert.False(s.Shows("AfterFind/EnemyCityName"));
             Assert.True(s.Shows("BeforFind/FindingBtn"));
+        }
+
+        const string Log = "Scroll View/Grid/PART_FightingLog";
+
+        [Fact]
+        public void TheDuelLogListsTheFightsAndALostDefenseIsAvenged()
+        {
+            using var s = AtLevel5();
+            s.Click("MenuBottom/Center/FightBtn");
+            s.Click("RuleBtn");
+            s.Click("UIFightingRulePanel(Clone)/ClosedBtn");
+            Assert.True(s.Shows("LogBtn/Mark"));
+            s.Click("LogBtn");
+            Assert.Equal("Harald", s.Text(Log + "#1/EnemyName"));
+            Assert.Equal("-200", s.Text(Log + "#1/RewardGrid/Gold/Label"));
+            Assert.Equal("Revenge", s.Text(Log + "#1/revengeBtn/Label"));
+            Assert.Equal("Ragnar", s.Text(Log + "#2/EnemyName"));
+            Assert.Equal("+300", s.Text(Log + "#2/RewardGrid/Gold/Label"));
+            Assert.False(s.Shows(Log + "#2/revengeBtn"));
+            Assert.False(s.Shows("LogBtn/Mark"));
+            s.Click(Log + "#1/revengeBtn");
+            s.Until(() => s.Text("TopPart/EnemyName") == "Harald");
+            s.Until(() => s.Shows(Figure + "#2/NoBattle"));
+        }
+
+        [Fact]
+        public void TheWorldBossIsFoughtAfterItsWaitIsBoughtOff()
+        {
+            using var s = new GameSession();
+            s.Write("replies/WORLDBOSS_2.json", "[ { \"module\": 16, \"cmd\": 2, \"body\": { \"result\": 0, \"currBossId\": 1, \"bossHP\": 60000," +
+                " \"leaveTime\": 1700003600000, \"maxBossHp\": 100000, \"nextBattleBossTime\": 1700000600000 } } ]");
+            AtLevel5(s);
+            s.Click("Mission&Ddaily/Guide_Main_WorldBooss");
+            s.Until(() => s.Text("Boss/Level/Label") == "Lv.10");
+            Assert.Equal("60000/100000", s.Text("Boss/BossHp/BossHpNum"));
+
+            s.Click("HitRankBtn");
+            s.Until(() => s.Text("HitRankPanel/Scroll View/Grid/PART_Rank#1/PlayerName") == "Ragnar");
+            Assert.Equal("1200", s.Text("HitRankPanel/MyRankGrid/PART_Rank/HitNum/Num"));
+            Assert.True(s.Shows("BJ/KillNot"));
+            s.Click("UIDamageRankPanel(Clone)/ClosedBtn");
+            s.Click("RewardviewBtn");
+            Assert.Equal("5000", s.Text("HitRankPanel/Grid/PART_FightReward#2/HitNum/Num"));
+            Assert.Equal("2-10", s.Text("DamageRankPanel/Grid/PART_KillReward#2/RankNumber"));
+            s.Click("UIDamageRewardPanel(Clone)/ClosedBtn");
+
+            Assert.StartsWith("Ready in", s.Text("FightBtn/Label"));
+            s.Click("FightBtn");
+            Assert.Equal("Clear the wait for 10 diamonds?", s.Text("UIDialogPanel(Clone)/Label"));
+            s.Click("UIDialogPanel(Clone)/Grid/Btn_0");
+            s.Until(() => s.Text("FightBtn/Label") == "Fight");
+            s.Click("FightBtn");
+
+            // on the boss's map: its blood bar follows the server's polls, then the fight's end
+            s.Until(() => s.Text("BossBlood/BossBlood/LayerNum") == "x6");
+            Assert.Equal(" / 100000", s.Text("BossBlood/BossBlood/MapHp"));
+            s.Until(() => s.Text("WorldBoss/HitBy/HitNum") == "1400", 30);
+            s.Until(() => s.Shows("WorldBoss/donghua/IfGetReward/Panel/Grid/PART_Item"));
+            s.Click("UIWinOrLostPanel(Clone)/ClosedBtn");
+            s.Until(() => s.Shows("Mission&Ddaily/Guide_Main_WorldBooss"));
         }
     }
 }
