@@ -9,7 +9,7 @@ public class UIBattleObjectLogic : UIBaseLogic<UIBattleObjectPanel>{
 			MessageCenter.AddMessage<HBattleActor>( EMessage.Battle_Add_Actor,panel.CreateUiActor);
 			MessageCenter.AddMessage<HBattleActor>( EMessage.Battle_Remove_Actor,panel.DestroyUiActor);
 			MessageCenter.AddMessage<HBattleActor>( EMessage.Battle_Hide_Actor,panel.HideUiActor);
-            MessageCenter.AddMessage<HBattleActor, CardSpeakCfg, string[]>(EMessage.Battle_Card_Speak, panel.SetSpeak);
+            MessageCenter.AddMessage<HBattleActor, CardSpeakCfg, object[]>(EMessage.Battle_Card_Speak, panel.SetSpeak);
 
 		};
 		panel.DestroyObserver =delegate {
@@ -17,7 +17,7 @@ public class UIBattleObjectLogic : UIBaseLogic<UIBattleObjectPanel>{
 			MessageCenter.RemoveMessage<HBattleActor>( EMessage.Battle_Add_Actor,panel.CreateUiActor);
 			MessageCenter.RemoveMessage<HBattleActor>( EMessage.Battle_Remove_Actor,panel.DestroyUiActor);
 			MessageCenter.RemoveMessage<HBattleActor>( EMessage.Battle_Hide_Actor,panel.HideUiActor);
-            MessageCenter.RemoveMessage<HBattleActor, CardSpeakCfg, string[]>(EMessage.Battle_Card_Speak, panel.SetSpeak);
+            MessageCenter.RemoveMessage<HBattleActor, CardSpeakCfg, object[]>(EMessage.Battle_Card_Speak, panel.SetSpeak);
 
 		};
 		}
