@@ -3,23 +3,37 @@ using UIFramework;
 using UnityEngine;
 
 /// <summary>
-/// One building's view, opened from its plate or model with its BuildingType: name, level, what the
-/// level gives, the gold or experience stored in the workshop or ashram, the cards resting at the
-/// hostel and the upgrade button. times holds the milliseconds left of a running upgrade, 0 when none.
+/// One building of the player's city, opened with its BuildingType: name, level, icon and what the
+/// level gives; a running upgrade with its countdown and the diamonds that finish it now; for the
+/// workshop and the ashram the stored gold or experience against the store, with a button to
+/// collect it; for the hostel the cards resting there.
 /// </summary>
 public class UIBuildingPanel : UIBasePanel
 {
     public UIEventListener.VoidDelegate UpGrade;
     public BuildingType type;
+    /// <summary>
+    /// Milliseconds left of the running upgrade; 0 when none runs.
+    /// </summary>
     public long times;
 
     UILabel buildName;
-    UILabel buildLevel;
-    UILabel info;
-    UILabel num;
-    UILabel time;
+    UILabel buildLv;
+    UILabel buildInfo;
+    UITexture buildIcon;
+
+    GameObject timePart;
+    UILabel timeLabel;
+    UILabel nowCost;
+
+    GameObject jindu;
+    UISprite jinduFill;
+    UILabel jinduLabel;
+
+    GameObject role;
+    UILabel roleNum;
     GameObject roleGrid;
-    List<UICardItem> roles = new List<UICardItem>();
+    List<UICardItem> roleItems = new List<UICardItem>();
 
     protected override void InitPanelProperty()
     {
@@ -29,17 +43,24 @@ public class UIBuildingPanel : UIBasePanel
 
     protected override void OnBindPanelElements()
     {
-        buildName = GameObjectUtil.FindChildComponent<UILabel>(transform, "Title/Label");
-        buildLevel = GameObjectUtil.FindChildComponent<UILabel>(transform, "BuildLv");
-        info = GameObjectUtil.FindChildComponent<UILabel>(transform, "Info");
-        num = GameObjectUtil.FindChildComponent<UILabel>(transform, "Num");
-        time = GameObjectUtil.FindChildComponent<UILabel>(transform, "UpGradeBtn/Time");
-        roleGrid = GameObjectUtil.FindChildGO(transform, "RoleGrid");
+        buildName = GameObjectUtil.FindChildComponent<UILabel>(transform, "Bj/Sprite/Label");
+        buildLv = GameObjectUtil.FindChildComponent<UILabel>(transform, "xinxi/BuildingLv");
+        buildInfo = GameObjectUtil.FindChildComponent<UILabel>(transform, "xinxi/Infor1");
+        buildIcon = GameObjectUtil.FindChildComponent<UITexture>(transform, "xinxi/CityIcon/Texture");
+
+        timePart = GameObjectUtil.FindChildGO(transform, "Time");
+        timeLabel = GameObjectUtil.FindChildComponent<UILabel>(transform, "Time/Label");
+        nowCost = GameObjectUtil.FindChildComponent<UILabel>(transform, "Time/Diamonds/Label");
+
+        jindu = GameObjectUtil.FindChildGO(transform, "Jindu");
+        jinduFill = GameObjectUtil.FindChildComponent<UISprite>(transform, "Jindu/tiao");
+        jinduLabel = GameObjectUtil.FindChildComponent<UILabel>(transform, "Jindu/Label");
+
+        role = GameObjectUtil.FindChildGO(transform, "Role");
+        roleNum = GameObjectUtil.FindChildComponent<UILabel>(transform, "Role/Label");
+        roleGrid = GameObjectUtil.FindChildGO(transform, "Role/Panel/Grid");
     }
 
-    /// <summary>
-    /// The open parameter is the boxed BuildingType.
-    /// </summary>
     public override void InitData(object par)
     {
         type = (BuildingType)par;
@@ -47,7 +68,18 @@ public class UIBuildingPanel : UIBasePanel
 
     protected override void AddDelegate()
     {
-        MyEventListener.Get(GameObjectUtil.FindChildGO(transform, "UpGradeBtn")).onClick = UpGrade;
+        MyEventListener.Get(GameObjectUtil.FindChildGO(transform, "LevelUpBtn")).onClick = UpGrade;
+        MyEventListener.Get(GameObjectUtil.FindChildGO(transform, "Jindu/GetBtn")).onClick = g =>
+        {
+            if (type == BuildingType.WorkShop)
+            {
+                UIWorkShiopRequest.GetGold();
+            }
+            else if (type == BuildingType.Ashram)
+            {
+                UIAshramRequest.GetEXP();
+            }
+        };
     }
 
     protected override void OnShowPanel()
@@ -58,100 +90,145 @@ public class UIBuildingPanel : UIBasePanel
     public void RefreshPanel()
     {
         int level = UIMainCityDataMgr.instance.GetBuildingLv(type);
-        buildLevel.text = Language.text("UI_TopBar_Lv", level);
+        buildLv.text = Language.text("UI_TopBar_Lv", level);
         switch (type)
         {
             case BuildingType.Palace:
-                PalaceCfg palaceCfg = BaseCfgHelper<PalaceCfgHelper, PalaceCfg>.instance.GetCfg(level);
                 buildName.text = Language.text("UI_Palace_Name");
-                info.text = Language.text("UI_Palace_Datails", palaceCfg.GarrisonNum, palaceCfg.shootWildNum);
+                var palaceCfg = BaseCfgHelper<PalaceCfgHelper, PalaceCfg>.instance.GetCfg(level);
+                if (palaceCfg != null)
+                    ShowInfo(palaceCfg.buildingIcon, Language.text("UI_Palace_Datails", palaceCfg.GarrisonNum, palaceCfg.shootWildNum));
                 break;
             case BuildingType.Hoste:
-                HostelCfg hostelCfg = BaseCfgHelper<HostelCfgHelper, HostelCfg>.instance.GetCfg(level);
                 buildName.text = Language.text("UI_Hostel");
-                info.text = Language.text("UI_Card_Datails", UICardDataMgr.instance.currCardLimit, TimerUtils.toTimeString(hostelCfg.resurrectionTime));
+                var hostelCfg = BaseCfgHelper<HostelCfgHelper, HostelCfg>.instance.GetCfg(level);
+                if (hostelCfg != null)
+                    ShowInfo(hostelCfg.buildingIcon, Language.text("UI_Card_Datails", UICardDataMgr.instance.currCardLimit, TimerUtils.toTimeString(hostelCfg.resurrectionTime)));
                 break;
             case BuildingType.WareHouser:
                 buildName.text = Language.text("UI_WareHouse_Name");
-                info.text = Language.text("UI_WareHouse_Datails", UIBagDataMgr.instance.bagCount);
+                var wareCfg = BaseCfgHelper<WareHouseCfgHelper, WareHouseCfg>.instance.GetCfg(level);
+                if (wareCfg != null)
+                    ShowInfo(wareCfg.buildingIcon, Language.text("UI_WareHouse_Datails", UIBagDataMgr.instance.bagCount));
                 break;
             case BuildingType.WorkShop:
-                WorkShopCfg workshopCfg = BaseCfgHelper<WorkShopCfgHelper, WorkShopCfg>.instance.GetCfg(level);
                 buildName.text = Language.text("UI_Workshop_Name");
-                info.text = Language.text("UI_Workshop_details", workshopCfg.goldOutput, workshopCfg.maxGoldNum);
+                var workshopCfg = BaseCfgHelper<WorkShopCfgHelper, WorkShopCfg>.instance.GetCfg(level);
+                if (workshopCfg != null)
+                    ShowInfo(workshopCfg.buildingIcon, Language.text("UI_Workshop_details", workshopCfg.goldOutput, workshopCfg.maxGoldNum));
                 break;
             case BuildingType.Ashram:
-                AshramCfg ashramCfg = BaseCfgHelper<AshramCfgHelper, AshramCfg>.instance.GetCfg(level);
                 buildName.text = Language.text("ui_ashram_name");
-                info.text = Language.text("ui_ashram_details", ashramCfg.expOutput, ashramCfg.maxExpNum);
+                var ashramCfg = BaseCfgHelper<AshramCfgHelper, AshramCfg>.instance.GetCfg(level);
+                if (ashramCfg != null)
+                    ShowInfo(ashramCfg.buildingIcon, Language.text("ui_ashram_details", ashramCfg.expOutput, ashramCfg.maxExpNum));
                 break;
         }
+        jindu.SetActive(type == BuildingType.WorkShop || type == BuildingType.Ashram);
+        role.SetActive(type == BuildingType.Hoste);
+        OnTimeChange();
         ChangeNum();
         UpdataRole();
-        OnTimeChange();
+    }
+
+    private void ShowInfo(string icon, string info)
+    {
+        buildIcon.mainTexture = AssetMgr.LoadIcon(icon);
+        buildInfo.text = info;
     }
 
     /// <summary>
-    /// The countdown of a running upgrade ticks once a second until it ends.
+    /// The upgrade's finish time changed: the countdown restarts, ticking each second until it
+    /// runs out.
     /// </summary>
     public void OnTimeChange()
     {
-        TimerBaseManager<TimerManager>.instance.RemoveHandler(Tick);
-        Tick();
+        CheckTime();
         if (times > 0)
-            TimerBaseManager<TimerManager>.instance.DoLoop(1000, Tick);
+        {
+            TimerManager.instance.DoLoop(1000, CheckTime, true);
+        }
     }
 
-    void Tick()
+    private void CheckTime()
     {
-        times = UIMainCityDataMgr.instance.buildingData.BuildingTime[type] - TimerManager.serviceTime;
-        if (times <= 0)
+        long finishTime = UIMainCityDataMgr.instance.buildingData.BuildingTime[type];
+        times = finishTime > TimerManager.serviceTime ? finishTime - TimerManager.serviceTime : 0;
+        timePart.SetActive(times > 0);
+        if (times > 0)
         {
-            times = 0;
-            TimerBaseManager<TimerManager>.instance.RemoveHandler(Tick);
+            timeLabel.text = TimerUtils.GetTimeDifference(finishTime, true);
+            nowCost.text = Mathf.CeilToInt(times / 1000f / WorldRule.Immediately_upgrade_cd_cost).ToString();
         }
-        time.gameObject.SetActive(times > 0);
-        time.text = TimerUtils.toTimeString(times / 1000f);
+        else
+        {
+            TimerManager.instance.RemoveHandler(CheckTime);
+        }
     }
 
     /// <summary>
-    /// Gold stored in the workshop or experience in the ashram, against the level's maximum.
+    /// The stored gold of the workshop or experience of the ashram, against the store of its level.
     /// </summary>
     public void ChangeNum()
     {
+        int current, max;
         int level = UIMainCityDataMgr.instance.GetBuildingLv(type);
-        if (type == BuildingType.WorkShop && UIWorkShopDatMgr.instance.ShopWorkInfo != null)
-            num.text = UIWorkShopDatMgr.instance.ShopWorkInfo.currGold + "/" + BaseCfgHelper<WorkShopCfgHelper, WorkShopCfg>.instance.GetCfg(level).maxGoldNum;
-        else if (type == BuildingType.Ashram && UIAshramDatMgr.instance.AshramInfo != null)
-            num.text = UIAshramDatMgr.instance.AshramInfo.currExp + "/" + BaseCfgHelper<AshramCfgHelper, AshramCfg>.instance.GetCfg(level).maxExpNum;
-        num.gameObject.SetActive(type == BuildingType.WorkShop || type == BuildingType.Ashram);
+        if (type == BuildingType.WorkShop)
+        {
+            var cfg = BaseCfgHelper<WorkShopCfgHelper, WorkShopCfg>.instance.GetCfg(level);
+            current = UIWorkShopDatMgr.instance.ShopWorkInfo.currGold;
+            max = cfg == null ? 0 : cfg.maxGoldNum;
+        }
+        else if (type == BuildingType.Ashram)
+        {
+            var cfg = BaseCfgHelper<AshramCfgHelper, AshramCfg>.instance.GetCfg(level);
+            current = UIAshramDatMgr.instance.AshramInfo.currExp;
+            max = cfg == null ? 0 : cfg.maxExpNum;
+        }
+        else
+        {
+            return;
+        }
+        jinduFill.fillAmount = max > 0 ? (float)current / max : 0;
+        jinduLabel.text = TextUtil.GetProgressText(current, max);
     }
 
     /// <summary>
-    /// The hostel shows a card item for each card still resting.
+    /// The cards resting at the hostel, one card item each.
     /// </summary>
     public void UpdataRole()
     {
-        List<CardVo> rest = type != BuildingType.Hoste ? new List<CardVo>()
-            : UICardDataMgr.instance.AllCardList.FindAll(a => a.restTime > TimerManager.serviceTime);
-        for (int i = roles.Count; i < rest.Count; i++)
-            roles.Add(CardItemUtil.GetCardItem(roleGrid));
-        for (int i = 0; i < roles.Count; i++)
+        if (type != BuildingType.Hoste)
+            return;
+        roleItems.ForEach(a => GameObjectUtil.Destroy(a.go));
+        roleItems.Clear();
+        foreach (long id in UIMainCityDataMgr.instance.buildingData.cardList)
         {
-            roles[i].go.SetActive(i < rest.Count);
-            if (i < rest.Count)
-                roles[i].UpdateItem(rest[i]);
+            CardVo vo = UICardDataMgr.instance.GetCardOnly(id);
+            if (vo == null)
+                continue;
+            UICardItem item = CardItemUtil.GetCardItem(roleGrid);
+            item.UpdateItem(vo);
+            roleItems.Add(item);
         }
-        roleGrid.GetComponent<UIGrid>().Reposition();
+        roleNum.text = roleItems.Count.ToString();
+        UIGrid grid = roleGrid.GetComponent<UIGrid>();
+        if (grid != null)
+            grid.repositionNow = true;
     }
 
-    public void UpdataRole(int i)
+    public void UpdataRole(int cardId)
     {
         UpdataRole();
     }
 
     protected override void OnHidePanel()
     {
-        TimerBaseManager<TimerManager>.instance.RemoveHandler(Tick);
+        TimerManager.instance.RemoveHandler(CheckTime);
+    }
+
+    void OnDestroy()
+    {
+        TimerManager.instance.RemoveHandler(CheckTime);
     }
 }
