@@ -13,6 +13,10 @@ namespace Player
     {
         public const float FrameTime = 1f / 30f;
         readonly string master;
+        // The start runs frames at the pace of real time; tests run them as fast as they go.
+        public bool RealTime;
+        readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        double due;
 
         public Host(string masterAddress, string dataDir)
         {
@@ -29,7 +33,8 @@ namespace Player
             EngineHost.Frame(FrameTime);
             foreach (Engine engine in UnityEngine.Object.FindObjectsOfType<Engine>())
                 engine.intranetAddress = engine.iOS_internetAddress = engine.Android_internetAddress = engine.Taptap = master;
-            Thread.Sleep(1);
+            due = RealTime ? Math.Max(due + FrameTime, clock.Elapsed.TotalSeconds) : clock.Elapsed.TotalSeconds;
+            Thread.Sleep(Math.Max(1, (int)((due - clock.Elapsed.TotalSeconds) * 1000)));
         }
 
         public void Wait(float seconds)
@@ -100,6 +105,12 @@ namespace Player
             return true;
         }
 
+        public bool Press(string path, bool pressed)
+        {
+            GameObject go = Find(path);
+            return go != null && UICamera.Press(go, pressed);
+        }
+
         public bool Type(string path, string text)
         {
             GameObject go = Find(path);
@@ -137,17 +148,20 @@ namespace Player
         {
             string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) return true;
+            string rest = line.Trim().Substring(words[0].Length).Trim();
             bool found = true;
             switch (words[0])
             {
                 case "quit": return false;
                 case "tree": Console.Write(Tree()); break;
                 case "wait": Wait(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1f); break;
-                case "click": found = words.Length > 1 && Click(words[1]); break;
+                case "click": found = Click(rest); break;
+                case "press": found = Press(rest, true); break;
+                case "release": found = Press(rest, false); break;
                 case "type": found = words.Length > 1 && Type(words[1], words.Length > 2 ? words[2] : ""); break;
-                default: Console.WriteLine("commands: tree, click PATH, type PATH TEXT, wait SECONDS, quit"); break;
+                default: Console.WriteLine("commands: tree, click PATH, press PATH, release PATH, type PATH TEXT, wait SECONDS, quit"); break;
             }
-            if (!found) Console.WriteLine("no such object: " + (words.Length > 1 ? words[1] : ""));
+            if (!found) Console.WriteLine("no such object: " + rest);
             return true;
         }
     }

@@ -16,7 +16,7 @@ namespace Player
                 if (args[i] == "--master") master = args[i + 1];
                 else if (args[i] == "--data") data = args[i + 1];
             }
-            var host = new Host(master, System.IO.Path.GetFullPath(data));
+            var host = new Host(master, System.IO.Path.GetFullPath(data)) { RealTime = true };
             var lines = new BlockingCollection<string>();
             new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
             while (!EngineHost.QuitRequested)
