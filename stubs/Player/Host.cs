@@ -14,6 +14,14 @@ namespace Player
         public const float FrameTime = 1f / 30f;
         readonly string master;
 
+        // As the engine's player does, an exception thrown on a callback thread (a socket read that
+        // ends after the game closed the socket) is logged and the game goes on.
+        static Host()
+        {
+            try { System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.LogException(e); return true; }); }
+            catch (InvalidOperationException) { } // set already by an earlier host in this process
+        }
+
         public Host(string masterAddress, string dataDir)
         {
             master = masterAddress;
@@ -39,31 +47,17 @@ namespace Player
 
         static GameObject UIRoot { get { return GameObject.Find("UI Root"); } }
 
-        // The active object whose path under UI Root ends with PATH; "#N" picks the N-th of several
-        // siblings of one name. The newest view is looked at first.
+        // The active object whose path under UI Root ends with PATH; "name#N" in PATH is the N-th of
+        // several siblings of one name (a plain name the first). The newest view is looked at first.
         public GameObject Find(string path)
         {
             GameObject root = UIRoot;
             if (root == null) return null;
             string[] parts = path.Split('/');
-            int nth = 1;
-            string last = parts[parts.Length - 1];
-            int hash = last.LastIndexOf('#');
-            if (hash > 0 && int.TryParse(last.Substring(hash + 1), out nth)) parts[parts.Length - 1] = last.Substring(0, hash);
             var all = new List<Transform>();
             Collect(root.transform, all);
             for (int i = all.Count - 1; i >= 0; i--)
-            {
-                Transform t = all[i];
-                if (!Matches(t, parts)) continue;
-                int index = 0;
-                foreach (Transform sibling in t.parent)
-                {
-                    if (sibling.gameObject.activeInHierarchy && sibling.name == t.name) index++;
-                    if (sibling == t) break;
-                }
-                if (index == nth) return t.gameObject;
-            }
+                if (Matches(all[i], parts)) return all[i].gameObject;
             return null;
         }
 
@@ -80,7 +74,19 @@ namespace Player
         static bool Matches(Transform t, string[] parts)
         {
             for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
-                if (t == null || t.name != parts[i]) return false;
+            {
+                string name = parts[i];
+                int nth = 1, hash = name.LastIndexOf('#');
+                if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) name = name.Substring(0, hash);
+                if (t == null || t.name != name || t.parent == null) return false;
+                int index = 0;
+                foreach (Transform sibling in t.parent)
+                {
+                    if (sibling.gameObject.activeInHierarchy && sibling.name == name) index++;
+                    if (sibling == t) break;
+                }
+                if (index != nth) return false;
+            }
             return true;
         }
 
