@@ -5,9 +5,9 @@ namespace UIFramework
     /// <summary>
     /// The UIBaseManager the game runs. It sits on the "UI Root" object, whose transform becomes the
     /// root of the panel layers, and is made and started on first use. The root is kept across scene
-    /// loads: the game destroys its panels itself before it changes scene (AccountSuccess,
-    /// CompelLogout, EnterBossCity, a battle's end), while a change of city keeps the city's panels,
-    /// which refresh on Map_Change.
+    /// loads, as the game opens the panels of a new map in the frame that asks for the map (PvP,
+    /// country battle) and clears the old ones itself (DestoryAllPanel), while a change of city
+    /// keeps the city's panels, which refresh on Map_Change.
     /// </summary>
     public class UIManager : UIBaseManager
     {
@@ -17,7 +17,7 @@ namespace UIFramework
         {
             get
             {
-                // Unity's == also sees a manager destroyed with its scene, so a new one is made.
+                // Unity's == also sees a manager that has been destroyed, so a new one is made.
                 if (instance == null)
                 {
                     GameObject root = GameObject.Find(UIRootName);
