@@ -68,7 +68,7 @@ public class HBattleResCache
     /// <returns></returns>
     public static GameObject LoadUIPrefab(string assetPath)
     {
-        return LoadResource<GameObject>("Prefabs/UIPrefab/" + assetPath, ".prefab");
+        return LoadResource<GameObject>("UI/" + assetPath, ".prefab");
     }
 
     /// <summary>

@@ -12,11 +12,11 @@ namespace Game.Tests
         const string Float = "UITextDialogPanel(Clone)/Part_TextItem";
 
         /// <summary>The player's knights (CARD 1): fighting 300, 250 and 200.</summary>
-        static string Cards(int count)
+        static string Cards(int count, int hp = 100)
         {
             var cards = new[] { 300, 250, 200 }.Take(count).Select((fighting, i) =>
                 "{ \"onlyId\": " + (140101 + i) + ", \"cardId\": 1401, \"career\": 1401, \"name\": \"\", \"level\": 5, \"fighting\": " + fighting +
-                ", \"HP\": 100, \"ATK\": 40, \"DEF\": 5, \"MTK\": 0, \"CoolDown\": 1, \"Dodge\": 0, \"skill\": [], \"equipList\": [], \"crystal\": [] }");
+                ", \"HP\": " + hp + ", \"ATK\": 40, \"DEF\": 5, \"MTK\": 0, \"CoolDown\": 1, \"Dodge\": 0, \"skill\": [], \"equipList\": [], \"crystal\": [] }");
             return "[ { \"module\": 6, \"cmd\": 1, \"body\": { \"result\": 0, \"cardList\": [ " + string.Join(", ", cards) +
                 " ], \"currCardLimit\": 20, \"buyRoleCount\": 0 } } ]";
         }
@@ -234,6 +234,25 @@ namespace Game.Tests
             s.Until(() => s.Shows("WorldBoss/donghua/IfGetReward/Panel/Grid/PART_Item"));
             s.Click("UIWinOrLostPanel(Clone)/ClosedBtn");
             s.Until(() => s.Shows("Mission&Ddaily/Guide_Main_WorldBooss"));
+        }
+
+        [Fact]
+        public void ATrollOnTheMapKillsAKnightAndFallsToTheOther()
+        {
+            using var s = new GameSession();
+            s.Write("replies/CARD_1.json", Cards(2, 90));
+            s.Write("replies/ROLE_2.json", Ping + ", { \"module\": 9, \"cmd\": 10001, \"body\": { \"groudOnlyId\": 7, \"positionId\": 1402," +
+                " \"monsterList\": [ { \"onlyId\": 5001, \"monsterId\": 1404 } ] } } ]");
+            s.ToCity();
+            s.Write("replies/ROLE_2.json", Ping + " ]");
+
+            // the knights and the troll get their bars; a hit shows its number
+            s.Until(() => s.Shows("UIBattleObjectPanel(Clone)/PART_BattleObject#3/PART_BattleActorHp/BloodTiao"));
+            s.Until(() => s.Text("UIBattleDamagePanel/PART_Damage/Num") == "-95");
+            s.Until(() => s.Text("MenuBottom/RewardGrid/PART_GuajiGetReward/DI/Panel/Label") == "Found Gold x30", 20);
+            s.Click("PART_BuildBrand#4/NamePart");
+            s.Until(() => s.Text("UIBuildingPanel(Clone)/Role/Label") == "1");
+            Assert.True(s.Shows("UIBuildingPanel(Clone)/Role/Panel/Grid/PART_Card"));
         }
     }
 }
