@@ -130,9 +130,12 @@ public class UILogicManager
 
     private void OnHideView(EPanelID id)
     {
-        var logic = GetLogic(id);
-        if (logic != null)
+        ILogicBase logic;
+        // A panel shown without a logic class (the floating texts, LabDialog) is closed by the manager.
+        if (logics.TryGetValue(id, out logic))
             logic.Hide();
+        else
+            UIManager.Instance.ClosePanel(id);
     }
 
     private void OnHideView(EPanelID id, object[] data)

@@ -23,7 +23,7 @@ namespace Game.Tests
             s.Click("UIOneBtnDialogPanel(Clone)/Grid/Btn_0");
             s.Until(() => s.Text("Part_TextItem") == "This account is locked.");
             s.Until(() => s.Text("Part_TextItem") == "That name is already taken.");
-            s.Until(() => !s.Shows("Part_TextItem"));
+            s.Until(() => !s.Shows("UITextDialogPanel(Clone)"));
         }
     }
 }

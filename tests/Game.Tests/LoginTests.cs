@@ -23,6 +23,14 @@ namespace Game.Tests
             s.Click("Scroll View/Grid/PART_ServerPrefab#2");
             s.Until(() => s.Text("StartArea/ReChoice/Label") == "Server: [Open] Server 2 (busy)");
             Assert.False(s.Shows("ServerList"));
+
+            s.Click("StartArea/ReChoice");
+            s.Click("Scroll View/Grid/PART_ServerPrefab#3");
+            s.Until(() => s.Text("StartArea/ReChoice/Label") == "Server: [Maintenance] Server 3");
+            s.Click("StartArea/LoginBtn");
+            s.Wait(1);
+            Assert.False(s.Shows("UiWaitingPanel(Clone)"));
+            Assert.True(s.Shows("StartArea/LoginBtn"));
         }
 
         [Fact]

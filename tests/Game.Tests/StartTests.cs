@@ -8,7 +8,9 @@ namespace Game.Tests
         public void StartLoadsTheConfigBehindTheLoadingScreen()
         {
             using var s = new GameSession();
-            s.Until(() => s.Shows("UiLoadingPanel(Clone)/LabelProgress"));
+            s.Wait(2.5f);
+            Assert.False(s.Shows("UiLoadingPanel(Clone)/LabelProgress"));
+            s.Until(() => s.Shows("UiLoadingPanel(Clone)/LabelProgress"), 1);
             s.Until(() => s.Text("LabelProgress").StartsWith("[ffff00]正在加载配置 9"));
             s.Until(() => s.Shows("Panel/Grid/PART_Language"));
             Assert.False(s.Shows("UiLoadingPanel(Clone)/LabelProgress"));
