@@ -72,7 +72,7 @@ namespace Game.Tests
             Until(() => Shows("LoginPtye/TouristBtn"));
         }
 
-        /// <summary>As a guest to the chosen server; then, with a new role, into the city.</summary>
+        /// <summary>As a guest, to the server choice.</summary>
         public void ToServer()
         {
             ToLogin();
@@ -80,6 +80,7 @@ namespace Game.Tests
             Until(() => Shows("StartArea/LoginBtn"));
         }
 
+        /// <summary>On with a new role of that name, into the city once every reply is in.</summary>
         public void ToCity(string name = "Hero01")
         {
             ToServer();
