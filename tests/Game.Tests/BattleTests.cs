@@ -241,13 +241,15 @@ namespace Game.Tests
         {
             using var s = new GameSession();
             s.Write("replies/CARD_1.json", Cards(2, 90));
+            s.ToCity();
+            // the troll comes with the ping's reply, once
             s.Write("replies/ROLE_2.json", Ping + ", { \"module\": 9, \"cmd\": 10001, \"body\": { \"groudOnlyId\": 7, \"positionId\": 1402," +
                 " \"monsterList\": [ { \"onlyId\": 5001, \"monsterId\": 1404 } ] } } ]");
-            s.ToCity();
+            s.Until(() => s.Shows("UIBattleObjectPanel(Clone)/PART_BattleObject#3/PART_BattleActorHp/BloodTiao"), 20);
             s.Write("replies/ROLE_2.json", Ping + " ]");
 
-            // the knights and the troll get their bars; a hit shows its number
-            s.Until(() => s.Shows("UIBattleObjectPanel(Clone)/PART_BattleObject#3/PART_BattleActorHp/BloodTiao"));
+            // the knights and the troll have their bars; a hit shows its number, a kill its reward,
+            // and the knight the troll killed rests in the hostel
             s.Until(() => s.Text("UIBattleDamagePanel/PART_Damage/Num") == "-95");
             s.Until(() => s.Text("MenuBottom/RewardGrid/PART_GuajiGetReward/DI/Panel/Label") == "Found Gold x30", 20);
             s.Click("PART_BuildBrand#4/NamePart");
