@@ -48,12 +48,18 @@ namespace Game.Tests
 
         const string Row = "TaskView/Grid/PART_FightMission";
 
+        static void Missions(GameSession s, string monsterTasks, string caveTasks)
+        {
+            s.Write("replies/TASK_3.json", "[ { \"module\": 4, \"cmd\": 3, \"body\": { \"taskList\": [ " + monsterTasks + " ] } } ]");
+            s.Write("replies/TASK_4.json", "[ { \"module\": 4, \"cmd\": 4, \"body\": { \"caveTaskList\": [ " + caveTasks + " ] } } ]");
+        }
+
         [Fact]
         public void AMonsterMissionIsFoughtOnTheMapAndWon()
         {
             using var s = new GameSession();
             s.Write("replies/CARD_1.json", Cards(2));
-            s.Write("replies/TASK_3.json", "[ { \"module\": 4, \"cmd\": 3, \"body\": { \"taskList\": [ { \"taskId\": 201, \"status\": 0 }, { \"taskId\": 202, \"status\": 0 } ] } } ]");
+            Missions(s, "{ \"taskId\": 201, \"status\": 0 }, { \"taskId\": 202, \"status\": 0 }", "");
             s.ToCity();
             s.Click("Mission&Ddaily/Guide_Main_Mission");
             Assert.Equal("Goblin Camp", s.Text(Row + "#1/MissionName"));
@@ -88,7 +94,7 @@ namespace Game.Tests
         {
             using var s = new GameSession();
             s.Write("replies/CARD_1.json", Cards(2));
-            s.Write("replies/TASK_4.json", "[ { \"module\": 4, \"cmd\": 4, \"body\": { \"caveTaskList\": [ { \"taskId\": 301, \"status\": 0 } ] } } ]");
+            Missions(s, "", "{ \"taskId\": 301, \"status\": 0 }");
             s.ToCity();
             s.Click("Mission&Ddaily/Guide_Main_Mission");
             Assert.Equal("Dark Cave", s.Text(Row + "#1/MissionName"));
