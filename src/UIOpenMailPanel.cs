@@ -43,6 +43,14 @@ public class UIOpenMailPanel : UIBasePanel
         data = (EmailInfoVo)par;
     }
 
+    protected override void OnShowPanel()
+    {
+        // isNeedTurn: name and content are language keys, content formatted with paramList.
+        MailName.text = data.isNeedTurn ? Language.text(data.name) : data.name;
+        Content.text = data.isNeedTurn ? Language.text(data.content, data.paramList.ToArray()) : data.content;
+        RefreshData();
+    }
+
     public void UpdateList()
     {
         int iteml = data.items == null ? 0 : data.items.Count;
