@@ -86,9 +86,8 @@ namespace Game.Tests
             Assert.Equal("Claim", s.Text(TaskRow(s, "Win duels") + "/AcceptBtn/Label"));
 
             s.Click("TapSelect/Guide_Mission_TapBtn2");
-            s.Until(() => s.Text("BJ/Title/Label") == "Tasks");
+            s.Until(() => s.Text("BJ/Title/Label") == "Tasks" && TaskRow(s, "Sign in") == null);
             Assert.Equal("2/10", s.Text(TaskRow(s, "Upgrade buildings") + "/Label"));
-            Assert.Null(TaskRow(s, "Sign in"));
         }
 
         [Fact]
