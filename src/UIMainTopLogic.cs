@@ -39,6 +39,7 @@ public class UIMainTopLogic : UIBaseLogic<UiMainTopPanel>
             MessageCenter.AddMessage<int>(EMessage.Card_LevelUp_Need, panel.OnExpChange);
             MessageCenter.AddMessage(EMessage.Card_Change, panel.RefreshFighForce);
             MessageCenter.AddMessage(EMessage.Chat_Open, OpenChat);
+            MessageCenter.AddMessage(EMessage.Chat_Hide, HideChat);
         };
         panel.RemoveObserver = () =>
         {
@@ -53,6 +54,7 @@ public class UIMainTopLogic : UIBaseLogic<UiMainTopPanel>
             MessageCenter.RemoveMessage<int>(EMessage.Card_LevelUp_Need, panel.OnExpChange);
             MessageCenter.RemoveMessage(EMessage.Card_Change, panel.RefreshFighForce);
             MessageCenter.RemoveMessage(EMessage.Chat_Open, OpenChat);
+            MessageCenter.RemoveMessage(EMessage.Chat_Hide, HideChat);
         };
     }
 

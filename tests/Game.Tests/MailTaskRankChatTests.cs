@@ -141,6 +141,12 @@ namespace Game.Tests
             s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "You are sending messages too often.");
             s.Wait(1);
             Assert.False(s.Shows("ChatPanel/Grid/PART_ChatContent000007/PlayChat"));
+            s.Click("UIDialogPanel(Clone)/Close");
+
+            s.Click("WithOutBg/ClosedBtn");
+            s.Until(() => !s.Shows("UIChatPanel(Clone)"));
+            Assert.True(s.Shows("ChatBtn/Normal"));
+            Assert.False(s.Shows("ChatBtn/Selected"));
         }
     }
 }
