@@ -55,12 +55,14 @@ namespace Game.Tests
         public void Type(string path, string text) { Until(() => Shows(path), 10); host.Step(); Assert.True(host.Type(path, text)); }
         public void Wait(float seconds) { host.Wait(seconds); }
 
-        /// <summary>Runs frames until the condition holds; fails with the screen's tree after seconds of game time.</summary>
+        /// <summary>Runs frames until the condition holds; fails with the screen's tree once seconds of game
+        /// time and as many of real time have passed (the servers answer in real time).</summary>
         public void Until(Func<bool> condition, float seconds = 20)
         {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
             for (float t = 0; !condition(); t += 1f / 30)
             {
-                if (t > seconds) Assert.Fail("still not so after " + seconds + " s; the screen:\n" + host.Tree());
+                if (t > seconds && clock.Elapsed.TotalSeconds > seconds) Assert.Fail("still not so after " + seconds + " s; the screen:\n" + host.Tree());
                 host.Step();
             }
         }
