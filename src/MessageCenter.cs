@@ -16,7 +16,7 @@ public class MessageCenter
     public static void PostMessage(EMessage msg, EPanelID panelId, params object[] args)
     {
         if (delegateList.ContainsKey(msg))
-            delegateList[msg].ForEach((mDelegate) =>
+            new List<System.Delegate>(delegateList[msg]).ForEach((mDelegate) =>
             {
                 if (!GameObjectUtil.IsNullOrEmpty(mDelegate))
                 {
@@ -31,8 +31,9 @@ public class MessageCenter
     {
         // Drops handlers whose target has been destroyed before dispatch.
         ClearEmpty();
+        // A handler may add or remove handlers (a panel that closes), so a copy of the list is walked.
         if (delegateList.ContainsKey(msg))
-            delegateList[msg].ForEach((mDelegate) =>
+            new List<System.Delegate>(delegateList[msg]).ForEach((mDelegate) =>
             {
                 // A handler runs only if its parameter count equals the number of args; a mismatch
                 // is silently skipped. Exceptions are logged per handler.
