@@ -17,6 +17,20 @@ namespace Game.Tests
             return s;
         }
 
+        /// <summary>The reward window shows num first; the player closes it.</summary>
+        static void Gets(GameSession s, string num)
+        {
+            s.Until(() => s.Text(Got + "/ItemNum") == num);
+            s.Click("UIGetItemPanel(Clone)/ViewBg/GetItem");
+            s.Until(() => !s.Shows(Got));
+        }
+
+        static void Claim(GameSession s, string button, string num)
+        {
+            s.Click(button);
+            Gets(s, num);
+        }
+
         [Fact]
         public void AGoodsBuyLowersItsCountAndTopUpAnswersUnpaid()
         {
@@ -27,8 +41,8 @@ namespace Game.Tests
             s.Click(Goods + "/BuyBtn");
             s.Until(() => s.Text(Dialog) == "Buy Healing Potion for 20 diamonds?");
             s.Click(Yes);
-            s.Until(() => s.Text(Goods + "/GoodsBuyTimes") == "1/2");
-            s.Until(() => s.Text(Got + "/ItemNum") == "1");
+            Gets(s, "1");
+            Assert.Equal("1/2", s.Text(Goods + "/GoodsBuyTimes"));
 
             s.Click("TapSelect/Guide_Shop_TapBtn3");
             s.Until(() => s.Text("Scroll View/Grid/PART_ShopTopUp/GoodsName") == "60 Diamonds");
@@ -120,14 +134,6 @@ namespace Game.Tests
             return s;
         }
 
-        static void Claim(GameSession s, string button, string num)
-        {
-            s.Click(button);
-            s.Until(() => s.Text(Got + "/ItemNum") == num);
-            s.Click("UIGetItemPanel(Clone)/ViewBg/GetItem");
-            s.Until(() => !s.Shows(Got));
-        }
-
         [Fact]
         public void OnlineTimeAndSigningInGiveTheirRewards()
         {
@@ -144,8 +150,7 @@ namespace Game.Tests
             s.Click("PART_WelfreTask_Sign#14/Bottom2");
             s.Until(() => s.Text(Dialog) == "Sign in late for 10 diamonds?");
             s.Click(Yes);
-            s.Until(() => s.Text(Got + "/ItemNum") == "1400");
-            s.Click("UIGetItemPanel(Clone)/ViewBg/GetItem");
+            Gets(s, "1400");
             Claim(s, "PART_WelfreCenpar_Sign/Grid/baoxiang1", "50");
         }
 
@@ -189,7 +194,7 @@ namespace Game.Tests
             s.Click("PART_WelfreTask/Bottom");
             s.Until(() => s.Text(Dialog) == "Buy this gift for 60 diamonds?");
             s.Click(Yes);
-            s.Until(() => s.Text(Got + "/ItemNum") == "3000");
+            Gets(s, "3000");
             Assert.False(s.Shows("TapGrid/PART_WelfareTapBtn8"));
         }
     }
