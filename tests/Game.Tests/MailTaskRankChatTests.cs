@@ -41,7 +41,7 @@ namespace Game.Tests
             Assert.False(s.Shows("OtherBtn/Grid/Mail/Mark"));
 
             s.Click("Btn_Get");
-            s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "Attachments claimed.");
+            s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "Claimed.");
             Assert.Equal("Delete", s.Text("Btn_Get/Label"));
             Assert.False(s.Shows("ItemPanel/Grid/PART_Item"));
             Assert.False(s.Shows(Mail + "#1/Mark"));
