@@ -138,7 +138,11 @@ namespace GameServer
                     foreach (var item in a) items.Add(Fill(item, request));
                     return items;
                 case JsonValue v when v.TryGetValue(out string s) && s.Length > 1 && s[0] == '$':
-                    return (request as JsonObject)?[s.Substring(1)]?.DeepClone();
+                    // "$a.0.b": a path into the request, through fields and array places.
+                    JsonNode found = request;
+                    foreach (string step in s.Substring(1).Split('.'))
+                        found = found is JsonArray list && int.TryParse(step, out int i) ? (i < list.Count ? list[i] : null) : (found as JsonObject)?[step];
+                    return found?.DeepClone();
                 default:
                     return node?.DeepClone();
             }

@@ -141,7 +141,9 @@ namespace Player
             UILabel label = t.GetComponent<UILabel>();
             UISprite sprite = t.GetComponent<UISprite>();
             UIInput input = t.GetComponent<UIInput>();
+            BitmapFont font = t.GetComponent<BitmapFont>();
             if (label != null) text.Append(" \"").Append(label.text).Append('"');
+            if (font != null) text.Append(" \"").Append(font.text).Append('"');
             if (sprite != null) text.Append(" [").Append(sprite.spriteName).Append(']');
             if (input != null) text.Append(" <").Append(input.value).Append('>');
             text.Append('\n');

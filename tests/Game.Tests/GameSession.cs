@@ -46,14 +46,16 @@ namespace Game.Tests
         {
             dynamic go = host.Find(path);
             if ((object)go == null) return null;
-            dynamic input = go.GetComponent("UIInput");
-            return (object)input != null ? input.value : go.GetComponent("UILabel").text;
+            dynamic input = go.GetComponent("UIInput"), font = go.GetComponent("BitmapFont");
+            return (object)input != null ? input.value : (object)font != null ? font.text : go.GetComponent("UILabel").text;
         }
 
         /// <summary>Once path shows, a frame later (as a player's hand comes), clicks it.</summary>
         public void Click(string path) { Until(() => Shows(path), 10); host.Step(); Assert.True(host.Click(path)); }
         public void Type(string path, string text) { Until(() => Shows(path), 10); host.Step(); Assert.True(host.Type(path, text)); }
         public void Wait(float seconds) { host.Wait(seconds); }
+        /// <summary>Presses the object at path and holds it (pressed true) or lets it go.</summary>
+        public void Press(string path, bool pressed) { Until(() => Shows(path), 10); Assert.True(host.Press(path, pressed)); }
 
         /// <summary>Runs frames until the condition holds; fails with the screen's tree once seconds of game
         /// time and as many of real time have passed (the servers answer in real time).</summary>
