@@ -46,6 +46,8 @@ public class UIMainCityDataMgr : PureSingleton<UIMainCityDataMgr>
     {
         buildingData.level = level;
         buildingData.palaceTime = 0;
+        buildingData.BuildingLevel[BuildingType.Palace] = level;
+        buildingData.BuildingTime[BuildingType.Palace] = 0;
         MessageCenter.PostMessage(EMessage.Building_Refresh);
     }
 
