@@ -589,8 +589,9 @@ namespace battle
             // 避免异常删除角色列表中MonsterController组件为空的角色
             roleList.RemoveAll(a => a == null);
             enemyList.RemoveAll(a => a == null);
-            roleList.ForEach(a => { a.MyUpdate(); });
-            enemyList.ForEach(a => { a.MyUpdate(); });
+            // A fighter may leave the lists in its own update (dead, home, in the cave), so copies are walked.
+            new List<HBattleActor>(roleList).ForEach(a => { a.MyUpdate(); });
+            new List<HBattleActor>(enemyList).ForEach(a => { a.MyUpdate(); });
         }
 
         public void CreateTaskMonster(List<BattleCardVo> enemyList)
