@@ -30,20 +30,10 @@ namespace Game.Tests
             return s;
         }
 
-        // Presses (or lets go of) the object at path, as a finger held on it does.
-        static void Press(GameSession s, string path, bool pressed)
-        {
-            dynamic host = typeof(GameSession).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
-            object go = host.Find(path);
-            Assert.NotNull(go);
-            go.GetType().Assembly.GetType("UICamera").GetMethod("Press").Invoke(null, new[] { go, pressed });
-        }
-
-        static string Sprite(GameSession s, string path)
-        {
-            dynamic host = typeof(GameSession).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
-            return host.Find(path).GetComponent("UISprite").spriteName;
-        }
+        // The start's host, for what GameSession does not offer: a press held over frames, a sprite's name.
+        static dynamic Host(GameSession s) { return typeof(GameSession).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s); }
+        static void Press(GameSession s, string path, bool pressed) { Assert.True(Host(s).Press(path, pressed)); }
+        static string Sprite(GameSession s, string path) { return Host(s).Find(path).GetComponent("UISprite").spriteName; }
 
         [Fact]
         public void AFailedBagListFloatsTheError()
@@ -77,7 +67,7 @@ namespace Game.Tests
         public void SellingOneTakesItFromTheStack()
         {
             using var s = OpenBag(Bag(100, "1001 x 3"));
-            s.Write("replies/GOOD_5.json", "[" + Frame(3, 5, "{ \"result\": 0 }") + ", " + Change(1001, 2) + ", " + Change(1, 5050) + "]");
+            s.Write("replies/GOOD_5.json", "[" + Change(1001, 2) + ", " + Change(1, 5050) + ", " + Frame(3, 5, "{ \"result\": 0 }") + "]");
             s.Click("BagLine/PART_Item0");
             s.Click("ItemStoragePanel/BtnSale");
             s.Until(() => s.Text("Grid/SellOne/Label") == "Sell 1");
@@ -110,8 +100,8 @@ namespace Game.Tests
         public void UsingAnItemShowsWhatItGaveAndHoldingAGainShowsItsTips()
         {
             using var s = OpenBag(Bag(100, "1001 x 3"));
-            s.Write("replies/GOOD_4.json", "[" + Frame(3, 4, "{ \"result\": 0, \"reward\": { \"items\": [ { \"itemId\": 1201, \"num\": \"$count\" } ], \"cards\": [] } }")
-                + ", " + Frame(3, 10003, "{ \"goodsId\": \"$itemId\", \"goodsNum\": 2, \"wayType\": 0 }") + ", " + Frame(3, 10001, "{ \"baseId\": 1201, \"goodsNum\": 1 }") + "]");
+            s.Write("replies/GOOD_4.json", "[" + Frame(3, 10003, "{ \"goodsId\": \"$itemId\", \"goodsNum\": 2, \"wayType\": 0 }") + ", " + Frame(3, 10001, "{ \"baseId\": 1201, \"goodsNum\": 1 }")
+                + ", " + Frame(3, 4, "{ \"result\": 0, \"reward\": { \"items\": [ { \"itemId\": 1201, \"num\": \"$count\" } ], \"cards\": [] } }") + "]");
             s.Click("BagLine/PART_Item0");
             s.Click("ItemStoragePanel/BtnUse");
             s.Until(() => s.Text("GTI/Reward/Panel/Grid/PART_Item/ItemNum") == "1");
@@ -131,7 +121,7 @@ namespace Game.Tests
         public void MoreSlotsCostDiamondsUntilTheyRunShort()
         {
             using var s = OpenBag(Bag(100, "1001 x 3"));
-            s.Write("replies/GOOD_8.json", "[" + Frame(3, 8, "{ \"result\": 0, \"currPackageLimit\": 25, \"buyPackageCount\": 1 }") + ", " + Change(2, 50) + "]");
+            s.Write("replies/GOOD_8.json", "[" + Change(2, 50) + ", " + Frame(3, 8, "{ \"result\": 0, \"currPackageLimit\": 25, \"buyPackageCount\": 1 }") + "]");
             s.Click("LockItem");
             s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "Spend 50 diamonds on more bag slots?");
             s.Click("UIDialogPanel(Clone)/Grid/Btn_0");
@@ -145,8 +135,8 @@ namespace Game.Tests
         public void TwoFoodsCookIntoOne()
         {
             using var s = OpenBag(Bag(100, "1101 x 2, 1102 x 1"));
-            s.Write("replies/GOOD_6.json", "[" + Frame(3, 6, "{ \"result\": 0, \"isSuccess\": true, \"itemId\": 1103 }") + ", " + Change(1101, 1)
-                + ", " + Frame(3, 10002, "{ \"deleteId\": 1102, \"type\": 0 }") + ", " + Frame(3, 10001, "{ \"baseId\": 1103, \"goodsNum\": 1 }") + "]");
+            s.Write("replies/GOOD_6.json", "[" + Change(1101, 1) + ", " + Frame(3, 10002, "{ \"deleteId\": 1102, \"type\": 0 }")
+                + ", " + Frame(3, 10001, "{ \"baseId\": 1103, \"goodsNum\": 1 }") + ", " + Frame(3, 6, "{ \"result\": 0, \"isSuccess\": true, \"itemId\": 1103 }") + "]");
             s.Click("StorageTab/Btn_1");
             s.Until(() => s.Shows("ItemSynthesizePanel/BtnUse") && !s.Shows("ItemStoragePanel"));
             s.Click("BagLine/PART_Item1");
@@ -167,7 +157,7 @@ namespace Game.Tests
         public void ACrystalCompoundsOnlyFromEnoughShards()
         {
             using var s = OpenBag(Bag(100, "1201 x 4"));
-            s.Write("replies/GOOD_9.json", "[" + Frame(3, 9, "{ \"result\": 0 }") + ", " + Change(1201, 1) + ", " + Frame(3, 10001, "{ \"baseId\": 1301, \"goodsNum\": 1 }") + "]");
+            s.Write("replies/GOOD_9.json", "[" + Change(1201, 1) + ", " + Frame(3, 10001, "{ \"baseId\": 1301, \"goodsNum\": 1 }") + ", " + Frame(3, 9, "{ \"result\": 0 }") + "]");
             s.Click("StorageTab/Btn_2");
             s.Click("BagLine/PART_Item1");
             s.Until(() => s.Text("ItemCrystalPanel/ItemName") == "Blue Crystal");
@@ -179,15 +169,15 @@ namespace Game.Tests
             s.Click("BagLine/PART_Item0");
             s.Until(() => s.Text("EquipmentNeed/Eneed0/NumLabel") == "4/3");
             s.Click("ItemCrystalPanel/BtnUse");
-            s.Until(() => s.Text("EquipmentNeed/Eneed0/NumLabel") == "1/3");
-            Assert.Equal("1", s.Text("BagLine/PART_Item0/ItemNum"));
+            s.Until(() => s.Text("BagLine/PART_Item0/ItemNum") == "1");
+            Assert.Equal("1/3", s.Text("EquipmentNeed/Eneed0/NumLabel"));
         }
 
         [Fact]
         public void RisingFameOpensAPopupWithItsRewardThenItsNextStep()
         {
             using var s = OpenBag(Bag(100, "1001 x 3"));
-            s.Write("replies/GOOD_4.json", "[" + Frame(3, 4, "{ \"result\": 0, \"reward\": { \"items\": [ { \"itemId\": 5, \"num\": 50 } ], \"cards\": [] } }") + ", " + Change(1001, 2) + ", " + Change(5, 60) + "]");
+            s.Write("replies/GOOD_4.json", "[" + Change(1001, 2) + ", " + Change(5, 60) + ", " + Frame(3, 4, "{ \"result\": 0, \"reward\": { \"items\": [ { \"itemId\": 5, \"num\": 50 } ], \"cards\": [] } }") + "]");
             s.Click("BagLine/PART_Item0");
             s.Click("ItemStoragePanel/BtnUse");
             s.Until(() => s.Text("UIPopupPanel(Clone)/Title/Label") == "Rising fame");
