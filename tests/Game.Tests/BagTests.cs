@@ -39,12 +39,12 @@ namespace Game.Tests
         public void AFailedBagListFloatsTheError()
         {
             using var s = new GameSession();
-            s.Write("replies/GOOD_1.json", Bag(100, "", 20, 3));
+            s.Write("replies/GOOD_1.json", Bag(100, "", 20, 13));
             s.ToServer();
             s.Click("StartArea/LoginBtn");
             s.Type("Anchor_Center/Down/Input", "Hero01");
             s.Click("Anchor_Center/Down/ConfirmBtn");
-            s.Until(() => s.Text("Part_TextItem") == "Not enough items.");
+            s.Until(() => s.Text("Part_TextItem") == "The server could not do that.");
         }
 
         [Fact]
@@ -120,15 +120,15 @@ namespace Game.Tests
         [Fact]
         public void MoreSlotsCostDiamondsUntilTheyRunShort()
         {
-            using var s = OpenBag(Bag(100, "1001 x 3"));
-            s.Write("replies/GOOD_8.json", "[" + Change(2, 50) + ", " + Frame(3, 8, "{ \"result\": 0, \"currPackageLimit\": 25, \"buyPackageCount\": 1 }") + "]");
+            using var s = OpenBag(Bag(50, "1001 x 3"));
+            s.Write("replies/GOOD_8.json", "[" + Change(2, 30) + ", " + Frame(3, 8, "{ \"result\": 0, \"currPackageLimit\": 25, \"buyPackageCount\": 1 }") + "]");
             s.Click("LockItem");
-            s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "Spend 50 diamonds on more bag slots?");
+            s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "Pay 20 diamonds for five more places?");
             s.Click("UIDialogPanel(Clone)/Grid/Btn_0");
             s.Until(() => s.Text("MaxNum/MaxnumLabel") == "1/25");
-            Assert.Equal("50", s.Text("TopLeft/Diamond/DiamondVal"));
+            Assert.Equal("30", s.Text("TopLeft/Diamond/DiamondVal"));
             s.Click("MaxNum/AddBtn");
-            s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "Not enough diamonds. Top up?");
+            s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "Not enough diamonds. Top up now?");
         }
 
         [Fact]
