@@ -1,4 +1,3 @@
-using System.Reflection;
 using Xunit;
 
 namespace Game.Tests
@@ -29,11 +28,6 @@ namespace Game.Tests
             s.Until(() => s.Shows("MaxNum/MaxnumLabel"));
             return s;
         }
-
-        // The start's host, for what GameSession does not offer: a press held over frames, a sprite's name.
-        static dynamic Host(GameSession s) { return typeof(GameSession).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s); }
-        static void Press(GameSession s, string path, bool pressed) { Assert.True(Host(s).Press(path, pressed)); }
-        static string Sprite(GameSession s, string path) { return Host(s).Find(path).GetComponent("UISprite").spriteName; }
 
         [Fact]
         public void AFailedBagListFloatsTheError()
@@ -67,7 +61,7 @@ namespace Game.Tests
         public void SellingOneTakesItFromTheStack()
         {
             using var s = OpenBag(Bag(100, "1001 x 3"));
-            s.Write("replies/GOOD_5.json", "[" + Change(1001, 2) + ", " + Change(1, 5050) + ", " + Frame(3, 5, "{ \"result\": 0 }") + "]");
+            s.Write("replies/GOOD_5.json", "[" + Frame(3, 10003, "{ \"goodsId\": \"$sellGoods.0.itemId\", \"goodsNum\": 2 }") + ", " + Change(1, 5050) + ", " + Frame(3, 5, "{ \"result\": 0 }") + "]");
             s.Click("BagLine/PART_Item0");
             s.Click("ItemStoragePanel/BtnSale");
             s.Until(() => s.Text("Grid/SellOne/Label") == "Sell 1");
@@ -108,12 +102,12 @@ namespace Game.Tests
             Assert.Equal("2", s.Text("BagLine/PART_Item0/ItemNum"));
             Assert.Equal("2/20", s.Text("MaxNum/MaxnumLabel"));
 
-            Press(s, "GTI/Reward/Panel/Grid/PART_Item", true);
+            s.Press("GTI/Reward/Panel/Grid/PART_Item", true);
             s.Until(() => s.Text("UIBagItemDetailsPanel(Clone)/Panel/ItemLabel") == "Red Shard: Three of them make a Red Crystal.");
             Assert.Equal("Bought in the shop", s.Text("ActivePositions/Position0/Label"));
             Assert.Equal("Given in welfare", s.Text("ActivePositions/Position1/Label"));
             Assert.False(s.Shows("ActivePositions/Position2"));
-            Press(s, "GTI/Reward/Panel/Grid/PART_Item", false);
+            s.Press("GTI/Reward/Panel/Grid/PART_Item", false);
             s.Until(() => !s.Shows("UIBagItemDetailsPanel(Clone)/Panel/ItemLabel"));
         }
 
@@ -147,10 +141,10 @@ namespace Game.Tests
             Assert.Equal("1", s.Text("BagLine/PART_Item0/ItemNum"));
             s.Click("ItemSynthesizePanel/BtnUse");
             s.Until(() => s.Text("Reward/Label") == "Cooking: success");
-            Assert.Equal("物品底框-3", Sprite(s, "Reward/Panel/Grid/PART_Item"));
-            Assert.Equal("物品底框-3", Sprite(s, "BagLine/PART_Item1"));
             Assert.False(s.Shows("BagLine/PART_Item0/ItemNum"));
             Assert.Equal("2/20", s.Text("MaxNum/MaxnumLabel"));
+            s.Press("Reward/Panel/Grid/PART_Item", true);
+            s.Until(() => s.Text("Panel/ItemLabel") == "Hearty Feast: Two dishes cooked into one.");
         }
 
         [Fact]
