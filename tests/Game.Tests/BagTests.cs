@@ -184,5 +184,30 @@ namespace Game.Tests
             s.Click("UIPopupPanel(Clone)/ViewBg/Popup");
             s.Until(() => !s.Shows("UIPopupPanel(Clone)"));
         }
+
+        [Fact]
+        public void UsingFoodOpensTheCardsToFeed()
+        {
+            using var s = OpenBag(Bag(100, "1101 x 2"));
+            s.Click("BagLine/PART_Item0");
+            s.Click("ItemStoragePanel/BtnUse");
+            s.Until(() => s.Text("UICardListPanel(Clone)/BJ/Title/Label") == "Cards");
+            Assert.True(s.Shows("CardLine/PART_Card0"));
+        }
+
+        [Fact]
+        public void HoldingASignChestPreviewsItsReward()
+        {
+            using var s = new GameSession();
+            s.ToCity();
+            s.Click("OtherBtn/Grid/welfare");
+            s.Click("TapGrid/PART_WelfareTapBtn2");
+            s.Press("PART_WelfreCenpar_Sign/Grid/baoxiang2", true);
+            s.Until(() => s.Text("UIPreviewPanel(Clone)/Grid/PART_Item0/ItemNum") == "100");
+            Assert.Equal("2", s.Text("UIPreviewPanel(Clone)/Grid/PART_Item1/ItemNum"));
+            Assert.False(s.Shows("UIPreviewPanel(Clone)/Grid/PART_Item2"));
+            s.Press("PART_WelfreCenpar_Sign/Grid/baoxiang2", false);
+            s.Until(() => !s.Shows("UIPreviewPanel(Clone)"));
+        }
     }
 }
