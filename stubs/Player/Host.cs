@@ -101,16 +101,6 @@ namespace Player
             return go != null && UICamera.Click(go);
         }
 
-        // Holds a press for the given time, then lets go (a long press).
-        public bool Hold(string path, float seconds)
-        {
-            GameObject go = Find(path);
-            if (go == null || !UICamera.Press(go, true)) return false;
-            Wait(seconds);
-            UICamera.Press(go, false);
-            return true;
-        }
-
         public bool Press(string path, bool pressed)
         {
             GameObject go = Find(path);
