@@ -124,6 +124,16 @@ public class UICamera : MonoBehaviour
         return true;
     }
 
+    // A finger put on the object, moved by delta and lifted.
+    public static bool Drag(GameObject go, Vector2 delta)
+    {
+        if (!Press(go, true)) return false;
+        go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("OnDragOver", go, SendMessageOptions.DontRequireReceiver);
+        Press(go, false);
+        return true;
+    }
+
     public static bool Click(GameObject go)
     {
         if (!Press(go, true)) return false;

@@ -107,6 +107,21 @@ namespace Player
             return go != null && UICamera.Press(go, pressed);
         }
 
+        public bool Drag(string path, float dx, float dy)
+        {
+            GameObject go = Find(path);
+            return go != null && UICamera.Drag(go, new Vector2(dx, dy));
+        }
+
+        public bool Slide(string path, float value)
+        {
+            GameObject go = Find(path);
+            UISlider slider = go == null ? null : go.GetComponent<UISlider>();
+            if (slider == null) return false;
+            slider.value = value;
+            return true;
+        }
+
         public bool Type(string path, string text)
         {
             GameObject go = Find(path);
@@ -141,6 +156,17 @@ namespace Player
                 if (child.gameObject.activeSelf) Print(child, depth + 1, text);
         }
 
+        // "PATH N1 .. Nn": the path (which may hold spaces) and the n numbers at the end.
+        static bool Numbers(string rest, int n, out string path, out float[] numbers)
+        {
+            string[] words = rest.Split(' ');
+            numbers = new float[n];
+            path = string.Join(" ", words, 0, Math.Max(0, words.Length - n));
+            for (int i = 0; i < n; i++)
+                if (words.Length <= n || !float.TryParse(words[words.Length - n + i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out numbers[i])) return false;
+            return true;
+        }
+
         // One typed command; false on quit.
         public bool Command(string line)
         {
@@ -156,8 +182,10 @@ namespace Player
                 case "click": found = Click(rest); break;
                 case "press": found = Press(rest, true); break;
                 case "release": found = Press(rest, false); break;
+                case "drag": found = Numbers(rest, 2, out string dragged, out float[] d) && Drag(dragged, d[0], d[1]); break;
+                case "slide": found = Numbers(rest, 1, out string slid, out float[] v) && Slide(slid, v[0]); break;
                 case "type": found = words.Length > 1 && Type(words[1], words.Length > 2 ? words[2] : ""); break;
-                default: Console.WriteLine("commands: tree, click PATH, press PATH, release PATH, type PATH TEXT, wait SECONDS, quit"); break;
+                default: Console.WriteLine("commands: tree, click PATH, press PATH, release PATH, drag PATH DX DY, slide PATH VALUE, type PATH TEXT, wait SECONDS, quit"); break;
             }
             if (!found) Console.WriteLine("no such object: " + rest);
             return true;
