@@ -4,12 +4,13 @@ using UnityEngine;
 using battle;
 
 /// <summary>
-/// Fixed layer holding one UIBattleObjectItem (view UI_Fight/PART_BattleObject: HP bar, speech
-/// bubble and click area) over each fighter on the scene, kept in step by the battle messages.
+/// The heads-up layer of the battle map: one UI_Fight/PART_BattleObject (a UIBattleObjectItem with
+/// its hp bar and speech bubble) for each fighter, made when the fighter is added and removed with it.
 /// </summary>
 public class UIBattleObjectPanel : UIBasePanel
 {
-    Dictionary<HBattleActor, UIBattleObjectItem> items = new Dictionary<HBattleActor, UIBattleObjectItem>();
+    private GameObject itemPrefab;
+    private Dictionary<HBattleActor, UIBattleObjectItem> items = new Dictionary<HBattleActor, UIBattleObjectItem>();
 
     protected override void InitPanelProperty()
     {
@@ -17,36 +18,24 @@ public class UIBattleObjectPanel : UIBasePanel
         m_PanelProperty.bgMode = UIPanelBgMode.None;
     }
 
-    protected override void OnBindPanelElements()
-    {
-        gameObject.name = "UIBattleObjectPanel";
-    }
-
-    protected override void OnShowPanel()
-    {
-        // Fighters made before the panel opened get their item now.
-        HBattleActorMgr.instance.roleList.ForEach(CreateUiActor);
-        HBattleActorMgr.instance.enemyList.ForEach(CreateUiActor);
-    }
-
     public void CreateUiActor(HBattleActor actor)
     {
         if (actor == null || items.ContainsKey(actor))
             return;
-        GameObject prefab = HBattleResCache.LoadUIPrefab("UI_Fight/PART_BattleObject");
-        GameObject go = GameObjectUtil.AddChild(gameObject, prefab);
+        if (itemPrefab == null)
+            itemPrefab = AssetMgr.LoadUIPrefab("UI_Fight/PART_BattleObject");
+        GameObject go = GameObjectUtil.AddChild(gameObject, itemPrefab);
         items[actor] = go.AddComponent<UIBattleObjectItem>().Init(actor);
     }
 
     public void DestroyUiActor(HBattleActor actor)
     {
         UIBattleObjectItem item;
-        if (actor != null && items.TryGetValue(actor, out item))
-        {
-            items.Remove(actor);
-            if (item != null)
-                Destroy(item.gameObject);
-        }
+        if (actor == null || !items.TryGetValue(actor, out item))
+            return;
+        items.Remove(actor);
+        if (item != null)
+            Destroy(item.gameObject);
     }
 
     public void HideUiActor(HBattleActor actor)
