@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 namespace Game.Tests
@@ -7,15 +9,35 @@ namespace Game.Tests
     {
         /// <summary>Into the city with the palace at level 10 (where the principality opens) and the role's
         /// fields of the principality as given.</summary>
-        static GameSession InCity(string role = "")
+        static GameSession InCity(string role = "\"cityIndex\": -1")
         {
             var s = new GameSession();
             string palace = File.ReadAllText(Path.Combine(s.ServerData, "replies", "PALACE_4.json"));
             s.Write("replies/PALACE_4.json", palace.Replace("\"level\": 1,", "\"level\": 10,"));
             string login = File.ReadAllText(Path.Combine(s.ServerData, "replies", "ROLE_1.json"));
-            s.Write("replies/ROLE_1.json", login.Replace("\"creatDays\": 1", "\"creatDays\": 1, \"cityIndex\": -1" + role));
+            s.Write("replies/ROLE_1.json", login.Replace("\"creatDays\": 1", "\"creatDays\": 1, " + role));
             s.ToCity();
             return s;
+        }
+
+        /// <summary>From the city through the principality's panel onto the big map of the role's country.</summary>
+        static void ToMap(GameSession s)
+        {
+            s.Click("MenuBottom/Center/GuildBtn");
+            s.Click("MyState/HadPrincipallity/IntoBigMap");
+            s.Until(() => s.Shows("SroryMap/PART_City/CityIcon") && !s.Shows("UiWaitingPanel(Clone)"));
+        }
+
+        /// <summary>Drags the object at path by (x, y), as a finger moved on it and let go over it.</summary>
+        static void Drag(GameSession s, string path, float x, float y)
+        {
+            dynamic host = typeof(GameSession).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
+            host.Step();
+            object go = host.Find(path);
+            Type vector = go.GetType().Assembly.GetType("UnityEngine.Vector2");
+            MethodInfo send = go.GetType().GetMethod("SendMessage", new[] { typeof(string), typeof(object) });
+            send.Invoke(go, new object[] { "OnDrag", Activator.CreateInstance(vector, x, y) });
+            send.Invoke(go, new object[] { "OnDragOver", go });
         }
 
         [Fact]
@@ -35,6 +57,91 @@ namespace Game.Tests
             Assert.True(s.Shows("MyState/HadPrincipallity"));
             Assert.Equal("13", s.Text("MyState/HadPrincipallity/MemberLabel"));
             Assert.Equal("Azure Vale", s.Text("MyState/HadPrincipallity/PrincipallityLabel"));
+        }
+
+        [Fact]
+        public void AMemberLeavesHisPrincipalityAndAJoinTheServerRefusesIsTold()
+        {
+            using var s = InCity("\"cityIndex\": -1, \"countryId\": 1");
+            s.Click("MenuBottom/Center/GuildBtn");
+            s.Until(() => s.Text("MyState/HadPrincipallity/MemberLabel") == "12");
+            s.Click("Grid/Principality3");
+            s.Wait(0.5f);
+            Assert.False(s.Shows("GetInBtn"));
+            s.Click("Grid/Principality1");
+            s.Until(() => s.Text("GetInBtn/Label") == "Leave");
+            s.Click("GetInBtn");
+            Assert.Equal("Leave Azure Vale?", s.Text("UIDialogPanel(Clone)/Label"));
+            s.Click("UIDialogPanel(Clone)/Grid/Btn_0");
+            s.Until(() => s.Shows("MyState/NoPrincipallity") && !s.Shows("GetInBtn"));
+            Assert.False(s.Shows("MyState/HadPrincipallity"));
+
+            s.Write("replies/COUNTRY_1.json", "[{ \"module\": 23, \"cmd\": 1, \"body\": { \"result\": 10 } }]");
+            s.Click("Grid/Principality2");
+            s.Until(() => s.Text("GetInBtn/Label") == "Join");
+            s.Click("GetInBtn");
+            s.Click("UIDialogPanel(Clone)/Grid/Btn_0");
+            s.Until(() => s.Text("UITextDialogPanel(Clone)/Part_TextItem") == "Your level is too low.");
+            Assert.True(s.Shows("MyState/NoPrincipallity"));
+            Assert.Equal("Iron Marches", s.Text("Name/Label"));
+        }
+
+        [Fact]
+        public void TheBigMapShowsTheCitiesAroundAndADragLoadsMore()
+        {
+            using var s = InCity("\"cityIndex\": -1, \"countryId\": 1");
+            s.Click("MenuBottom/Center/GuildBtn");
+            s.Click("MyState/HadPrincipallity/IntoBigMap");
+            s.Until(() => s.Text("SroryMap/PART_City/Name/Label") == "City 7");
+            Assert.Equal("Lv.2", s.Text("SroryMap/PART_City#2/CityLv"));
+            Assert.False(s.Shows("SroryMap/PART_City#3/Name"));
+            Assert.Equal("Iron Marches", s.Text("SroryMap/PART_Capital#2/Name/Label"));
+            Assert.False(s.Shows("MyState/MyCity"));
+            Assert.False(s.Shows("SroryMap/PART_City#4"));
+            Drag(s, "MapAndEnter/SroryMap", -30, -30);
+            s.Until(() => s.Text("SroryMap/PART_City#4/Name/Label") == "City 9");
+            Assert.Equal("Lv.3", s.Text("SroryMap/PART_City#4/CityLv"));
+        }
+
+        [Fact]
+        public void APlayerFoundsACityOnAnEmptyCellWhenHeHasTheCost()
+        {
+            using var s = InCity("\"cityIndex\": -1, \"countryId\": 1");
+            ToMap(s);
+            s.Click("SroryMap/PART_City#3/CityIcon");
+            Assert.False(s.Shows("MapMenu/AttackBtn"));
+            s.Click("MapMenu/CreateBtn");
+            Assert.Equal("Fort", s.Text("UICreateCityPanel(Clone)/Name/Label"));
+            Assert.Equal("50", s.Text("NeedItem/Diamonds/Label"));
+            s.Click("TapGrid/PART_CityTap#2");
+            Assert.Equal("Market town", s.Text("UICreateCityPanel(Clone)/Name/Label"));
+            Assert.Equal("300", s.Text("NeedItem/Honor/Label"));
+            s.Click("UICreateCityPanel(Clone)/CreateBtn");
+            Assert.Equal("Not enough honor.", s.Text("UIDialogPanel(Clone)/Label"));
+            s.Click("UIDialogPanel(Clone)/Close");
+            s.Click("TapGrid/PART_CityTap");
+            s.Click("UICreateCityPanel(Clone)/CreateBtn");
+            s.Until(() => s.Text("MyState/MyCity/MyCityLabel") == "City 12");
+            Assert.False(s.Shows("UICreateCityPanel(Clone)"));
+            Assert.Equal("City 12", s.Text("SroryMap/PART_City#3/Name/Label"));
+            Assert.Equal("Lv.1", s.Text("SroryMap/PART_City#3/CityLv"));
+            Assert.True(s.Shows("SroryMap/PART_City#3/State/State2"));
+        }
+
+        [Fact]
+        public void AGarrisonedCityGivesItsRewardAndTheNextTimeRunsFromTheServersAnswer()
+        {
+            using var s = InCity("\"cityIndex\": 528, \"countryId\": 2, \"defenCityId\": 9");
+            s.Write("replies/COUNTRY_3.json", "[{ \"module\": 23, \"cmd\": 3, \"body\": { \"result\": 0, \"defenCity\": 9, \"defenCityIndex\": 528, \"finishTime\": 0, \"cityList\": ["
+                + "{ \"cityIndex\": 528, \"countryId\": 2, \"cityId\": 9, \"cityLevel\": 2, \"cityType\": 1, \"status\": 0 } ] } }]");
+            s.Write("replies/COUNTRY_11.json", "[{ \"module\": 23, \"cmd\": 11, \"body\": { \"result\": 0, \"getRewardTime\": 1700003600000 } }]");
+            ToMap(s);
+            Assert.Equal("City 9", s.Text("MyState/MyCity/MyCityLabel"));
+            Assert.Equal("00:00:00", s.Text("MyState/MyCity/NextTime/NumLabel"));
+            s.Click("MyState/MyCity/GetReward");
+            s.Until(() => s.Text("GTI/Reward/Panel/Grid/PART_Item/ItemNum") == "300");
+            Assert.Equal("20", s.Text("GTI/Reward/Panel/Grid/PART_Item#2/ItemNum"));
+            Assert.StartsWith("00:59:", s.Text("MyState/MyCity/NextTime/NumLabel"));
         }
     }
 }
