@@ -8,14 +8,16 @@ namespace Game.Tests
     public class PrincipalityTests
     {
         /// <summary>Into the city with the palace at level 10 (where the principality opens) and the role's
-        /// fields of the principality as given.</summary>
-        static GameSession InCity(string role = "\"cityIndex\": -1")
+        /// fields of the principality as given, and goods put first in the bag.</summary>
+        static GameSession InCity(string role = "\"cityIndex\": -1", string goods = "")
         {
             var s = new GameSession();
             string palace = File.ReadAllText(Path.Combine(s.ServerData, "replies", "PALACE_4.json"));
             s.Write("replies/PALACE_4.json", palace.Replace("\"level\": 1,", "\"level\": 10,"));
             string login = File.ReadAllText(Path.Combine(s.ServerData, "replies", "ROLE_1.json"));
             s.Write("replies/ROLE_1.json", login.Replace("\"creatDays\": 1", "\"creatDays\": 1, " + role));
+            string bag = File.ReadAllText(Path.Combine(s.ServerData, "replies", "GOOD_1.json"));
+            s.Write("replies/GOOD_1.json", bag.Replace("\"goods\": [", "\"goods\": [" + goods));
             s.ToCity();
             return s;
         }
@@ -142,6 +144,42 @@ namespace Game.Tests
             s.Until(() => s.Text("GTI/Reward/Panel/Grid/PART_Item/ItemNum") == "300");
             Assert.Equal("20", s.Text("GTI/Reward/Panel/Grid/PART_Item#2/ItemNum"));
             Assert.StartsWith("00:59:", s.Text("MyState/MyCity/NextTime/NumLabel"));
+        }
+
+        [Fact]
+        public void AMemberCallsASiegeSeesItsAttackersSendsOneAwayAndAttacks()
+        {
+            using var s = InCity("\"cityIndex\": -1, \"countryId\": 1", " { \"baseId\": 6401, \"goodsNum\": 1 },");
+            ToMap(s);
+            s.Click("SroryMap/PART_City#2/CityIcon");
+            Assert.Equal("City 8", s.Text("MapMenu/NameLabel"));
+            Assert.False(s.Shows("MapMenu/CreateBtn"));
+            s.Click("MapMenu/AttackBtn");
+            Assert.Equal("1/1", s.Text("NeedItem/ItemQu/ItemNum"));
+            s.Click("UICallAttackCityPanel(Clone)/AttackBtn");
+            s.Until(() => s.Text("SroryMap/PART_City#2/State/State1/Label") == "Siege 1/5");
+            Assert.Equal("City 8", s.Text("MyState/CallSiege/AttackCityLabel"));
+            Assert.Equal("1/5", s.Text("MyState/CallSiege/TeamLabel"));
+            Assert.StartsWith("00:09:", s.Text("MyState/CallSiege/AttackTime/NumLabel"));
+
+            s.Click("MyState/CallSiege/SetTeam");
+            s.Until(() => s.Text("zhushou/Label") == "Attackers 3/5");
+            Assert.Equal("Bram", s.Text("Panel/Grid/PART_CityTeam#2/Name"));
+            s.Click("Panel/Grid/PART_CityTeam#2/KickBtn");
+            s.Until(() => s.Text("zhushou/Label") == "Attackers 2/5");
+            Assert.Equal("Cole", s.Text("Panel/Grid/PART_CityTeam#2/Name"));
+            s.Click("UICityAttTeamPanel(Clone)/ClosedBtn");
+
+            s.Click("MyState/CallSiege/AttackBtn");
+            s.Until(() => s.Text("TopPart/EnemyName") == "Iron Marches");
+            Assert.Equal("City 8", s.Text("TopPart/Label"));
+            Assert.Equal("Hero01", s.Text("BottomPart/TeamPanel/Grid/PART_FigTeam/PlayerName"));
+            // the battle's end comes with the next ping's reply
+            s.Write("replies/ROLE_2.json", "[ { \"module\": 2, \"cmd\": 2, \"body\": { \"last_packate_time\": 1700000000000 } },"
+                + " { \"module\": 24, \"cmd\": 10002, \"body\": { \"isWin\": true, \"resultVo\": { \"items\": [ { \"itemId\": 3, \"num\": 40 } ] } } } ]");
+            s.Until(() => s.Text("Win/IfGetReward/Panel/Grid/PART_Item/ItemNum") == "40", 16);
+            s.Click("UIWinOrLostPanel(Clone)/ClosedBtn");
+            s.Until(() => s.Shows("TopLeft/PlayerName") && !s.Shows("TopPart/EnemyName"));
         }
     }
 }
