@@ -91,11 +91,13 @@ public class UISetTeamPanel : UIBasePanel
     }
 
     /// <summary>
-    /// Each showing starts the temporary team afresh for the battle type, lists all the player's
-    /// cards to pick from, and pays gold per card only for task battles.
+    /// Each showing makes the panel's battle type the team manager's (the hire opens the panel with
+    /// Mercenary and sets nothing else), starts the temporary team afresh for it, lists all the
+    /// player's cards to pick from, and pays gold per card only for task battles.
     /// </summary>
     protected override void OnShowPanel()
     {
+        battle.BattleTeamMgr.instance.battleType = type;
         battle.BattleTeamMgr.instance.RefreshTempTeam();
         MyCards.ResetData(PureSingleton<UICardDataMgr>.instance.AllCardList.Select(a => new CardItemData(a)).ToList());
         isCost = type == BattleType.MonsterTaskBattle || type == BattleType.CaveTaskBattle;
