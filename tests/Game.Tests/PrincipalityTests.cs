@@ -15,7 +15,7 @@ namespace Game.Tests
             string palace = File.ReadAllText(Path.Combine(s.ServerData, "replies", "PALACE_4.json"));
             s.Write("replies/PALACE_4.json", palace.Replace("\"level\": 1,", "\"level\": 10,"));
             string login = File.ReadAllText(Path.Combine(s.ServerData, "replies", "ROLE_1.json"));
-            s.Write("replies/ROLE_1.json", login.Replace("\"creatDays\": 1", "\"creatDays\": 1, " + role));
+            s.Write("replies/ROLE_1.json", login.Replace("\"cityIndex\": -1", role));
             string bag = File.ReadAllText(Path.Combine(s.ServerData, "replies", "GOOD_1.json"));
             s.Write("replies/GOOD_1.json", bag.Replace("\"goods\": [", "\"goods\": [" + goods));
             s.ToCity();
