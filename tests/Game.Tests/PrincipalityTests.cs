@@ -131,12 +131,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACityOfTheOwnPrincipalityIsLookedAtGarrisonedAndLeft()
+        {
+            using var s = InCity("\"cityIndex\": -1, \"countryId\": 1");
+            ToMap(s);
+            s.Click("SroryMap/PART_City/CityIcon");
+            Assert.False(s.Shows("MapMenu/AttackBtn"));
+            s.Click("MapMenu/LookBtn");
+            s.Until(() => s.Text("Master/Label") == "Edda");
+            Assert.Equal("City 7", s.Text("UICityInfoPanel(Clone)/Name/Label"));
+            Assert.Equal("60/100", s.Text("Boom/Label"));
+            Assert.Equal("Finn", s.Text("DefensePanel/Grid/PART_CityTeam#2/Name"));
+            Assert.Equal("1/3", s.Text("BuildPanel/Grid/PART_CityBuild/Num"));
+            Assert.Equal("[ff0000]200/300", s.Text("BuildPanel/Grid/PART_CityBuild#2/NeedItem"));
+            s.Click("UICityInfoPanel(Clone)/ClosedBtn");
+
+            s.Click("SroryMap/PART_City/CityIcon");
+            s.Click("MapMenu/GarrisonBtn");
+            s.Until(() => s.Text("MyState/MyCity/MyCityLabel") == "City 7");
+            Assert.True(s.Shows("SroryMap/PART_City/State/State2"));
+            s.Click("SroryMap/PART_City/CityIcon");
+            Assert.False(s.Shows("MapMenu/GarrisonBtn"));
+            s.Click("MapMenu/WithdrawBtn");
+            s.Until(() => !s.Shows("MyState/MyCity"));
+            Assert.False(s.Shows("SroryMap/PART_City/State/State2"));
+        }
+
+        [Fact]
         public void AGarrisonedCityGivesItsRewardAndTheNextTimeRunsFromTheServersAnswer()
         {
             using var s = InCity("\"cityIndex\": 528, \"countryId\": 2, \"defenCityId\": 9");
             s.Write("replies/COUNTRY_3.json", "[{ \"module\": 23, \"cmd\": 3, \"body\": { \"result\": 0, \"defenCity\": 9, \"defenCityIndex\": 528, \"finishTime\": 0, \"cityList\": ["
                 + "{ \"cityIndex\": 528, \"countryId\": 2, \"cityId\": 9, \"cityLevel\": 2, \"cityType\": 1, \"status\": 0 } ] } }]");
-            s.Write("replies/COUNTRY_11.json", "[{ \"module\": 23, \"cmd\": 11, \"body\": { \"result\": 0, \"getRewardTime\": 1700003600000 } }]");
             ToMap(s);
             Assert.Equal("City 9", s.Text("MyState/MyCity/MyCityLabel"));
             Assert.Equal("00:00:00", s.Text("MyState/MyCity/NextTime/NumLabel"));
