@@ -89,7 +89,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheBigMapShowsTheCitiesAroundAndADragLoadsMore()
+        public void TheBigMapShowsTheCitiesAroundADragLoadsMoreAndTheServerTellsOfChanges()
         {
             using var s = InCity("\"cityIndex\": -1, \"countryId\": 1");
             s.Click("MenuBottom/Center/GuildBtn");
@@ -103,6 +103,13 @@ namespace Game.Tests
             Drag(s, "MapAndEnter/SroryMap", -30, -30);
             s.Until(() => s.Text("SroryMap/PART_City#4/Name/Label") == "City 9");
             Assert.Equal("Lv.3", s.Text("SroryMap/PART_City#4/CityLv"));
+
+            // the server tells of a city changed and one founded, with the next ping's reply
+            s.Write("replies/ROLE_2.json", "[ { \"module\": 2, \"cmd\": 2, \"body\": { \"last_packate_time\": 1700000000000 } },"
+                + " { \"module\": 23, \"cmd\": 10001, \"body\": { \"cityVo\": { \"cityIndex\": 530, \"countryId\": 2, \"cityId\": 8, \"cityLevel\": 2, \"cityType\": 1, \"status\": 2 } } },"
+                + " { \"module\": 23, \"cmd\": 10003, \"body\": { \"cityVo\": { \"cityIndex\": 531, \"countryId\": 2, \"cityId\": 13, \"cityLevel\": 1, \"cityType\": 1, \"status\": 0 } } } ]");
+            s.Until(() => s.Text("SroryMap/PART_City#3/Name/Label") == "City 13", 16);
+            Assert.True(s.Shows("SroryMap/PART_City#2/State/State3"));
         }
 
         [Fact]
@@ -195,6 +202,7 @@ namespace Game.Tests
             s.Until(() => s.Text("zhushou/Label") == "Attackers 2/5");
             Assert.Equal("Cole", s.Text("Panel/Grid/PART_CityTeam#2/Name"));
             s.Click("UICityAttTeamPanel(Clone)/ClosedBtn");
+            s.Until(() => s.Text("MyState/CallSiege/TeamLabel") == "2/5");
 
             s.Click("MyState/CallSiege/AttackBtn");
             s.Until(() => s.Text("TopPart/EnemyName") == "Iron Marches");
