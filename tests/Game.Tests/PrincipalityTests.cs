@@ -5,6 +5,10 @@ using Xunit;
 
 namespace Game.Tests
 {
+    /// <summary>
+    /// The principality (issue 15), from the city's GuildBtn: joining and leaving, the big map and its
+    /// cities (found, look, garrison, withdraw, reward), and a siege called, manned and fought.
+    /// </summary>
     public class PrincipalityTests
     {
         /// <summary>Into the city with the palace at level 10 (where the principality opens) and the role's
