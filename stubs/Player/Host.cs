@@ -101,16 +101,6 @@ namespace Player
             return go != null && UICamera.Click(go);
         }
 
-        // Holds a press for the given time, then lets go (a long press).
-        public bool Hold(string path, float seconds)
-        {
-            GameObject go = Find(path);
-            if (go == null || !UICamera.Press(go, true)) return false;
-            Wait(seconds);
-            UICamera.Press(go, false);
-            return true;
-        }
-
         public bool Press(string path, bool pressed)
         {
             GameObject go = Find(path);
@@ -141,7 +131,9 @@ namespace Player
             UILabel label = t.GetComponent<UILabel>();
             UISprite sprite = t.GetComponent<UISprite>();
             UIInput input = t.GetComponent<UIInput>();
+            BitmapFont font = t.GetComponent<BitmapFont>();
             if (label != null) text.Append(" \"").Append(label.text).Append('"');
+            if (font != null) text.Append(" \"").Append(font.text).Append('"');
             if (sprite != null) text.Append(" [").Append(sprite.spriteName).Append(']');
             if (input != null) text.Append(" <").Append(input.value).Append('>');
             text.Append('\n');

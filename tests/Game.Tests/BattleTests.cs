@@ -12,11 +12,11 @@ namespace Game.Tests
         const string Float = "UITextDialogPanel(Clone)/Part_TextItem";
 
         /// <summary>The player's knights (CARD 1): fighting 300, 250 and 200.</summary>
-        static string Cards(int count)
+        static string Cards(int count, int hp = 100)
         {
             var cards = new[] { 300, 250, 200 }.Take(count).Select((fighting, i) =>
                 "{ \"onlyId\": " + (140101 + i) + ", \"cardId\": 1401, \"career\": 1401, \"name\": \"\", \"level\": 5, \"fighting\": " + fighting +
-                ", \"HP\": 100, \"ATK\": 40, \"DEF\": 5, \"MTK\": 0, \"CoolDown\": 1, \"Dodge\": 0, \"skill\": [], \"equipList\": [], \"crystal\": [] }");
+                ", \"HP\": " + hp + ", \"ATK\": 40, \"DEF\": 5, \"MTK\": 0, \"CoolDown\": 1, \"Dodge\": 0, \"skill\": [], \"equipList\": [], \"crystal\": [] }");
             return "[ { \"module\": 6, \"cmd\": 1, \"body\": { \"result\": 0, \"cardList\": [ " + string.Join(", ", cards) +
                 " ], \"currCardLimit\": 20, \"buyRoleCount\": 0 } } ]";
         }
@@ -48,12 +48,18 @@ namespace Game.Tests
 
         const string Row = "TaskView/Grid/PART_FightMission";
 
+        static void Missions(GameSession s, string monsterTasks, string caveTasks)
+        {
+            s.Write("replies/TASK_3.json", "[ { \"module\": 4, \"cmd\": 3, \"body\": { \"taskList\": [ " + monsterTasks + " ] } } ]");
+            s.Write("replies/TASK_4.json", "[ { \"module\": 4, \"cmd\": 4, \"body\": { \"caveTaskList\": [ " + caveTasks + " ] } } ]");
+        }
+
         [Fact]
         public void AMonsterMissionIsFoughtOnTheMapAndWon()
         {
             using var s = new GameSession();
             s.Write("replies/CARD_1.json", Cards(2));
-            s.Write("replies/TASK_3.json", "[ { \"module\": 4, \"cmd\": 3, \"body\": { \"taskList\": [ { \"taskId\": 201, \"status\": 0 }, { \"taskId\": 202, \"status\": 0 } ] } } ]");
+            Missions(s, "{ \"taskId\": 201, \"status\": 0 }, { \"taskId\": 202, \"status\": 0 }", "");
             s.ToCity();
             s.Click("Mission&Ddaily/Guide_Main_Mission");
             Assert.Equal("Goblin Camp", s.Text(Row + "#1/MissionName"));
@@ -88,7 +94,7 @@ namespace Game.Tests
         {
             using var s = new GameSession();
             s.Write("replies/CARD_1.json", Cards(2));
-            s.Write("replies/TASK_4.json", "[ { \"module\": 4, \"cmd\": 4, \"body\": { \"caveTaskList\": [ { \"taskId\": 301, \"status\": 0 } ] } } ]");
+            Missions(s, "", "{ \"taskId\": 301, \"status\": 0 }");
             s.ToCity();
             s.Click("Mission&Ddaily/Guide_Main_Mission");
             Assert.Equal("Dark Cave", s.Text(Row + "#1/MissionName"));
@@ -234,6 +240,27 @@ namespace Game.Tests
             s.Until(() => s.Shows("WorldBoss/donghua/IfGetReward/Panel/Grid/PART_Item"));
             s.Click("UIWinOrLostPanel(Clone)/ClosedBtn");
             s.Until(() => s.Shows("Mission&Ddaily/Guide_Main_WorldBooss"));
+        }
+
+        [Fact]
+        public void ATrollOnTheMapKillsAKnightAndFallsToTheOther()
+        {
+            using var s = new GameSession();
+            s.Write("replies/CARD_1.json", Cards(2, 90));
+            s.ToCity();
+            // the troll comes with the ping's reply, once
+            s.Write("replies/ROLE_2.json", Ping + ", { \"module\": 9, \"cmd\": 10001, \"body\": { \"groudOnlyId\": 7, \"positionId\": 1402," +
+                " \"monsterList\": [ { \"onlyId\": 5001, \"monsterId\": 1404 } ] } } ]");
+            s.Until(() => s.Shows("UIBattleObjectPanel(Clone)/PART_BattleObject#3/PART_BattleActorHp/BloodTiao"), 20);
+            s.Write("replies/ROLE_2.json", Ping + " ]");
+
+            // the knights and the troll have their bars; a hit shows its number, a kill its reward,
+            // and the knight the troll killed rests in the hostel
+            s.Until(() => s.Text("UIBattleDamagePanel/PART_Damage/Num") == "-95");
+            s.Until(() => s.Text("MenuBottom/RewardGrid/PART_GuajiGetReward/DI/Panel/Label") == "Found Gold x30", 20);
+            s.Click("PART_BuildBrand#4/NamePart");
+            s.Until(() => s.Text("UIBuildingPanel(Clone)/Role/Label") == "1");
+            Assert.True(s.Shows("UIBuildingPanel(Clone)/Role/Panel/Grid/PART_Card"));
         }
     }
 }
