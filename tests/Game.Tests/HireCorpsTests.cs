@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -9,12 +10,16 @@ namespace Game.Tests
     /// </summary>
     public class HireCorpsTests
     {
-        /// <summary>Into the city with the palace at level 10 (the hire opens at 8, a team of 9).</summary>
+        /// <summary>Into the city with the palace at level 10 (the hire opens at 8, a team of 9), the cards
+        /// 1001, 1002 and 1003 (fighting 300, 200, 100) and the hire as given.</summary>
         static GameSession InCity(string hire = null)
         {
             var s = new GameSession();
             string palace = File.ReadAllText(Path.Combine(s.ServerData, "replies", "PALACE_4.json"));
             s.Write("replies/PALACE_4.json", palace.Replace("\"level\": 1,", "\"level\": 10,"));
+            string cards = string.Join(", ", new[] { 300, 200, 100 }.Select((fighting, i) => "{ \"onlyId\": " + (1001 + i)
+                + ", \"cardId\": 201, \"career\": 201, \"name\": \"\", \"level\": 1, \"fighting\": " + fighting + ", \"HP\": 60, \"skill\": [], \"equipList\": [], \"crystal\": [] }"));
+            s.Write("replies/CARD_1.json", "[{ \"module\": 6, \"cmd\": 1, \"body\": { \"result\": 0, \"cardList\": [ " + cards + " ], \"currCardLimit\": 10, \"buyRoleCount\": 0 } }]");
             if (hire != null) s.Write("replies/MERCENARY_1.json", "[{ \"module\": 25, \"cmd\": 1, \"body\": " + hire + " }]");
             s.ToCity();
             return s;
