@@ -56,8 +56,10 @@ namespace Game.Tests
         public void Wait(float seconds) { host.Wait(seconds); }
         /// <summary>Presses the object at path and holds it (pressed true) or lets it go.</summary>
         public void Press(string path, bool pressed) { Until(() => Shows(path), 10); Assert.True(host.Press(path, pressed)); }
-        public void Drag(string path, float dx, float dy) { Until(() => Shows(path), 10); Assert.True(host.Drag(path, dx, dy)); }
-        public void Slide(string path, float value) { Until(() => Shows(path), 10); Assert.True(host.Slide(path, value)); }
+        public void Drag(string path, float dx, float dy) { Until(() => Shows(path), 10); host.Step(); Assert.True(host.Drag(path, dx, dy)); }
+        public void Slide(string path, float value) { Until(() => Shows(path), 10); host.Step(); Assert.True(host.Slide(path, value)); }
+        /// <summary>The value of the slider at path.</summary>
+        public float Value(string path) { return host.Find(path).GetComponent("UISlider").value; }
 
         /// <summary>Runs frames until the condition holds; fails with the screen's tree once seconds of game
         /// time and as many of real time have passed (the servers answer in real time).</summary>

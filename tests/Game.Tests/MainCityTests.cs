@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using Xunit;
 
 namespace Game.Tests
@@ -246,16 +245,8 @@ namespace Game.Tests
                 Frame(3, 10003, "{ \"goodsId\": 1, \"goodsNum\": 5100, \"wayType\": 22 }"));
             s.Until(() => s.Text("MenuBottom/RewardGrid/PART_GuajiGetReward/DI/Panel/Label") == "Found Wild berries x2", 16);
             s.Until(() => s.Shows("UISourceNumPanel(Clone)/PART_SourceNum"));
-            Assert.Equal("+100G", BitmapText(s, "UISourceNumPanel(Clone)/PART_SourceNum/Build/Build"));
+            Assert.Equal("+100G", s.Text("UISourceNumPanel(Clone)/PART_SourceNum/Build/Build"));
             Assert.Equal("5100", s.Text("TopLeft/Gold/GoldVal"));
-        }
-
-        /// <summary>The text of a BitmapFont, through the host (GameSession.Text reads labels only).</summary>
-        static string BitmapText(GameSession s, string path)
-        {
-            dynamic host = typeof(GameSession).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
-            dynamic go = host.Find(path);
-            return go.GetComponent("BitmapFont").text;
         }
     }
 }

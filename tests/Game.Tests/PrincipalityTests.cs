@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using Xunit;
 
 namespace Game.Tests
@@ -32,18 +31,6 @@ namespace Game.Tests
             s.Click("MenuBottom/Center/GuildBtn");
             s.Click("MyState/HadPrincipallity/IntoBigMap");
             s.Until(() => s.Shows("SroryMap/PART_City/CityIcon") && !s.Shows("UiWaitingPanel(Clone)"));
-        }
-
-        /// <summary>Drags the object at path by (x, y), as a finger moved on it and let go over it.</summary>
-        static void Drag(GameSession s, string path, float x, float y)
-        {
-            dynamic host = typeof(GameSession).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
-            host.Step();
-            object go = host.Find(path);
-            Type vector = go.GetType().Assembly.GetType("UnityEngine.Vector2");
-            MethodInfo send = go.GetType().GetMethod("SendMessage", new[] { typeof(string), typeof(object) });
-            send.Invoke(go, new object[] { "OnDrag", Activator.CreateInstance(vector, x, y) });
-            send.Invoke(go, new object[] { "OnDragOver", go });
         }
 
         [Fact]
@@ -104,7 +91,7 @@ namespace Game.Tests
             Assert.Equal("Iron Marches", s.Text("SroryMap/PART_Capital#2/Name/Label"));
             Assert.False(s.Shows("MyState/MyCity"));
             Assert.False(s.Shows("SroryMap/PART_City#4"));
-            Drag(s, "MapAndEnter/SroryMap", -30, -30);
+            s.Drag("MapAndEnter/SroryMap", -30, -30);
             s.Until(() => s.Text("SroryMap/PART_City#4/Name/Label") == "City 9");
             Assert.Equal("Lv.3", s.Text("SroryMap/PART_City#4/CityLv"));
 

@@ -1,4 +1,3 @@
-using System.Reflection;
 using Xunit;
 
 namespace Game.Tests
@@ -9,19 +8,6 @@ namespace Game.Tests
     /// </summary>
     public class SettingsTests
     {
-        /// <summary>The value of the slider at path; with to, first moved there as a finger does.</summary>
-        static float Slider(GameSession s, string path, float? to = null)
-        {
-            dynamic host = typeof(GameSession).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
-            dynamic slider = host.Find(path).GetComponent("UISlider");
-            if (to != null)
-            {
-                host.Step();
-                slider.value = to.Value;
-            }
-            return slider.value;
-        }
-
         [Fact]
         public void TheVolumesAreKeptWhenTheSettingsCloseAndComeBackAfterARestart()
         {
@@ -29,9 +15,9 @@ namespace Game.Tests
             s.ToCity();
             s.Click("TopLeft/TeamBtn");
             s.Until(() => s.Shows("System/MusicSet/Open"));
-            Assert.Equal(1f, Slider(s, "System/MusicSet/Open"));
-            Slider(s, "System/MusicSet/Open", 0.25f);
-            Slider(s, "System/SoundSet/Open", 0.5f);
+            Assert.Equal(1f, s.Value("System/MusicSet/Open"));
+            s.Slide("System/MusicSet/Open", 0.25f);
+            s.Slide("System/SoundSet/Open", 0.5f);
             s.Click("UISetPanel(Clone)/ClosedBtn");
             s.Until(() => !s.Shows("System/MusicSet/Open"));
 
@@ -43,8 +29,8 @@ namespace Game.Tests
             s.Until(() => s.Shows("TopLeft/PlayerName") && !s.Shows("UiWaitingPanel(Clone)"));
             s.Click("TopLeft/TeamBtn");
             s.Until(() => s.Shows("System/MusicSet/Open"));
-            Assert.Equal(0.25f, Slider(s, "System/MusicSet/Open"));
-            Assert.Equal(0.5f, Slider(s, "System/SoundSet/Open"));
+            Assert.Equal(0.25f, s.Value("System/MusicSet/Open"));
+            Assert.Equal(0.5f, s.Value("System/SoundSet/Open"));
         }
 
         [Fact]
