@@ -51,13 +51,13 @@ namespace Game.Tests
         }
 
         /// <summary>Once path shows, a frame later (as a player's hand comes), clicks it.</summary>
-        public void Click(string path) { Until(() => Shows(path), 10); host.Step(); Assert.True(host.Click(path)); }
-        public void Type(string path, string text) { Until(() => Shows(path), 10); host.Step(); Assert.True(host.Type(path, text)); }
-        public void Wait(float seconds) { host.Wait(seconds); }
+        public void Click(string path) { Until(() => Shows(path), 10); Step(); Assert.True(host.Click(path)); }
+        public void Type(string path, string text) { Until(() => Shows(path), 10); Step(); Assert.True(host.Type(path, text)); }
+        public void Wait(float seconds) { for (float t = 0; t < seconds; t += 1f / 30) Step(); }
         /// <summary>Presses the object at path and holds it (pressed true) or lets it go.</summary>
         public void Press(string path, bool pressed) { Until(() => Shows(path), 10); Assert.True(host.Press(path, pressed)); }
-        public void Drag(string path, float dx, float dy) { Until(() => Shows(path), 10); host.Step(); Assert.True(host.Drag(path, dx, dy)); }
-        public void Slide(string path, float value) { Until(() => Shows(path), 10); host.Step(); Assert.True(host.Slide(path, value)); }
+        public void Drag(string path, float dx, float dy) { Until(() => Shows(path), 10); Step(); Assert.True(host.Drag(path, dx, dy)); }
+        public void Slide(string path, float value) { Until(() => Shows(path), 10); Step(); Assert.True(host.Slide(path, value)); }
         /// <summary>The value of the slider at path.</summary>
         public float Value(string path) { return host.Find(path).GetComponent("UISlider").value; }
 
@@ -69,8 +69,16 @@ namespace Game.Tests
             for (float t = 0; !condition(); t += 1f / 30)
             {
                 if (t > seconds && clock.Elapsed.TotalSeconds > seconds) Assert.Fail("still not so after " + seconds + " s; the screen:\n" + host.Tree());
-                host.Step();
+                Step();
             }
+        }
+
+        /// <summary>One frame. While the game waits for a server's answer (its waiting view shows), frames go
+        /// at the pace of real time, so that its time-out counts as a player's would.</summary>
+        void Step()
+        {
+            host.Step();
+            if (Shows("UiWaitingPanel(Clone)")) System.Threading.Thread.Sleep(33);
         }
 
         /// <summary>From the start to the login screen, the language confirmed.</summary>
