@@ -95,7 +95,7 @@ public class UICreateAccountLogic : UIBaseLogic<UICreateAccountPanel>
                 TDGAMission.OnCompleted("注册帐号");
                 // Hide comes before the login so the panel is gone when login screens open.
                 Hide();
-                PureSingleton<LoginServerMgr>.instance.AccountLogin();
+                UILoginMgr.AccountLogin(SettingData.setting.accountName, SettingData.setting.accountPw);
             }
         }
     }

@@ -59,7 +59,8 @@ namespace Game.Tests
         public void ANewAccountIsRegisteredOnceAndLogsIn()
         {
             using var s = new GameSession();
-            s.ToLogin();
+            s.ToServer();
+            s.Click("StartArea/SwitchBtn");
             s.Click("LoginPtye/AccountBtn");
             s.Click("BottomRight/CreateAccountBtn");
             Assert.Equal("Create account", s.Text("Title/Label"));
@@ -81,6 +82,11 @@ namespace Game.Tests
             s.Type("Center/Center/InputPsw2", "secret1");
             s.Click("BindBtn");
             s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "That account name is taken.");
+
+            // logged in as the new account, not the guest: the next start logs in with its password
+            s.Write("accounts.json", "{ \"newbie1\": { \"password\": \"changed1\" } }");
+            s.Restart();
+            s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "Wrong account or password.");
         }
 
         [Fact]

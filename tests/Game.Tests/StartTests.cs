@@ -23,9 +23,12 @@ namespace Game.Tests
             s.Until(() => s.Shows("Panel/Grid/PART_Language"));
             Assert.Equal("English", s.Text("Panel/Grid/PART_Language/Label"));
             Assert.Equal("简体中文", s.Text("Panel/Grid/PART_Language#2/Label"));
-            s.ToLogin();
+            s.Click("Panel/Grid/PART_Language#2");
+            s.Click("ConfirmBtn");
+            s.Click("LoginPtye/TouristBtn");
+            s.Until(() => s.Text("StartArea/ReChoice/Label") == "服务器：[开放] Server 1（流畅）");
             s.Restart();
-            s.Until(() => s.Shows("LoginPtye/TouristBtn"));
+            s.Until(() => s.Text("StartArea/ReChoice/Label") == "服务器：[开放] Server 1（流畅）");
             Assert.False(s.Shows("Panel/Grid/PART_Language"));
         }
 
