@@ -58,7 +58,7 @@ namespace UnityEngine
 
         // A view: one node a line, its path under the root ('.' for the root) then its component type names.
         // A path holding spaces is parted from the types by a tab or two spaces, or the trailing words that name components are the types.
-        // The word `inactive` among the types saves the node inactive. With rootName null each path's first segment is a root (a scene).
+        // The word `inactive` among the types saves the node inactive, `tag=NAME` gives it that tag. With rootName null each path's first segment is a root (a scene).
         internal static List<GameObject> BuildView(string[] lines, string rootName)
         {
             var roots = new List<GameObject>();
@@ -79,7 +79,7 @@ namespace UnityEngine
                 {
                     string[] all = line.Split(' ');
                     int n = all.Length;
-                    while (n > 1 && (all[n - 1] == "inactive" || ComponentType(all[n - 1]) != null)) n--;
+                    while (n > 1 && (all[n - 1] == "inactive" || all[n - 1].StartsWith("tag=") || ComponentType(all[n - 1]) != null)) n--;
                     path = string.Join(" ", all, 0, n);
                     words = all.Skip(n).ToArray();
                 }
@@ -95,6 +95,7 @@ namespace UnityEngine
                 foreach (string w in words)
                 {
                     if (w == "inactive") continue;
+                    if (w.StartsWith("tag=")) { node.gameObject.tag = w.Substring(4); continue; }
                     Type t = ComponentType(w);
                     if (t == null) Debug.LogError("View line '" + line + "': no component type " + w);
                     else if (t != typeof(Transform)) node.gameObject.AddComponent(t);
