@@ -351,7 +351,7 @@ public class RedPointManager : PureSingleton<RedPointManager>
     }
     /// <summary>
     /// The mark shows for an unclaimed monthly reward while the monthly card is bought, or for a
-    /// claimable level above the current one while the supreme card is bought.
+    /// claimed level below the current one while the supreme card is bought.
     /// </summary>
     private void CheckCard()
     {
@@ -359,7 +359,7 @@ public class RedPointManager : PureSingleton<RedPointManager>
         if (PureSingleton<UIWelfareDatMgr>.instance.cardVo.isBuyMonth || PureSingleton<UIWelfareDatMgr>.instance.cardVo.isBuySupreme)
         {
             //买个月卡或者购买至尊
-            if ((!PureSingleton<UIWelfareDatMgr>.instance.cardVo.isGetMonthReward && PureSingleton<UIWelfareDatMgr>.instance.cardVo.isBuyMonth) || (PureSingleton<UIWelfareDatMgr>.instance.cardVo.currGetLevel > PureSingleton<UIWelfareDatMgr>.instance.cardVo.currLevel && PureSingleton<UIWelfareDatMgr>.instance.cardVo.isBuySupreme))
+            if ((!PureSingleton<UIWelfareDatMgr>.instance.cardVo.isGetMonthReward && PureSingleton<UIWelfareDatMgr>.instance.cardVo.isBuyMonth) || (PureSingleton<UIWelfareDatMgr>.instance.cardVo.currGetLevel < PureSingleton<UIWelfareDatMgr>.instance.cardVo.currLevel && PureSingleton<UIWelfareDatMgr>.instance.cardVo.isBuySupreme))
             {
                 CardPointStatus = true;
             }

@@ -74,6 +74,12 @@ public class UIHiringRewardPanel : UIBasePanel
 			itemList[i].UpdateItem(items[i]);
 		}
 
+		// Hides the cells left over from an earlier, longer reward.
+		for (int i = items.Count; i < itemList.Count; i++)
+		{
+			itemList[i].go.SetActive(false);
+		}
+
 		// Runs after the cells are added so the grid lays out the new ones too.
 		itemGrid.Reposition();
 	}

@@ -97,6 +97,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ALevelFiveCardOfTheDefaultListShowsItsDetail()
+        {
+            using var s = new GameSession();
+            s.ToCity();
+            s.Click("MenuBottom/Center/RoleBtn");
+            s.Until(() => s.Text("CardLine/PART_Card1/Lvdi/LV") == "Lv.5");
+            s.Click("CardLine/PART_Card1");
+            s.Until(() => s.Text("StarsAndName/Level/Label") == "Lv.5/10");
+            Assert.Equal("Knight", s.Text("StarsAndName/Job"));
+            Assert.Equal("0/500", s.Text("StarsAndName/Exp/ExpNum"));
+        }
+
+        [Fact]
         public void FoodRaisesACardsStats()
         {
             using var s = ToAyla();

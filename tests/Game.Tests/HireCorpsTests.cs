@@ -72,6 +72,13 @@ namespace Game.Tests
             Assert.Equal("12", s.Text("Reward/IfGetReward/Panel/Grid/PART_Item#2/ItemNum"));
             Assert.Equal("00:45", s.Text("Other/AdTime/TimeLabel"));
             Assert.False(s.Shows("UIHiringTheCorpsPanle(Clone)"));
+
+            // a second, smaller reward, pushed with the next ping, shows its own items alone
+            s.Click("Other/Confirm");
+            s.Write("replies/ROLE_2.json", "[{ \"module\": 2, \"cmd\": 2, \"body\": { \"last_packate_time\": 1700000000000 } }, { \"module\": 25, \"cmd\": 10001,"
+                + " \"body\": { \"result\": 0, \"time\": 600, \"reward\": { \"items\": [ { \"itemId\": 1, \"num\": 77 } ], \"cards\": [] } } }]");
+            s.Until(() => s.Text("Reward/IfGetReward/Panel/Grid/PART_Item/ItemNum") == "77", 16);
+            Assert.False(s.Shows("Reward/IfGetReward/Panel/Grid/PART_Item#2"));
         }
     }
 }

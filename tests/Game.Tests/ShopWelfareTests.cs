@@ -160,6 +160,7 @@ namespace Game.Tests
             using var s = ToWelfare();
             s.Click("TapGrid/PART_WelfareTapBtn3");
             s.Until(() => s.Text("PART_WelfreTask_BuyCard2/Jindu") == "0/2");
+            Assert.True(s.Shows("TapGrid/PART_WelfareTapBtn3/Mark"));
             s.Click("PART_WelfreTask_BuyCard1/Bottom");
             s.Until(() => s.Text(Dialog) == "Payment failed: unpaid");
             s.Click("UIDialogPanel(Clone)/Close");
