@@ -117,9 +117,12 @@ public class UICamera : MonoBehaviour
     void OnEnable() { if (!list.Contains(this)) list.Add(this); }
     void OnDisable() { list.Remove(this); }
 
+    // NGUI reaches a widget through its collider: an object whose collider is turned off takes no press,
+    // release, click or drag; one with no collider is reached.
     public static bool Press(GameObject go, bool pressed)
     {
-        if (go == null || !go.activeInHierarchy) return false;
+        Collider collider = go == null ? null : go.GetComponent<Collider>();
+        if (go == null || !go.activeInHierarchy || collider != null && !collider.enabled) return false;
         go.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver);
         return true;
     }

@@ -187,7 +187,7 @@ namespace Player
                 case "type": found = words.Length > 1 && Type(words[1], words.Length > 2 ? words[2] : ""); break;
                 default: Console.WriteLine("commands: tree, click PATH, press PATH, release PATH, drag PATH DX DY, slide PATH VALUE, type PATH TEXT, wait SECONDS, quit"); break;
             }
-            if (!found) Console.WriteLine("no such object: " + rest);
+            if (!found) Console.WriteLine("no such object, or its collider is off: " + rest);
             return true;
         }
     }

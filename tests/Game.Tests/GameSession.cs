@@ -51,7 +51,9 @@ namespace Game.Tests
         }
 
         /// <summary>Once path shows, a frame later (as a player's hand comes), clicks it.</summary>
-        public void Click(string path) { Until(() => Shows(path), 10); Step(); Assert.True(host.Click(path)); }
+        public void Click(string path) { Assert.True(Touch(path)); }
+        /// <summary>As Click; false where the click reaches nothing (its collider is turned off).</summary>
+        public bool Touch(string path) { Until(() => Shows(path), 10); Step(); return host.Click(path); }
         public void Type(string path, string text) { Until(() => Shows(path), 10); Step(); Assert.True(host.Type(path, text)); }
         public void Wait(float seconds) { for (float t = 0; t < seconds; t += 1f / 30) Step(); }
         /// <summary>Presses the object at path and holds it (pressed true) or lets it go.</summary>

@@ -142,6 +142,13 @@ namespace Game.Tests
             Assert.Equal("Finn", s.Text("DefensePanel/Grid/PART_CityTeam#2/Name"));
             Assert.Equal("1/3", s.Text("BuildPanel/Grid/PART_CityBuild/Num"));
             Assert.Equal("[ff0000]200/300", s.Text("BuildPanel/Grid/PART_CityBuild#2/NeedItem"));
+            // without the items the build button is greyed and takes no click, so nothing is sent
+            s.Write("replies/COUNTRY_14.json", "[{ \"module\": 23, \"cmd\": 14, \"body\": { \"result\": 13 } }]");
+            Assert.False(s.Touch("BuildPanel/Grid/PART_CityBuild#2/BuildBtn"));
+            s.Wait(1);
+            Assert.False(s.Shows("UITextDialogPanel(Clone)/Part_TextItem"));
+            s.Click("BuildPanel/Grid/PART_CityBuild/BuildBtn");
+            s.Until(() => s.Text("UITextDialogPanel(Clone)/Part_TextItem") == "The server could not do that.");
             s.Click("UICityInfoPanel(Clone)/ClosedBtn");
 
             s.Click("SroryMap/PART_City/CityIcon");
