@@ -7,6 +7,7 @@ using UnityEngine;
 public class UIBuildingBrandItem : MonoBehaviour
 {
     private UIBuildingItem item;
+    private MainSceneMgr scene;
     private GameObject tips;
     private GameObject moneyTips;
     private GameObject expTips;
@@ -71,11 +72,11 @@ public class UIBuildingBrandItem : MonoBehaviour
         //返回一个Screen space中的向量
         if (Camera.main != null)
         {
-            // The building may be replaced, so the item is looked up again by Type before giving
-            // up and destroying the plate.
+            // The building may be replaced, so the item is looked up again by Type in the plate's own
+            // city before giving up and destroying the plate; after a change of city it is gone.
             if (item == null || item.go == null)
             {
-                item = MainSceneMgr.instance.AllBuilding[Type];
+                item = scene.AllBuilding[Type];
                 if (item == null || item.go == null)
                 {
                                Destroy(this.gameObject);
@@ -95,7 +96,8 @@ public class UIBuildingBrandItem : MonoBehaviour
     public void Change(BuildingType type)
     {
         Type = type;
-        item = MainSceneMgr.instance.AllBuilding[type];
+        scene = MainSceneMgr.instance;
+        item = scene.AllBuilding[type];
 
         level.text = Language.text("UI_TopBar_Lv", UIMainCityDataMgr.instance.buildingData.BuildingLevel[type]);
         switch (type)

@@ -211,9 +211,9 @@ namespace Game.Tests
             Assert.False(s.Shows("UIChangeCityPanel(Clone)"));
             Assert.False(s.Shows("UiLoadingPanel(Clone)"));
             Assert.Equal("Palace", s.Text(Plate(1) + "/NamePart/Label"));
-            // the heroes go out on the new map, and the old city's level labels are gone
+            // the heroes go out on the new map, and the old city's level labels and plates are gone
             s.Until(() => s.Shows("UIBattleObjectPanel(Clone)/PART_BattleObject"));
-            s.Until(() => !s.Shows("BudingTips#6"));
+            s.Until(() => !s.Shows("BudingTips#6") && !s.Shows(Plate(6)));
         }
 
         [Fact]
