@@ -48,10 +48,10 @@ public sealed class ActionWrapper
     }
 
     /// <summary>
-    /// Anything still held runs on the finalizer thread when the wrapper is collected.
+    /// Anything still held is dropped, not run, when the wrapper is collected.
     /// </summary>
     ~ActionWrapper()
     {
-        act = act.DoOnceNull();
+        act = null;
     }
 }
