@@ -239,7 +239,7 @@ public class BinaryDocument : Document
             _data.Add(hash(key), (int)_output.BaseStream.Position);
             try
             {
-                byte[] b1 = Encoding.UTF8.GetBytes(v);
+                byte[] b1 = Encoding.UTF8.GetBytes(v ?? string.Empty);
                 _output.Write(b1.Length);
                 _output.Write(b1);
 
@@ -322,7 +322,7 @@ public class BinaryDocument : Document
                 _output.Write(v.Length);
                 for (int i = 0; i < v.Length; i++)
                 {
-                    byte[] b = Encoding.UTF8.GetBytes(v[i]);
+                    byte[] b = Encoding.UTF8.GetBytes(v[i] ?? string.Empty);
                     _output.Write(b.Length);
                     _output.Write(b);
                 }
