@@ -226,7 +226,7 @@ public class BinaryStream
 
 	public BinaryStream Write(string d)
 	{
-		byte[] buffer = System.Text.Encoding.Unicode.GetBytes(d);
+		byte[] buffer = System.Text.Encoding.UTF8.GetBytes(d);
 		Write(buffer.Length);
 		Write(buffer, 0, buffer.Length);
 		return this;
