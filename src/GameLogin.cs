@@ -18,6 +18,7 @@ public class GameLogin : MonoBehaviour
 
     void DestroyThis()
     {
+        isInit = false;
         TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(DestroyThis));
         GameObjectUtil.Destroy(kaichang);
         MessageCenter.PostMessage(EMessage.Open_View, EPanelID.LoginServer);
