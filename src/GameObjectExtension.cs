@@ -533,6 +533,9 @@ public static class GameObjectExtension
         {
             comp.Sample(1.0f,true);
             comp.enabled = false;
+            if( onFinished != null )
+                onFinished();
+            return;
         }
 		if( onFinished != null )
 		{
@@ -593,6 +596,7 @@ public static class GameObjectExtension
 		{
 			tweenRotation.AddOnFinished(()=>{GameObject.Destroy(tweenRotation);});
 		}
+		tweenRotation.ResetToBeginning();
 		tweenRotation.Play();
 	}
 
