@@ -98,8 +98,16 @@ public class GameSocket {
 		GameSocket skt = (GameSocket)ar.AsyncState;
 		lock(skt) {
 			TcpClient tcpClient = skt.client;
+			if(tcpClient == null) {
+				return;
+			}
 			// Zero bytes means the peer closed, and no further read is started.
-			int RecvSize = tcpClient.GetStream().EndRead(ar);
+			int RecvSize;
+			try {
+				RecvSize = tcpClient.GetStream().EndRead(ar);
+			} catch(Exception) {
+				return;
+			}
 			if(RecvSize > 0) {
 				skt.RecvOk(RecvSize);
 				// Only one read is outstanding, so recvBuffer is copied before it is reused.
