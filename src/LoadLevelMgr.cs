@@ -37,9 +37,10 @@ public class LoadLevelMgr : PureSingleton<LoadLevelMgr>
 
                 if (OnLoadLevelFinished != null)
                 {
-                    // One-shot: the handler is dropped after it runs.
-                    OnLoadLevelFinished();
+                    // One-shot: the handler is dropped before it runs.
+                    Handler finished = OnLoadLevelFinished;
                     OnLoadLevelFinished = null;
+                    finished();
                 }
                 TimerBaseManager<TimerManager>.instance.DoOnce(2000, () => { MessageCenter.PostMessage(EMessage.Hide_View, UIFramework.EPanelID.Loading); });
             }
