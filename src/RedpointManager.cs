@@ -106,7 +106,7 @@ public class RedPointManager : PureSingleton<RedPointManager>
     /// </summary>
     public void InspectDailyTask()
     {
-        if (PureSingleton<UITaskDataMgr>.instance.DailyTasks == null) OutLog.Log("UITaskDataMgr.instance.DailyTasks Is Null");
+        if (PureSingleton<UITaskDataMgr>.instance.DailyTasks == null) { OutLog.Log("UITaskDataMgr.instance.DailyTasks Is Null"); return; }
         for (int i = 0, imax = PureSingleton<UITaskDataMgr>.instance.DailyTasks.Count; i < imax; i++)
         {
             if (PureSingleton<UITaskDataMgr>.instance.DailyTasks[i].state == UITaskNetVo.TaskState.Finsh_Task) //所有任务的状态都是0,默认为0，如果有任意任务的状态为2，就显示红颜
@@ -390,8 +390,9 @@ public class RedPointManager : PureSingleton<RedPointManager>
         // a cumulative type of TopUp. A tier exactly at currNum does not count.
         for (int i = 0; i < PureSingleton<UIWelfareDatMgr>.instance.cumativeVo.infoVo.Count; i++)
         {
+            TopUpCfg mTopUpCfg = BaseCfgHelper<TopUpCfgHelper, TopUpCfg>.instance.GetCfg(PureSingleton<UIWelfareDatMgr>.instance.cumativeVo.infoVo[i].id);
             if (!PureSingleton<UIWelfareDatMgr>.instance.cumativeVo.infoVo[i].isGet && 
-                BaseCfgHelper<TopUpCfgHelper, TopUpCfg>.instance.GetCfg(PureSingleton<UIWelfareDatMgr>.instance.cumativeVo.infoVo[i].id).number < PureSingleton<UIWelfareDatMgr>.instance.cumativeVo.currNum && 
+                mTopUpCfg != null && mTopUpCfg.number < PureSingleton<UIWelfareDatMgr>.instance.cumativeVo.currNum && 
                 PureSingleton<UIWelfareDatMgr>.instance.cumativeVo.type == CumulativeType.TopUp)
             {
                 TotalTopupPointStatus = true;
