@@ -83,8 +83,8 @@ using UnityEngine;
             // clip x of 100 then yields 100 / 400 = 0.25. Axes the view cannot move along report
             // 0.
             Vector2 backPos = new Vector2(
-                (scrollView.canMoveHorizontally) ? cr.x / (right - left) : 0f,
-                (scrollView.canMoveVertically) ? cr.y / (bottom - top) : 0f);
+                (scrollView.canMoveHorizontally) ? (cr.x - left) / (right - left) : 0f,
+                (scrollView.canMoveVertically) ? (cr.y - top) / (bottom - top) : 0f);
 
             return backPos;
         }
