@@ -136,6 +136,7 @@ namespace SynoLio.Square
 
         public void Dispose()
         {
+            TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(Time));
 
         }
     }
