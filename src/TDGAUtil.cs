@@ -115,6 +115,7 @@ public class TDGAUtil
             Dictionary<string, object> dic = GetDic();
             CityMapCfg cfg = CityMapCfgHelper.instance.GetCfg(mapVo.mapId);
             dic.Add("购买地图", "名字-" + cfg.Name);
+            TalkingDataGA.OnEvent("购买地图", dic);
         }
         catch (Exception e)
         {
@@ -130,6 +131,7 @@ public class TDGAUtil
             {
                 Dictionary<string, object> dic = GetDic();
                 dic.Add("荣耀使用", (path + "-" + honor));
+                TalkingDataGA.OnEvent("荣耀使用", dic);
             }
             catch (Exception e)
             {
@@ -142,6 +144,7 @@ public class TDGAUtil
             {
                 Dictionary<string, object> dic = GetDic();
                 dic.Add("消耗钻石", (path + "-" + honor));
+                TalkingDataGA.OnEvent("消耗钻石", dic);
             }
             catch (Exception e)
             {
@@ -154,6 +157,7 @@ public class TDGAUtil
             {
                 Dictionary<string, object> dic = GetDic();
                 dic.Add("消耗金币", (path + "-" + honor));
+                TalkingDataGA.OnEvent("消耗金币", dic);
             }
             catch (Exception e)
             {
@@ -169,6 +173,7 @@ public class TDGAUtil
         {
             Dictionary<string, object> dic = GetDic();
             dic.Add("钻石使用", path + "-" + cost);
+            TalkingDataGA.OnEvent("钻石使用", dic);
         }
         catch (Exception e)
         {
