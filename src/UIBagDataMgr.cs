@@ -55,6 +55,7 @@ public class UIBagDataMgr : PureSingleton<UIBagDataMgr>, IDispose
     private List<BagLineData> BagDatas = new List<BagLineData>();
     private List<BagLineData> FoodDatas = new List<BagLineData>();
     private List<BagLineData> EquipDatas = new List<BagLineData>();
+    private List<BagLineData> CrystalDatas = new List<BagLineData>();
     #endregion
     public UIBagDataMgr()
     {
@@ -106,9 +107,10 @@ public class UIBagDataMgr : PureSingleton<UIBagDataMgr>, IDispose
     public void AddItem(GoodsSVo bagVo)
     {
         bagAllList.Add(bagVo);
+        int gainNum = bagVo.goodsNum;
         GroupingToList(bagVo);
         SortList();
-        ItemData data = new ItemData(bagVo.baseId, bagVo.goodsNum);
+        ItemData data = new ItemData(bagVo.baseId, gainNum);
         // Non-currency gains from drops and tasks open a reward popup; group-monster and cave-box
         // gains go to the idle reward display instead.
         if (bagVo.Cfg.type != EItemType.Currency)
@@ -127,7 +129,7 @@ public class UIBagDataMgr : PureSingleton<UIBagDataMgr>, IDispose
                 GuajiRewardData gr = new GuajiRewardData();
                 gr.isItem = true;
                 gr.id = bagVo.baseId;
-                gr.num = bagVo.goodsNum;
+                gr.num = gainNum;
                 MessageCenter.PostMessage(EMessage.Create_Guaji_Reward, gr);
             }
         }
@@ -151,7 +153,7 @@ public class UIBagDataMgr : PureSingleton<UIBagDataMgr>, IDispose
             {
                 // A previous count of 0 means any popularity threshold up to the gained amount can
                 // trigger.
-                JudgePopup(0, bagVo.goodsNum);
+                JudgePopup(0, gainNum);
                 //钥匙
                 MessageCenter.PostMessage(EMessage.Locke_Level_Refresh);
             }
@@ -315,7 +317,7 @@ public class UIBagDataMgr : PureSingleton<UIBagDataMgr>, IDispose
     /// </summary>
     public int GetCanSynthesisNum(ref List<ItemCfg> sysList)
     {
-        foreach (var item in sysList)
+        foreach (var item in sysList.ToList())
         {
             sysList.Insert(0, item);
         }
@@ -416,15 +418,15 @@ public class UIBagDataMgr : PureSingleton<UIBagDataMgr>, IDispose
                 }
                 return FoodDatas;
             case EUIGoodsType.Crystal:
-                if (EquipDatas.Count == 0)
+                if (CrystalDatas.Count == 0)
                 {
                     // Lists every config that can be compounded, owned or not, so rows show
                     // configs instead of owned items.
                     var list = BaseCfgHelper<ItemCfgHelper, ItemCfg>.instance.GetAllCfg().
                         FindAll(a => a.CanCompound);
-                    EquipDatas = ToLineData(list);
+                    CrystalDatas = ToLineData(list);
                 }
-                return EquipDatas;
+                return CrystalDatas;
         }
     }
 
@@ -511,6 +513,7 @@ public class UIBagDataMgr : PureSingleton<UIBagDataMgr>, IDispose
         BagDatas.Clear();
         FoodDatas.Clear();
         EquipDatas.Clear();
+        CrystalDatas.Clear();
     }
 
     /// <summary>

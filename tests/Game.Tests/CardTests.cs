@@ -158,6 +158,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnEquipmentListLeavesTheBagsCrystalTabItsOwnRows()
+        {
+            using var s = ToAyla();
+            s.Click("TapSelect/Guide_CardFunctionBtn3");
+            s.Click("PopEquipments/4Grid/PART_Equipment0");
+            s.Click("UICardChangeEquipPanel(Clone)/ClosedBtn");
+            s.Click("UICardPanel(Clone)/ClosedBtn");
+            s.Click("BJ/ClosedBtn");
+            s.Click("MenuBottom/Center/BagBtn");
+            s.Click("StorageTab/Btn_2");
+            s.Click("BagLine/PART_Item0");
+            s.Until(() => s.Text("ItemCrystalPanel/ItemName") == "Red Crystal");
+        }
+
+        [Fact]
         public void AMonsterAtItsTopLevelTeachesASkillThatIsThenForgotten()
         {
             using var s = ToAyla();
