@@ -269,6 +269,10 @@ public class UIBagItem : GridPartItem<UIBagItemData>, IDispose
                 UpdateItem(itemData.id, itemData.num);
             }
             
+        }
+        else if (itemData.CardID != 0)
+        {
+            UpdateCard(itemData.CardID);
         }else
         {
             UpdateItem();
