@@ -78,10 +78,10 @@ public class UIBuildUpLevelTipsPanel : UIBasePanel
                 buildName.text = Language.text("UI_Palace_Name");
                 level = UIMainCityDataMgr.instance.buildingData.BuildingLevel[BuildingType.Palace];
                 var palaceCfg = BaseCfgHelper<PalaceCfgHelper, PalaceCfg>.instance.GetCfg(level);
-                // The next level config may be null at the top level; the null check covers only
-                // the current level, so the next row is read unguarded.
+                // The next level config may be null at the top level; the null check covers both
+                // the current and the next level rows.
                 var palaceNextCfg = BaseCfgHelper<PalaceCfgHelper, PalaceCfg>.instance.GetCfg(level + 1);
-                if (palaceCfg == null)
+                if (palaceCfg == null || palaceNextCfg == null)
                 {
                     OutLog.Log(" PalaceCfg is Null, MainCity ID is" + level);
                     return;
@@ -109,7 +109,7 @@ public class UIBuildUpLevelTipsPanel : UIBasePanel
                  level = UIMainCityDataMgr.instance.buildingData.BuildingLevel[BuildingType.Hoste];
                  var hostelCfg = BaseCfgHelper<HostelCfgHelper, HostelCfg>.instance.GetCfg(level);
                  var hostelNextCfg = BaseCfgHelper<HostelCfgHelper, HostelCfg>.instance.GetCfg(level + 1);
-                if (hostelCfg == null)
+                if (hostelCfg == null || hostelNextCfg == null)
                 {
                     OutLog.Log("HostelCfg is Null,Hostel ID" + level);
                     return;
@@ -134,7 +134,7 @@ public class UIBuildUpLevelTipsPanel : UIBasePanel
                 level = UIMainCityDataMgr.instance.buildingData.BuildingLevel[BuildingType.WareHouser];
                 var wareCfg = BaseCfgHelper<WareHouseCfgHelper, WareHouseCfg>.instance.GetCfg(level);
                 var wareNextCfg = BaseCfgHelper<WareHouseCfgHelper, WareHouseCfg>.instance.GetCfg(level + 1);
-                if (wareCfg == null)
+                if (wareCfg == null || wareNextCfg == null)
                 {
                     OutLog.Log("WareHouseCfg is Null,WareHouse ID" + level);
                     return;
@@ -157,7 +157,7 @@ public class UIBuildUpLevelTipsPanel : UIBasePanel
                   level = UIMainCityDataMgr.instance.buildingData.BuildingLevel[BuildingType.WorkShop];
                 var workshopCfg = BaseCfgHelper<WorkShopCfgHelper, WorkShopCfg>.instance.GetCfg(level);
                 var workshopNextCfg = BaseCfgHelper<WorkShopCfgHelper, WorkShopCfg>.instance.GetCfg(level + 1);
-                if (workshopCfg == null)
+                if (workshopCfg == null || workshopNextCfg == null)
                 {
                     OutLog.Log(" WorkShopCfg is Null,WorkShop ID " + level);
                     return;
@@ -179,7 +179,7 @@ public class UIBuildUpLevelTipsPanel : UIBasePanel
                  level = UIMainCityDataMgr.instance.buildingData.BuildingLevel[BuildingType.Ashram];
                 var smithyCfg = BaseCfgHelper<AshramCfgHelper, AshramCfg>.instance.GetCfg(level);
                 var smithyNextCfg = BaseCfgHelper<AshramCfgHelper, AshramCfg>.instance.GetCfg(level + 1);
-                if (smithyCfg == null)
+                if (smithyCfg == null || smithyNextCfg == null)
                 {
                     OutLog.Log("AshramCfg is Null,Ashram ID" + level);
                     return;
