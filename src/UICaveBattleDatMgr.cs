@@ -33,7 +33,8 @@ public class UICaveBattleDatMgr : PureSingleton<UICaveBattleDatMgr>, IDispose
         vo.ourarmy.ForEach(a =>
         {
             var cardVo = PureSingleton<UICardDataMgr>.instance.GetCardOnly(a);
-            cardVo.battleType = GameType.BattleType.CaveTaskBattle;
+            if (cardVo != null)
+                cardVo.battleType = GameType.BattleType.CaveTaskBattle;
         });
 
         caveTask = BaseCfgHelper<CaveTaskCfgHelper, CaveTaskCfg>.instance.GetCfg(vo.taskId);
@@ -72,7 +73,8 @@ public class UICaveBattleDatMgr : PureSingleton<UICaveBattleDatMgr>, IDispose
             caveBattleVo.ourarmy.ForEach(a =>
             {
                 var cardVo = PureSingleton<UICardDataMgr>.instance.GetCardOnly(a);
-                cardVo.battleType = GameType.BattleType.NONE;
+                if (cardVo != null)
+                    cardVo.battleType = GameType.BattleType.NONE;
             });
             // Cleared after the marks are reset, so a second result does not walk the list again.
             caveBattleVo = null;
