@@ -47,7 +47,7 @@ public class UICaveMissionPanel:UIBasePanel
         caveTask = PureSingleton<UICaveBattleDatMgr>.instance.caveTask;
         int quantity = caveTask.MonsterID.Count;
         // Items are pooled and reused between showings. Extra pooled items from a longer earlier
-        // task are not hidden here.
+        // task are hidden here.
         for (int i = 0; i < quantity; i++)
         {
             if (i>=enemyList.Count)
@@ -60,6 +60,11 @@ public class UICaveMissionPanel:UIBasePanel
             enemyList[i].go.transform.localPosition = new Vector3(distance * caveTask.MonsterPos[i]/EnemyGrid.transform.localScale.x, 0);
             MonsterCfg cfg = BaseCfgHelper<MonsterCfgHelper, MonsterCfg>.instance.GetCfg(caveTask.MonsterID[i]);
             enemyList[i].UpdateItem(cfg);
+            enemyList[i].SetActive(true);
+        }
+        for (int i = quantity; i < enemyList.Count; i++)
+        {
+            enemyList[i].SetActive(false);
         }
         quantity = caveTask.TreaseBoxID.Count;
         for (int i = 0; i < quantity; i++)
@@ -69,6 +74,14 @@ public class UICaveMissionPanel:UIBasePanel
                 chestList.Add(GetChestItem(ChestGrid));
             }
             chestList[i].go.transform.localPosition = new Vector3(distance * caveTask.TreaseBoxPos[i], 0);
+            chestList[i] = new UIChestItem(chestList[i].go);
+            chestList[i].go.SetActive(true);
+            chestList[i].icon.SetActive(true);
+            chestList[i].openIcon.SetActive(false);
+        }
+        for (int i = quantity; i < chestList.Count; i++)
+        {
+            chestList[i].go.SetActive(false);
         }
         CreatCard();
         // It runs once immediately so progress and positions are right before the first one-second
@@ -104,6 +117,11 @@ public class UICaveMissionPanel:UIBasePanel
 
     public void CreatCard()
     {
+        for (int i = 0; i < cardList.Count; i++)
+        {
+            GameObject.Destroy(cardList[i].Card.go);
+        }
+        cardList.Clear();
         // Hero cards are only built when the task data is not marked as waiting.
         if (!UITaskDataMgr.instance.isWaiting)
         {
@@ -436,12 +454,13 @@ public class UIChatDataMgr : PureSingleton<UIChatDataMgr>, IDispose
 
     public List<UIChatSVo> shownChat { get; private set; }
 
+    UIChannelType shownType;
+
     public void SetData(List<UIChatSVo> data)
     {
-        // The comparison truncates the gap to whole seconds, so two messages less than a second
-        // apart compare as equal and may keep any relative order. Entries with an empty time sort
-        // as DateTime's default value, ahead of all others.
-        data.Sort((a,b) => { return (int)(a.SendTime - b.SendTime).TotalSeconds; });
+        // Messages with equal send times compare as equal and may keep any relative order. Entries
+        // with an empty time sort as DateTime's default value, ahead of all others.
+        data.Sort((a,b) => { return a.SendTime.CompareTo(b.SendTime); });
         // Messages sent before the player's last leave time count as already read. Only messages
         // that arrived while the player was away stay unread.
         data.ForEach(a => { a.isRead = a.SendTime < TimerUtils.ToDateTime(PlayerData.playerVo.leaveGameTime); });
@@ -463,14 +482,31 @@ public class UIChatDataMgr : PureSingleton<UIChatDataMgr>, IDispose
             return;
         }
         AllChatData.Add(chatInfo);
-        // shownChat is set only by GetChatByType. It must have been called, as it is when the chat
-        // panel shows channel 0, before any live message arrives.
-        shownChat.Add(chatInfo);
+        // shownChat is set only by GetChatByType. Until then, live messages go only into
+        // AllChatData.
+        if (shownChat != null && IsShown(chatInfo))
+        {
+            shownChat.Add(chatInfo);
+        }
         MessageCenter.PostMessage(EMessage.Chat_Add, chatInfo);
+    }
+
+    private bool IsShown(UIChatSVo chat)
+    {
+        switch (shownType)
+        {
+            case UIChannelType.World:
+                return chat.channel == ChannelType.World || chat.channel == ChannelType.System;
+            case UIChannelType.Country:
+                return chat.channel == ChannelType.Country;
+            default:
+                return true;
+        }
     }
 
     public List<UIChatSVo> GetChatByType(UIChannelType type)
     {
+        shownType = type;
         switch (type)
         {
             // All, and any value not listed, returns a copy of the full history. Live adds to
