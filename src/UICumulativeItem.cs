@@ -447,14 +447,16 @@ public class UIOnlineItem : GridPartItem<UIWelfareNetVo.OnlineInfoVo>, IDispose
             {
                 AcceptBtn.enabled = true;
                 AcceptBtn_Spt.spriteName = "按钮-红色按钮（正常）";
+                ButtonName.text = Language.text("ui_mail_Get");
             }
         }
         else
         {
             AcceptBtn.enabled = false;
-            // The label text is not reset here, so a reused row that once showed the claimed text
-            // keeps it.
+            // The label text is reset here, so a reused row that once showed the claimed text
+            // shows the normal label again.
             AcceptBtn_Spt.spriteName = AcceptBtn.disabledSprite;
+            ButtonName.text = Language.text("ui_mail_Get");
         }
     }
 
