@@ -24,7 +24,8 @@ public class UIDialogData
 		this.Btn_No = Language.text(btn_no);
 		this.onOKClick = OKclick;
 		this.onCancelClick = cancelClick;
-		// HaveQuit is not set from haveQuit here, so it keeps its default of false.
+		// HaveQuit is set from haveQuit here.
+		this.HaveQuit = haveQuit;
 		this.Counter = counter;
 	}
 }
