@@ -620,6 +620,8 @@ namespace UIFramework
                         if (removedKey == null)
                             removedKey = new List<EPanelID>();
                         removedKey.Add(viewPair.Key);
+                        if (viewPair.Value == CurFirstShownPanel)
+                            CurFirstShownPanel = null;
                         // HidePanelDirectly bypasses HidePanel, so these panels get no destroy
                         // countdown, navigation reset or Back_Main_City notice.
                         viewPair.Value.HidePanelDirectly();
@@ -637,6 +639,7 @@ namespace UIFramework
             {
                 shownPanels.Values.ForEach(basePanel => { basePanel.HidePanelDirectly(); });
                 shownPanels.Clear();
+                CurFirstShownPanel = null;
             }
         }
 
