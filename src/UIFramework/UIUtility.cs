@@ -220,12 +220,12 @@ namespace UIFramework {
         /// </summary>
         /// <param name="basePanel"></param>
         public static void RemoveColloderBgInTarget(UIBasePanel basePanel) {
-            // HasMask is cleared even when no background exists. Only a direct child named ViewBg
+            // HasMask is cleared even when no background exists. The first ViewBg anywhere below
             // is looked up here, and its removal lands at end of frame.
             if (!basePanel)
                 return;
             basePanel.HasMask = false;
-            Transform tBg = basePanel.transform.Find(ViewBgName);
+            Transform tBg = basePanel.gameObject.FindDeepChild(ViewBgName);
             if (tBg) {
                 GameObject.Destroy(tBg.gameObject);
             }
