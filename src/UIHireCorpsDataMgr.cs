@@ -88,6 +88,8 @@ public class UIHireCorpsDataMgr : PureSingleton<UIHireCorpsDataMgr>, IDispose
         }
         MessageCenter.PostMessage(EMessage.Hide_View, UIFramework.EPanelID.HireCorps);
         mercenaryReward.nextFinishTime = endTime;
+        mercenaryInfo.endTime = endTime;
+        mercenaryInfo.cardList = new List<long>(idList);
         TimerBaseManager<TimerManager>.instance.DoLoop(1000, Time, true);
     }
 

@@ -52,6 +52,17 @@ namespace Game.Tests
             s.Until(() => s.Text("MyHeroPanel/Grid/PART_Card#1/State/StateLabel") == "Hired out");
             Assert.False(s.Shows("MyHeroPanel/Grid/PART_Card#2/State/StateLabel"));
             Assert.Equal("Hired out", s.Text("MyHeroPanel/Grid/PART_Card#3/State/StateLabel"));
+
+            // the hire ends: its reward, pushed with the next ping, frees the two cards
+            s.Write("replies/ROLE_2.json", "[{ \"module\": 2, \"cmd\": 2, \"body\": { \"last_packate_time\": 1700000000000 } }, { \"module\": 25, \"cmd\": 10001,"
+                + " \"body\": { \"result\": 0, \"time\": 600, \"reward\": { \"items\": [ { \"itemId\": 1, \"num\": 77 } ], \"cards\": [] } } }]");
+            s.Until(() => s.Shows("Other/Confirm"), 16);
+            s.Click("Other/Confirm");
+            s.Click("UISetTeamPanel(Clone)/ClosedBtn");
+            s.Click("TopLeft/SettingBtn");
+            s.Until(() => s.Shows("MyHeroPanel/Grid/PART_Card#3"));
+            Assert.False(s.Shows("MyHeroPanel/Grid/PART_Card#1/State/StateLabel"));
+            Assert.False(s.Shows("MyHeroPanel/Grid/PART_Card#3/State/StateLabel"));
         }
 
         [Fact]
