@@ -17,11 +17,14 @@ public class UIMaxMapLogic : UIBaseLogic<UIMaxMapPanel>
         // request so the battle result can refer to them.
         panel.OnAttack = g =>
         {
-            // Find returns null when defenCity is not in cityList, and vo is dereferenced right
-            // after.
+            // Find returns null when defenCity is not in cityList; the stored target is then not
+            // updated.
             UIPrincipalityNetVo.CityVo vo = PureSingleton<UIPrincipalityDataMgr>.instance.BigMapData.cityList.Find(a => a.cityId == PureSingleton<UIPrincipalityDataMgr>.instance.BigMapData.defenCity);
-            battle.CountryBattleDataMgr.instance.AttackCountry = vo.countryId;
-            battle.CountryBattleDataMgr.instance.AttackCityId=vo.cityId;
+            if (vo != null)
+            {
+                battle.CountryBattleDataMgr.instance.AttackCountry = vo.countryId;
+                battle.CountryBattleDataMgr.instance.AttackCityId=vo.cityId;
+            }
             battle.CountryBattleRequest.Attack(PureSingleton<UIPrincipalityDataMgr>.instance.BigMapData.defenCity);
         };
         panel.OnGetReward = g =>
