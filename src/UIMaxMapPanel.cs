@@ -95,10 +95,10 @@ public class UIMaxMapPanel : UIBasePanel
         float x = SroryMap.transform.localPosition.x;
         float y = SroryMap.transform.localPosition.y;
 
-        // Turns the map offset back into the cell now at screen centre. Offset 0 gives 19.5, so
-        // cell 19 on each axis; offset -500 gives 24.5, so cell 24.
-        x = -(x / 100) + 19.5f;
-        y = -(y / 100) + 19.5f;
+        // Turns the map offset back into the cell now at screen centre. Offset -450 gives 24.5, so
+        // cell 24 on each axis; offset -500 gives 25, so cell 25.
+        x = -(x / 100) + 20f;
+        y = -(y / 100) + 20f;
 
         // Row-major cell index, 40 cells per row. Column 24 and row 19 give 19*40+24 = 784.
         int temp = (int)y * 40 + (int)x;
@@ -188,7 +188,10 @@ public class UIMaxMapPanel : UIBasePanel
 
         // Cities go before capitals so the capital items are added later as children of the map.
         CreateAllCity();
-        CreateAllCountry();
+        if (AllCountry.Count == 0)
+        {
+            CreateAllCountry();
+        }
         RefreshMyState();
         UIPanelWaiting.Hide();
     }
