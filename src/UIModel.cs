@@ -51,9 +51,9 @@ public class UIModel
         cameraGo = new GameObject("Model_" + cardId);
         Camera camera = cameraGo.AddComponent<Camera>();
         camera.clearFlags = CameraClearFlags.SolidColor;
-        // The mask is shifted once more after GetMask; the model objects below use the same value
-        // as their layer, so keep the two in step.
-        camera.cullingMask = 1 << LayerMask.GetMask("UII");
+        // The camera renders only the UII layer; the model objects below are put on that layer,
+        // so keep the two in step.
+        camera.cullingMask = LayerMask.GetMask("UII");
         camera.fieldOfView = 30f;
         camera.targetTexture = modelTexture;
         // Offsets each preview camera by 20 units per instance, far from the scene, so previews do
@@ -63,7 +63,7 @@ public class UIModel
 
 
         modelObject = new GameObject("ModelObject");
-        modelObject.layer = 1 << LayerMask.GetMask("UII");
+        modelObject.layer = LayerMask.NameToLayer("UII");
         modelObject.transform.parent = camera.transform;
         // Places the model in front of the camera and slightly below centre; the 180-degree yaw
         // turns it to face the lens.
@@ -75,7 +75,7 @@ public class UIModel
         {
             GameObject ModelBase = AssetMgr.LoadUIPrefab("UI_Cards/zhantai");
             ModelBase = GameObjectUtil.AddChild(modelObject, ModelBase);
-            ModelBase.layer = 1 << LayerMask.GetMask("UII");
+            ModelBase.layer = LayerMask.NameToLayer("UII");
             ModelBase.transform.localScale = Vector3.one * 1.25f;
             ModelBase.transform.localPosition = new Vector3(0, -0.57f, 0.8f);
         }
@@ -111,7 +111,7 @@ public class UIModel
             }
         }
         //切换卡牌释放资源
-        if (ModelObj != null)
+        if (!ReferenceEquals(ModelObj, null) && curCard != null)
         {
             // Unloads with the model of the previous card, so this must run before curCard is
             // replaced.

@@ -122,7 +122,7 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "UII" };
         public static int NameToLayer(string name) { return Array.IndexOf(names, name); }
         public static int GetMask(params string[] layers) { return layers.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l); }
     }
