@@ -108,9 +108,9 @@ public  class UICardCrystalView: UICardBaseView
     {
         for (int i = 0; i < CrystalItems.Count; i++)
         {
-            // Slots beyond the card's crystal list show as empty; a null crystal list throws here,
-            // unlike the click handler.
-            if (card.crystal.Count <= i)
+            // Slots beyond the card's crystal list, or a null crystal list, show as empty,
+            // as in the click handler.
+            if (card.crystal == null || card.crystal.Count <= i)
             {
                 CrystalItems[i].UpdateItem(card, i, 0);
             }
