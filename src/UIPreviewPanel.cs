@@ -33,7 +33,7 @@ public class UIPreviewPanel : UIBasePanel {
         diSprite = transform.FindChildComponent<UISprite>("Sprite");
         width = diSprite.width;
         height = diSprite.height;
-        DILocalX = diSprite.transform.localPosition.y;
+        DILocalX = diSprite.transform.localPosition.x;
     }
 
     public override void InitData(object par)
@@ -73,7 +73,7 @@ public class UIPreviewPanel : UIBasePanel {
 
         if(transform.localPosition.x-width+ DILocalX<=-360f)
         {
-            transform.localPosition += Vector3.left * (width-200);
+            transform.localPosition += Vector3.right * (width-200);
         }
 
         if (transform.localPosition.x + width + DILocalX >= 360f)
