@@ -62,8 +62,12 @@ public class UIPrincipalityInforPanel : UIBasePanel
     {
         // The counts come from the last CountryVo received, which the item click requests after
         // the panel opens, so they may be stale until RefreshInfo runs again.
-        memberNum.text = PureSingleton<UIPrincipalityDataMgr>.instance.CountryVo.menberNum.ToString();
-        cityNum.text = PureSingleton<UIPrincipalityDataMgr>.instance.CountryVo.cityNum.ToString();
+        var countryVo = PureSingleton<UIPrincipalityDataMgr>.instance.CountryVo;
+        if (countryVo != null)
+        {
+            memberNum.text = countryVo.menberNum.ToString();
+            cityNum.text = countryVo.cityNum.ToString();
+        }
 
         Btn.SetActive(PlayerData.playerVo.countryId == 0 || PlayerData.playerVo.countryId == cfg.id);
 
