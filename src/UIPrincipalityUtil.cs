@@ -33,7 +33,7 @@ public class UIPrincipalityUtil
             // Near the right edge the range is shifted left so it ends at the last column.
             if (needWidth >= LineLengh)
             {
-                needWidth = LineLengh - 1;
+                needWidth = LineLengh;
                 needX = LineLengh - 1 - width;
             }
 
@@ -51,7 +51,7 @@ public class UIPrincipalityUtil
             needHeigth = center / LineLengh + Mathf.CeilToInt(heigth / 2f);
             if (needHeigth > LineLengh)
             {
-                needHeigth = LineLengh - 1;
+                needHeigth = LineLengh;
                 needY = LineLengh - 1 - heigth;
             }
         }
