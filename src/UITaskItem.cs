@@ -52,7 +52,7 @@ public class UITaskItem : GridPartItem<TaskSVo>, IDispose
         {
             TaskReward.UpdateItem(item.dailyTaskCfg.item);
         }
-        else if (item.dailyTaskCfg.card != null)
+        if (item.dailyTaskCfg.card != null)
         {
             cardItem.UpdateItem(item.dailyTaskCfg.card);
         }
