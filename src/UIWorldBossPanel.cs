@@ -140,8 +140,8 @@ public class UIWorldBossPanel : UIBasePanel
             TimerBaseManager<TimerManager>.instance.RemoveHandler(UIWorldBossRequest.RequesrBossHP);
             return;
         }
-        // Shows the fight button again on every tick, even if ChangeHp hid it after the boss died.
-        this.Fight.SetActive(true);
+        // Shows the fight button on every tick unless ChangeHp marked the boss as dead.
+        this.Fight.SetActive(!this.Death.activeSelf);
         this.BossLeaveTime.gameObject.SetActive(true);
         this.BossLeaveTime.text = Language.text("ui_boss_leave", new object[]
         {

@@ -243,6 +243,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABossKilledBeforeItsTimeIsUpOffersNoFight()
+        {
+            using var s = new GameSession();
+            s.Write("replies/WORLDBOSS_2.json", "[ { \"module\": 16, \"cmd\": 2, \"body\": { \"result\": 0, \"currBossId\": 1, \"bossHP\": 0," +
+                " \"leaveTime\": 1700003600000, \"maxBossHp\": 100000, \"nextBattleBossTime\": 0 } } ]");
+            s.Write("replies/WORLDBOSS_6.json", "[ { \"module\": 16, \"cmd\": 6, \"body\": { \"bossHp\": 0 } } ]");
+            AtLevel5(s);
+            s.Click("Mission&Ddaily/Guide_Main_WorldBooss");
+            s.Until(() => s.Shows("Boss/Dead"));
+            s.Wait(2);
+            Assert.False(s.Shows("UIWorldBossPanel(Clone)/FightBtn"));
+        }
+
+        [Fact]
         public void ATrollOnTheMapKillsAKnightAndFallsToTheOther()
         {
             using var s = new GameSession();
