@@ -59,7 +59,7 @@ namespace battle
                         //发送伤害
                         for (int i = 0; i < TargetList.Count; i++)
                         {
-                            UIWorldBossRequest.Atack(actorInfo.GroupID, actorInfo.BattleID, Target.actorInfo.BattleID);
+                            UIWorldBossRequest.Atack(actorInfo.GroupID, actorInfo.BattleID, TargetList[i].actorInfo.BattleID);
                         }
                         ChangeFightState(BattleState.Fighting);
                     }
