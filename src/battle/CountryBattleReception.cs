@@ -22,12 +22,12 @@ namespace battle
                         CommonResult result = Util.ToObject<CommonResult>(json);
                         if (result.result != EResultCode.success)
                         {
+                            UIWaiting.Hide();
                             NetResultCode.TipResult(result.result);
                             return;
                         }
 
-                        // The waiting screen shown by Attack is hidden only on OK, so on failure
-                        // it stays up after the tip.
+                        // The waiting screen shown by Attack is hidden on both OK and failure.
                         UIWaiting.Hide();
                     }
                     break;
