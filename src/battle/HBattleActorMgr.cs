@@ -469,7 +469,6 @@ namespace battle
             }
 
             //然后生成自己
-            CountryCreateIndex = 0;
             CreateMyCountryCard();
 
 
@@ -793,9 +792,10 @@ namespace battle
         public void ClearAll()
         {
             CurrentCreate = null;
+            CountryCreateIndex = 0;
             monsterQueue.Clear();
             TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(CreateMonster));
-            TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(CreateCard));
+            TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(CheckCardCreate));
             TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(CheckTaskCardCreate));
             TimerBaseManager<TimerManager>.instance.RemoveHandler(new Handler(CreateEnemyCard));
             enemyList.Clear();
