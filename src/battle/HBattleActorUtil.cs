@@ -330,10 +330,13 @@ namespace battle
         {
             GameObject go = GameObjectUtil.AddChild(StartPoint, Box);
             go.transform.localPosition = lastPoint;
-            // Only one pending reward is kept; a second CreateBox within 500 ms replaces the first
-            // before it is posted.
-            needPost = rewardResultVo;
-            TimerBaseManager<TimerManager>.instance.DoOnce(500, PostReward);
+            // Each chest keeps its own reward and posts it after 500 ms.
+            TimerBaseManager<TimerManager>.instance.DoOnce(500, new Handler(() =>
+            {
+                needPost = rewardResultVo;
+                PostReward();
+                needPost = null;
+            }));
         }
 
         private static RewardResultVo needPost;
