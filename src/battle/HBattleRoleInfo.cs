@@ -107,9 +107,8 @@ namespace battle
 
         protected override List<int> GetAllSkill()
         {
-            // Reads the cardVo field directly, so it is null until CardVo has been read at least
-            // once.
-            return new List<int>(cardVo.skill);
+            // Reads through CardVo so the skills follow the card currently referenced.
+            return new List<int>(CardVo.skill);
         }
         protected override int GetMtk()
         {
