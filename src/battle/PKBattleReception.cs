@@ -105,7 +105,9 @@ namespace battle
 				// Records are keyed by time. A push whose time matches an existing record replaces
 				// that record in place; otherwise it is appended. This keeps duplicate pushes out
 				// of the list.
-				if(PureSingleton<PKBattleDataMgr>.instance.recordsData.records.Find(item=>item.time==addRecordSvo.pkRecordVo.time) ==null){
+				if(PureSingleton<PKBattleDataMgr>.instance.recordsData==null){
+					// The list is not loaded yet; the records reply carries the full list.
+				}else if(PureSingleton<PKBattleDataMgr>.instance.recordsData.records.Find(item=>item.time==addRecordSvo.pkRecordVo.time) ==null){
 					PureSingleton<PKBattleDataMgr>.instance.recordsData.records.Add(addRecordSvo.pkRecordVo);
 				}else{
 					int indexOfRecord=PureSingleton<PKBattleDataMgr>.instance.recordsData.records.FindIndex(item=>item.time==addRecordSvo.pkRecordVo.time);
