@@ -30,7 +30,7 @@ namespace battle
 		internal void UpdateHp ()
 		{
 			if (oldHp!=newHp) {
-				oldHp = (int)Mathf.MoveTowards ((float)oldHp, newHp, hpSpeed);
+				oldHp = (int)Mathf.MoveTowards ((float)oldHp, newHp, Mathf.Max (hpSpeed, 1f));
 				// A living actor always shows at least 2% of the bar, and only zero HP shows an
 				// empty bar. maxHp must not be zero.
 				hpSprite.fillAmount = Mathf.Max ((float)oldHp / maxHp, newHp ==0?0:0.02f);
