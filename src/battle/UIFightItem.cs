@@ -46,9 +46,8 @@ namespace battle
 
         private void OnHpChange(HBattleActor actor)
         {
-            // Uses card without a null check, so an HP event arriving while the slot is empty
-            // throws.
-            if (actor.actorInfo.BattleID == card.battleId && actor.actorInfo.GroupID == card.groupId)
+            // An HP event arriving while the slot is empty is ignored.
+            if (card != null && actor.actorInfo.BattleID == card.battleId && actor.actorInfo.GroupID == card.groupId)
             {
                 // The float cast keeps the division from truncating to 0 or 1.
                 HP.fillAmount = actor.actorInfo.HP / (float) actor.actorInfo.MaxHP;
