@@ -80,8 +80,9 @@ namespace battle
                 EnemyPopularity.text =
                     UIPrincipalityUtil.GetCityName(PureSingleton<CountryBattleDataMgr>.instance.AttackCityId);
                 // endPkTime and serviceTime are in milliseconds, so the difference is divided by
-                // 1000 to give seconds. This reads pushInit before the null check that follows.
-                time = (int) ((PureSingleton<CountryBattleDataMgr>.instance.pushInit.endPkTime - TimerManager.serviceTime)/1000);
+                // 1000 to give seconds. Without pushInit the previous countdown value is kept.
+                if (PureSingleton<CountryBattleDataMgr>.instance.pushInit != null)
+                    time = (int) ((PureSingleton<CountryBattleDataMgr>.instance.pushInit.endPkTime - TimerManager.serviceTime)/1000);
                 TimeText.text = TimerUtils.ToTimeStringMS(time);
                 // Waves are built only when our army is non-empty, because GetOurNum reads its
                 // last element.
