@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Battles and the world boss (issue 14): the team, monster missions, caves, PvP and its log,
+    /// Battles and the world boss: the team, monster missions, caves, PvP and its log,
     /// the world boss and the fights on the city map, from the city the start leads to.
     /// </summary>
     public class BattleTests

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Mercenaries (issue 15): a team hired out from the city's hire button, and a running hire
+    /// Mercenaries: a team hired out from the city's hire button, and a running hire
     /// looked at, its renewal switched and called back for its reward.
     /// </summary>
     public class HireCorpsTests

@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The main city (issue 9): building plates and upgrade tips, main buttons and their locks, the
+    /// The main city: building plates and upgrade tips, main buttons and their locks, the
     /// buildings, upgrades and finishing them now, the workshop's gold and the ashram's experience,
     /// the offline reward, the change of city, the hostel and the on-hook gains.
     /// </summary>

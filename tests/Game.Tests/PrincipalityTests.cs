@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The principality (issue 15), from the city's GuildBtn: joining and leaving, the big map and its
+    /// The principality, from the city's GuildBtn: joining and leaving, the big map and its
     /// cities (found, look, garrison, withdraw, reward), and a siege called, manned and fought.
     /// </summary>
     public class PrincipalityTests

@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Settings (issue 15), from the top bar's TeamBtn: the volumes kept over a restart, the
+    /// Settings, from the top bar's TeamBtn: the volumes kept over a restart, the
     /// player's new name, and the language picked from the list.
     /// </summary>
     public class SettingsTests
