@@ -101,7 +101,7 @@ public class UIMaxMapPanel : UIBasePanel
         y = -(y / 100) + 20f;
 
         // Row-major cell index, 40 cells per row. Column 24 and row 19 give 19*40+24 = 784.
-        int temp = (int)y * 40 + (int)x;
+        int temp = (int)y * UIPrincipalityUtil.LineLengh + (int)x;
 
         List<int> thisGroup = UIPrincipalityUtil.GetGroup(temp);
 
@@ -165,8 +165,8 @@ public class UIMaxMapPanel : UIBasePanel
     {
         // Inverse of SetItemPosition: the map moves the opposite way so the cell lands at the
         // centre. Index 784 gives x = -(24-19.5)*100 = -450 and y = -(19-19.5)*100 = 50.
-        float x = -((index % 40) - 19.5f) * 100;
-        float y = -((index / 40) - 19.5f) * 100;
+        float x = -((index % UIPrincipalityUtil.LineLengh) - 19.5f) * 100;
+        float y = -((index / UIPrincipalityUtil.LineLengh) - 19.5f) * 100;
         SetMapPosition(x, y);
     }
 
@@ -327,8 +327,8 @@ public class UIMaxMapPanel : UIBasePanel
     {
         // Cell centre in map space, origin at the middle of the 40x40 grid. Cell 0 sits at (-1950,
         // -1950).
-        float   x = ((position % 40) - 19.5f) * 100;
-        float   y = ((position / 40) - 19.5f) * 100;
+        float   x = ((position % UIPrincipalityUtil.LineLengh) - 19.5f) * 100;
+        float   y = ((position / UIPrincipalityUtil.LineLengh) - 19.5f) * 100;
         item.localPosition = new Vector3(x,y);
     }
 
