@@ -331,16 +331,10 @@ namespace battle
             GameObject go = GameObjectUtil.AddChild(StartPoint, Box);
             go.transform.localPosition = lastPoint;
             // Each chest keeps its own reward and posts it after 500 ms.
-            TimerBaseManager<TimerManager>.instance.DoOnce(500, new Handler(() =>
-            {
-                needPost = rewardResultVo;
-                PostReward();
-                needPost = null;
-            }));
+            TimerBaseManager<TimerManager>.instance.DoOnce(500, new Handler(() => PostReward(rewardResultVo)));
         }
 
-        private static RewardResultVo needPost;
-        private static void PostReward()
+        private static void PostReward(RewardResultVo needPost)
         {
             if (needPost == null)
             {
