@@ -519,11 +519,11 @@ public class UIChatDataMgr : PureSingleton<UIChatDataMgr>, IDispose
             case UIChannelType.World:
                 // The World tab also lists System notices, so players see server announcements
                 // without a separate tab.
-                List<UIChatSVo> allList = AllChatData.FindAll(a => { return a.channel == ChannelType.World || a.channel == ChannelType.System; });
+                List<UIChatSVo> allList = AllChatData.FindAll(IsShown);
                 shownChat = allList;
                 return allList;
             case UIChannelType.Country:
-                List<UIChatSVo> countryList = AllChatData.FindAll(a => { return a.channel == ChannelType.Country; });
+                List<UIChatSVo> countryList = AllChatData.FindAll(IsShown);
                 shownChat = countryList;
                 return countryList;
         }
