@@ -69,8 +69,9 @@ public class UICreateAccountLogic : UIBaseLogic<UICreateAccountPanel>
     public IEnumerator UseRegist()
     {
         UIWaiting.Show();
-        // platformId goes in unescaped; name and password are escaped.
-        UnityEngine.WWW www = new UnityEngine.WWW(PathRule.ServerRootPath + "UseRegist?" + string.Format("user={0}&password={1}&platformId={2}", UnityEngine.WWW.EscapeURL(SettingData.setting.accountName), UnityEngine.WWW.EscapeURL(SettingData.setting.accountPw),SDK.platformId));
+        // The values go in the POST body, not the URL; platformId goes in unescaped, name and password
+        // are escaped.
+        UnityEngine.WWW www = new UnityEngine.WWW(PathRule.ServerRootPath + "UseRegist", System.Text.Encoding.UTF8.GetBytes(string.Format("user={0}&password={1}&platformId={2}", UnityEngine.WWW.EscapeURL(SettingData.setting.accountName), UnityEngine.WWW.EscapeURL(SettingData.setting.accountPw),SDK.platformId)));
         OutLog.Log("开始注册,URL=" + PathRule.ServerRootPath + "UseRegist");
         yield return www;
         UIWaiting.Hide();

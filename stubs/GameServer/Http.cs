@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the HTTP master server under the game's master address.
 // Paths as the game asks them (LoginServerMgr, UICreateAccountLogic, UILoginAccountLogic,
-// UIAccountChangePasswordLogic, LoginNoticeMgr, ResInitMgr), GET with the parameters in the query.
+// UIAccountChangePasswordLogic, LoginNoticeMgr, ResInitMgr), with the parameters in the query or, for
+// a POST, in its url-encoded form body.
 // Accounts live in data/accounts.json: { "user": { "password", "question", "answer" } }; the resource
 // versions in data/versions.json: { "versions": { "file": version } }.
 using System;
@@ -21,17 +22,20 @@ namespace GameServer
             var reader = new StreamReader(stream, Encoding.ASCII);
             string line = reader.ReadLine();
             if (line == null) return;
-            while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+            int length = 0;
+            for (string header; !string.IsNullOrEmpty(header = reader.ReadLine());)
+            {
+                if (header.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)) length = int.Parse(header.Substring(15).Trim());
+            }
+            char[] form = new char[length];
+            for (int read = 0, n; read < length && (n = reader.Read(form, read, length - read)) > 0; read += n) { }
             string target = line.Split(' ')[1];
             int q = target.IndexOf('?');
             var query = new Dictionary<string, string>();
-            if (q >= 0)
+            foreach (string pair in ((q >= 0 ? target.Substring(q + 1) : "") + "&" + new string(form)).Split('&'))
             {
-                foreach (string pair in target.Substring(q + 1).Split('&'))
-                {
-                    int eq = pair.IndexOf('=');
-                    if (eq > 0) query[pair.Substring(0, eq)] = Uri.UnescapeDataString(pair.Substring(eq + 1).Replace('+', ' '));
-                }
+                int eq = pair.IndexOf('=');
+                if (eq > 0) query[pair.Substring(0, eq)] = Uri.UnescapeDataString(pair.Substring(eq + 1).Replace('+', ' '));
             }
             Log($"HTTP <- {target}");
             string answer = Answer((q < 0 ? target : target.Substring(0, q)).Trim('/'), query);

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.WWW: a real HTTP GET (System.Net.Http) that a coroutine can wait on.
+// Stand-in for UnityEngine.WWW: a real HTTP GET, or a POST of a form's bytes (System.Net.Http), that a
+// coroutine can wait on.
 using System;
 using System.Net.Http;
 using System.Text;
@@ -18,14 +19,23 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
-            task = Fetch();
+            task = Fetch(null);
         }
 
-        async Task Fetch()
+        /// <summary>POSTs postData as an url-encoded form, as Unity's WWW does.</summary>
+        public WWW(string url, byte[] postData)
+        {
+            this.url = url;
+            var content = new ByteArrayContent(postData);
+            content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
+            task = Fetch(content);
+        }
+
+        async Task Fetch(HttpContent postData)
         {
             try
             {
-                using (HttpResponseMessage r = await client.GetAsync(url).ConfigureAwait(false))
+                using (HttpResponseMessage r = await (postData == null ? client.GetAsync(url) : client.PostAsync(url, postData)).ConfigureAwait(false))
                 {
                     data = await r.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                     if (!r.IsSuccessStatusCode) failure = (int)r.StatusCode + " " + r.ReasonPhrase;

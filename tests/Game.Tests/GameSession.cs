@@ -133,4 +133,15 @@ namespace Game.Tests
             }
         }
     }
+
+    /// <summary>What the console takes while it lives: the stand-in servers log there the line of each
+    /// request they get, the SDK stand-in each payment it is asked for.</summary>
+    public sealed class ConsoleLog : IDisposable
+    {
+        readonly TextWriter console = Console.Out;
+        readonly StringWriter log = new StringWriter();
+        public ConsoleLog() { Console.SetOut(TextWriter.Synchronized(log)); }
+        public string Text { get { return log.ToString(); } }
+        public void Dispose() { Console.SetOut(console); }
+    }
 }

@@ -36,6 +36,7 @@ namespace Game.Tests
         [Fact]
         public void AnAccountLogsInWithItsPassword()
         {
+            using var log = new ConsoleLog();
             using var s = new GameSession();
             s.Write("accounts.json", "{ \"player1\": { \"password\": \"secret1\" } }");
             s.ToLogin();
@@ -53,11 +54,13 @@ namespace Game.Tests
             s.Click("BottomRight/LoginBtn");
             s.Until(() => s.Text("StartArea/ReChoice/Label") == Server1);
             Assert.False(s.Shows("BottomRight/LoginBtn"));
+            Assert.DoesNotContain("secret1", log.Text);
         }
 
         [Fact]
         public void ANewAccountIsRegisteredOnceAndLogsIn()
         {
+            using var log = new ConsoleLog();
             using var s = new GameSession();
             s.ToServer();
             s.Click("StartArea/SwitchBtn");
@@ -87,11 +90,13 @@ namespace Game.Tests
             s.Write("accounts.json", "{ \"newbie1\": { \"password\": \"changed1\" } }");
             s.Restart();
             s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "Wrong account or password.");
+            Assert.DoesNotContain("secret1", log.Text);
         }
 
         [Fact]
         public void AForgottenPasswordIsChangedByTheAnswer()
         {
+            using var log = new ConsoleLog();
             using var s = new GameSession();
             s.Write("accounts.json", "{ \"player1\": { \"password\": \"secret1\", \"question\": \"First pet?\", \"answer\": \"rex\" } }");
             s.ToLogin();
@@ -109,6 +114,7 @@ namespace Game.Tests
             s.Click("OKBtn");
             s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "Password changed.");
             Assert.False(s.Shows("Center/Questions/Label"));
+            Assert.DoesNotContain("secret2", log.Text);
         }
     }
 }
