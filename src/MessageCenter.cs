@@ -118,7 +118,7 @@ public class MessageCenter
     {
         delegateList.ForEach((keyValue) =>
         {
-            keyValue.Value.RemoveAll(del => GameObjectUtil.IsNullOrEmpty(del) || GameObjectUtil.IsNullOrEmpty(del.Target));
+            keyValue.Value.RemoveAll(del => GameObjectUtil.IsNullOrEmpty(del) || (!del.Method.IsStatic && GameObjectUtil.IsNullOrEmpty(del.Target)));
         });
     }
 }
