@@ -22,7 +22,7 @@ using UnityEngine;
             // the caller.
             try
             {
-                receptionDic[(ENetModule)msg.module].ProcessNetMessage(msg.cmd, Util.bytesToString(msg.Body), clientJson);
+                receptionDic[(ENetModule)msg.module].ProcessNetMessage(msg.cmd, WorldRule.compress_network_data ? Util.Decompress(msg.Body) : Util.bytesToString(msg.Body), clientJson);
             }
             catch (Exception e)
             {
