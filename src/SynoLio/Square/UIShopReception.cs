@@ -107,11 +107,12 @@ namespace SynoLio.Square
                 case EShopCmd.REFRESH_SHOP:
                     {
                         CommonResult vo = Util.ToObject<CommonResult>(json);
-                        // A failed refresh still falls through, so the refresh count below rises
-                        // even on an error.
+                        // A failed refresh stops here, so the refresh count below rises only on
+                        // success.
                         if (vo.result != EResultCode.success)
                         {
                             NetResultCode.TipResult(vo.result);
+                            return;
                         }
                         PureSingleton<UIShopDataMgr>.instance.shopInfo.refreshShopNum++;
                         // The cost for this refresh is looked up by the count after it is raised,
