@@ -172,9 +172,8 @@ public class UIFightingLogPanel : UIBasePanel
 
     public void UpdateList(List<PKBattleNetVo.PkRecordVo> mList)
     {
-        // Sorts the record list in place, descending by time. The comparer never returns 0, so
-        // equal times give an unstable order.
-        mList.Sort((a,b)=>b.time-a.time >0?1:-1);
+        // Sorts the record list in place, descending by time; equal times compare equal.
+        mList.Sort((a,b)=>b.time.CompareTo(a.time));
         fightingLogGrid.ResetData(mList);
         // Marks the stored records as read, not mList, so this matches only when mList is that
         // same list.

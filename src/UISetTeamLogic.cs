@@ -13,9 +13,8 @@ public class UISetTeamLogic : UIBaseLogic<UISetTeamPanel>
 
             if (panel.isCost)
             {
-                // The check uses costNum for a single card, while the label shows costNum
-                // multiplied by team size.
-                if (UIBagUtil.CheckMoneyEnough(MoneyType.Gold, panel.costNum, true))
+                // The check uses costNum multiplied by team size, as the label shows.
+                if (UIBagUtil.CheckMoneyEnough(MoneyType.Gold, panel.costNum * battle.BattleTeamMgr.instance.CurrentTeamTemp.Count, true))
                 {
                     // Hide comes before OnSave in both branches.
                     Hide();

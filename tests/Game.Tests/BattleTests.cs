@@ -87,6 +87,22 @@ namespace Game.Tests
             Assert.Equal("Wolf Den", s.Text(Row + "#1/MissionName"));
         }
 
+        [Fact]
+        public void AMissionTeamIsNotSentWithGoldForOneCardOnly()
+        {
+            using var s = new GameSession();
+            Missions(s, "{ \"taskId\": 201, \"status\": 0 }", "");
+            AtLevel5(s, 15);
+            s.Click("Mission&Ddaily/Guide_Main_Mission");
+            s.Click(Row + "#1/AcceptBtn");
+            s.Click("MyHeroPanel/Grid/PART_Card#1");
+            s.Click("MyHeroPanel/Grid/PART_Card#2");
+            s.Until(() => s.Text("CostCoin/CostCNum") == "20");
+            s.Click("BaoBtn");
+            s.Until(() => s.Text("UIDialogPanel(Clone)/Label") == "Not enough gold.");
+            Assert.True(s.Shows("BaoBtn"));
+        }
+
         const string Ping = "[ { \"module\": 2, \"cmd\": 2, \"body\": { \"last_packate_time\": 1700000000000 } }";
 
         [Fact]
@@ -203,6 +219,19 @@ namespace Game.Tests
             s.Click(Log + "#1/revengeBtn");
             s.Until(() => s.Text("TopPart/EnemyName") == "Harald");
             s.Until(() => s.Shows(Figure + "#2/NoBattle"));
+        }
+
+        [Fact]
+        public void ALogOfFightsAtTheSameTimeListsThemAll()
+        {
+            using var s = new GameSession();
+            string fight = "{ \"enemyInfo\": { \"playerId\": 9001, \"name\": \"Ragnar\", \"icon\": \"icon_head_2\", \"level\": 1 }, \"plunderGold\": 300," +
+                " \"isWinner\": true, \"recordType\": 0, \"time\": 1699980000000 }";
+            s.Write("replies/PVP_2.json", "[ { \"module\": 20, \"cmd\": 2, \"body\": { \"records\": [ " + string.Join(", ", Enumerable.Repeat(fight, 17)) + " ] } } ]");
+            AtLevel5(s);
+            s.Click("MenuBottom/Center/FightBtn");
+            s.Click("LogBtn");
+            s.Until(() => s.Text(Log + "#17/EnemyName") == "Ragnar");
         }
 
         [Fact]
