@@ -48,8 +48,8 @@ public class AnySDKCall : MonoBehaviour
             productInfo["Product_Count"] = "1"; //购买道具(虚拟币)数量
             productInfo["Role_Id"] = PlayerData.playerVo.guid.ToString();	//职业角色ID
             productInfo["Role_Name"] = PlayerData.playerVo.name;	//职业角色名称
-            // The grade field is sent the role name as a string.
-            productInfo["Role_Grade"] = PlayerData.playerVo.name.ToString();	//职业角色等级  要求int转string 否则报错
+            // The grade field is sent the role level as a string.
+            productInfo["Role_Grade"] = PlayerData.playerVo.level.ToString();	//职业角色等级  要求int转string 否则报错
             productInfo["Role_Balance"] = "0";	//职业角色游戏货币余额 可空 传0表示没有游戏货币金额信息
 
             List<string> idArrayList = AnySDKIAP.getInstance().getPluginId();

@@ -34,6 +34,7 @@ namespace Game.Tests
         [Fact]
         public void AGoodsBuyLowersItsCountAndTopUpAnswersUnpaid()
         {
+            using var log = new ConsoleLog();
             using var s = ToShop();
             Assert.Equal("Healing Potion", s.Text(Goods + "/GoodsName"));
             Assert.Equal("2/2", s.Text(Goods + "/GoodsBuyTimes"));
@@ -48,6 +49,7 @@ namespace Game.Tests
             s.Until(() => s.Text("Scroll View/Grid/PART_ShopTopUp/GoodsName") == "60 Diamonds");
             s.Click("Scroll View/Grid/PART_ShopTopUp/BuyBtn");
             s.Until(() => s.Text(Dialog) == "Payment failed: unpaid");
+            Assert.Contains("Role_Name=Hero01&Role_Grade=1&", log.Text);
         }
 
         [Fact]
@@ -66,6 +68,14 @@ namespace Game.Tests
         public void ARefreshCostsMoreEachTime()
         {
             using var s = ToShop();
+            // a refresh the server refuses is not counted
+            s.Write("replies/SHOP_4.json", "[ { \"module\": 11, \"cmd\": 4, \"body\": { \"result\": 13 } } ]");
+            s.Click("TapSelect/Guide_Shop_TapBtn1/Selected/RefreshBtn");
+            s.Until(() => s.Text(Dialog) == "Refresh the goods for 10 diamonds?");
+            s.Click(Yes);
+            s.Until(() => s.Text("Part_TextItem") == "The server could not do that.");
+            s.Write("replies/SHOP_4.json", "[ { \"module\": 11, \"cmd\": 4, \"body\": { \"result\": 0 } } ]");
+
             s.Click("TapSelect/Guide_Shop_TapBtn1/Selected/RefreshBtn");
             s.Until(() => s.Text(Dialog) == "Refresh the goods for 10 diamonds?");
             s.Click(Yes);
