@@ -98,7 +98,7 @@ public class LoginServerMgr : PureSingleton<LoginServerMgr>
         }
         else
         {
-            www = new WWW(PathRule.ServerRootPath + "UseLogin", System.Text.Encoding.UTF8.GetBytes(GetHttpParam()));
+            www = new WWW(PathRule.ServerRootPath + "UseLogin", Util.stringToBytes(GetHttpParam()));
         }
         OutLog.Log("开始登陆,URL=" + PathRule.ServerRootPath + "UseLogin");
         yield return www;

@@ -50,7 +50,7 @@ public class UIAccountChangePasswordLogic : UIBaseLogic<UIAccountChangePasswordP
         UIWaiting.Show();
         // The values go in the POST body, not the URL; each is URL-escaped, so answers and passwords
         // with & or = stay intact.
-        UnityEngine.WWW mNetSocket = new UnityEngine.WWW(PathRule.ServerRootPath + "ChangePassword", System.Text.Encoding.UTF8.GetBytes(string.Format("name={0}&answer={1}&password={2}", UnityEngine.WWW.EscapeURL(SettingData.setting.accountName), UnityEngine.WWW.EscapeURL(panel.InputAc.value), UnityEngine.WWW.EscapeURL(panel.InputPsw.value))));
+        UnityEngine.WWW mNetSocket = new UnityEngine.WWW(PathRule.ServerRootPath + "ChangePassword", Util.stringToBytes(string.Format("name={0}&answer={1}&password={2}", UnityEngine.WWW.EscapeURL(SettingData.setting.accountName), UnityEngine.WWW.EscapeURL(panel.InputAc.value), UnityEngine.WWW.EscapeURL(panel.InputPsw.value))));
         OutLog.Log("忘记密码，向服务器查询密码问题,URL=" + PathRule.ServerRootPath + "ChangePassword");
         yield return mNetSocket;
         UIWaiting.Hide();

@@ -71,7 +71,7 @@ public class UICreateAccountLogic : UIBaseLogic<UICreateAccountPanel>
         UIWaiting.Show();
         // The values go in the POST body, not the URL; platformId goes in unescaped, name and password
         // are escaped.
-        UnityEngine.WWW www = new UnityEngine.WWW(PathRule.ServerRootPath + "UseRegist", System.Text.Encoding.UTF8.GetBytes(string.Format("user={0}&password={1}&platformId={2}", UnityEngine.WWW.EscapeURL(SettingData.setting.accountName), UnityEngine.WWW.EscapeURL(SettingData.setting.accountPw),SDK.platformId)));
+        UnityEngine.WWW www = new UnityEngine.WWW(PathRule.ServerRootPath + "UseRegist", Util.stringToBytes(string.Format("user={0}&password={1}&platformId={2}", UnityEngine.WWW.EscapeURL(SettingData.setting.accountName), UnityEngine.WWW.EscapeURL(SettingData.setting.accountPw),SDK.platformId)));
         OutLog.Log("开始注册,URL=" + PathRule.ServerRootPath + "UseRegist");
         yield return www;
         UIWaiting.Hide();
